@@ -1,0 +1,120 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Per-platform overlay effect. Textures come from a table indexed by type + stage *
+/// platformTypeMax, so each stage owns a block of platformTypeMax entries; e.g. with
+/// platformTypeMax 10, stage 2 type 1 reads entry 21.
+/// </summary>
+[Serializable]
+public class PlatformEff : MonoBehaviour
+{
+    public Camera cameraObj;
+
+    public GameObject CostumeScript;
+
+    public GameObject platformParent;
+
+    public GameObject platform;
+
+    public GameObject textureObj;
+
+    private int platformTypeMax;
+
+    private int stage;
+
+    public ParticleSystem pirateHealthEff;
+
+    public float pirateHealthRate;
+
+    public virtual void Start()
+    {
+        platformTypeMax = (platformParent.GetComponent<PlatformControl>() as PlatformControl).platformTypeMax;
+        stage = (platformParent.GetComponent<PlatformControl>() as PlatformControl).stage;
+        // The Inspector emission rate is saved before it is zeroed below, so show can restore it
+        // later.
+        pirateHealthRate = pirateHealthEff.emissionRate;
+        if (((CostumeScript.GetComponent<Costume_Control>() as Costume_Control)
+            .defaultHeadCostumeType == 10) && ((CostumeScript.GetComponent<Costume_Control>() as Costume_Control)
+                .defaultBodyCostumeType == 10))
+        {
+            // Only when both default head and body costume types are 10: particles get a random
+            // start speed, half lifetime, and the size animation runs at half speed.
+            pirateHealthEff.startSpeed = UnityEngine.Random.Range(5, 10);
+            pirateHealthEff.startLifetime = pirateHealthEff.startLifetime*0.5f;
+            (GetComponent<SizeAnim>() as SizeAnim).scaleDefSpeed =
+                (GetComponent<SizeAnim>() as SizeAnim).scaleDefSpeed*0.5f;
+        }
+        // The system keeps playing with zero emission; show and hide only switch the rate, so
+        // particles already emitted finish their lifetime instead of vanishing.
+        pirateHealthEff.emissionRate = 0;
+        pirateHealthEff.Play();
+        hide();
+    }
+
+    public virtual void show(int type)
+    {
+        // A null texture entry leaves size, position and renderer unchanged, but the
+        // health-particle check below still runs.
+        if ((textureObj.GetComponent<TextureSize>() as TextureSize).texture[type + stage*platformTypeMax] != null)
+        {
+            // Texture pixel size divided by the parent's textReSize gives world scale; e.g. width
+            // 256 over 128 gives x scale 2, before platformScale is applied.
+            float num = 1f*
+                        (textureObj.GetComponent<TextureSize>() as TextureSize).textureSize[type + stage*platformTypeMax].x
+                        /
+                        (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.x;
+            Vector3 localScale = transform.localScale;
+            float num2 = localScale.x = num;
+            Vector3 vector = transform.localScale = localScale;
+            num = 1f*
+                  (textureObj.GetComponent<TextureSize>() as TextureSize).textureSize[type + stage*platformTypeMax].y/
+                  (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.y;
+            Vector3 localScale2 = transform.localScale;
+            float num3 = localScale2.y = num;
+            Vector3 vector2 = transform.localScale = localScale2;
+            num = transform.localScale.x*(platformParent.GetComponent<PlatformControl>() as PlatformControl).platformScale;
+            Vector3 localScale3 = transform.localScale;
+            float num4 = localScale3.x = num;
+            Vector3 vector3 = transform.localScale = localScale3;
+            // Sits the overlay on top of the platform: half its own height plus half the
+            // platform's, plus a per-entry offset.
+            num = transform.localScale.y/2f + platform.transform.localScale.y/2f +
+                  (textureObj.GetComponent<TextureSize>() as TextureSize).textureOffset[type + stage*platformTypeMax];
+            Vector3 localPosition = transform.localPosition;
+            float num5 = localPosition.y = num;
+            Vector3 vector4 = transform.localPosition = localPosition;
+            renderer.enabled = true;
+            renderer.material.mainTexture =
+                (textureObj.GetComponent<TextureSize>() as TextureSize).texture[type + stage*platformTypeMax];
+            // The size animation runs only on stage 0.
+            if (stage == 0)
+            {
+                (GetComponent<SizeAnim>() as SizeAnim).enabled = true;
+            }
+            else
+            {
+                (GetComponent<SizeAnim>() as SizeAnim).enabled = false;
+            }
+        }
+        // Healing particles emit only for type 1 on stage 2.
+        if ((stage == 2) && (type == 1))
+        {
+            pirateHealthEff.emissionRate = pirateHealthRate;
+        }
+    }
+
+    public virtual void clearHealthParticle()
+    {
+        pirateHealthEff.Clear();
+    }
+
+    public virtual void hide()
+    {
+        renderer.enabled = false;
+        (GetComponent<SizeAnim>() as SizeAnim).enabled = false;
+        pirateHealthEff.emissionRate = 0;
+    }
+}

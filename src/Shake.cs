@@ -1,0 +1,68 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Shake : MonoBehaviour {
+	
+	private Vector3 offest;
+	
+	public bool useAllChirld;
+	
+	public bool smooth;
+	public float speed;
+	
+	public Vector2 rotRangeX;
+	public Vector2 rotRangeY;
+	public Vector2 rotRangeZ;
+	
+	private Vector3 rand;
+	
+	private Transform[] allChildren;
+	private Vector3[] childOffest;
+	
+	public virtual void Start (){
+		// Base rotations are stored once so the random jitter is added around the starting pose,
+		// not around the previous frame's pose.
+		offest = transform.localEulerAngles;
+		Component[] comp = gameObject.GetComponentsInChildren(typeof(Transform));
+		childOffest = new Vector3[comp.Length];
+		int cout = 0;
+		// Child order here must match the order in Update, because childOffest is indexed by
+		// position.
+		foreach(Transform ua in comp){
+			childOffest[cout] = ua.localEulerAngles;
+			cout++;
+		}
+
+	}
+	
+	// Update is called once per frame
+	public virtual void Update (){
+
+		if(smooth){
+			// In smooth mode a new target is drawn only once the current z angle is near the old
+			// one, so the motion eases toward each target.
+			if(rand.z*0.9f<=transform.localEulerAngles.z+offest.z)
+			rand = new Vector3(Random.Range(rotRangeX.x, rotRangeX.y), Random.Range(rotRangeY.x, rotRangeY.y), Random.Range(rotRangeZ.x, rotRangeZ.y));
+		}
+		else{
+			rand = new Vector3(Random.Range(rotRangeX.x, rotRangeX.y), Random.Range(rotRangeY.x, rotRangeY.y), Random.Range(rotRangeZ.x, rotRangeZ.y));
+		}
+
+		if(useAllChirld){
+		
+			Component[] comp = GetComponentsInChildren(typeof(Transform));
+			int cout = 0;
+			foreach(Transform ua in comp){
+				// Every child slerps from the root's rotation rather than its own, so children
+				// follow the root plus their own offset.
+				ua.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(childOffest[cout].x+rand.x, childOffest[cout].y+rand.y, childOffest[cout].z+rand.z), Time.deltaTime*speed);
+				cout++;
+			}
+			
+		}
+		else{
+			// Example: speed 5 at 60 fps moves about 8% of the way to the target each frame.
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(offest.x+rand.x, offest.y+rand.y, offest.z+rand.z), Time.deltaTime*speed);
+		}
+	}
+}

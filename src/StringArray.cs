@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class StringArray : MonoBehaviour {
+	
+	public string[] word;
+	
+}

@@ -1,0 +1,16 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Horizontal icon placement. It sets iconTitleGravity to the matching string.
+/// </summary>
+[Serializable]
+public enum iconWLayout: int
+{
+    LEFT  = 0,
+
+    CENTER  = 1,
+
+    RIGHT  = 2,
+}

@@ -319,9 +319,8 @@ public class ReadWriteFile : MonoBehaviour
 			_return.Add(score);
 		}
 		
-		// The file is read and written under the same randName'd name, so no second randName is
-		// applied here.
-		writeFile(_return,Encryption.randName(fileName));
+		// writeFile applies randName itself, so the file is written under the name it was read from.
+		writeFile(_return,fileName);
 
 
 

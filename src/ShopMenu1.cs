@@ -746,8 +746,8 @@ public class ShopMenu1 : MonoBehaviour
 		buyBtm.active = false;
 		nowHeadCostumeNum = headCostumeNum;
 		nowBodyCostumeNum = bodyCostumeNum;
-		(fileScript.GetComponent(typeof(FileReadWrite)) as FileReadWrite).saveCostume(nowHeadCostumeNum);
-		(fileScript.GetComponent(typeof(FileReadWrite)) as FileReadWrite).saveCostumeBody(nowBodyCostumeNum);
+		ReadWriteFile.writeFileInt(nowHeadCostumeNum,"nowHeadCostumeType");
+		ReadWriteFile.writeFileInt(nowBodyCostumeNum,"nowBodyCostumeType");
 	}
 	
 	

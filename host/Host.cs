@@ -1,0 +1,247 @@
+// The host's commands: touches aimed at a named object through the camera that sees it, keys, tilt, waiting,
+// and reading the state of objects and save files. The tests drive the game through the same calls.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Array = UnityScript.Lang.Array;
+
+public static class Host
+{
+	static Action<string> print;
+
+	public static bool Quit {
+		get { return Engine.quit; }
+	}
+
+	public static void Start (string data, string lang, bool online, int seed, Action<string> output)
+	{
+		ResetStatics();
+		Engine.Reset();
+		string last = null;
+		print = output;
+		// A line the game prints every frame is shown once until another line comes.
+		Engine.output = line => {
+			if (line != last) output(line);
+			last = line;
+		};
+		Engine.dataPath = Path.GetFullPath(data);
+		Directory.CreateDirectory(Engine.dataPath);
+		DeviceSettings.language = lang;
+		DeviceSettings.online = online;
+		UnityEngine.Random.seed = seed;
+		Engine.levelBuilder = Levels.Build;
+		Engine.LoadLevel(0);
+		Frames(3);
+	}
+
+	// Static fields start again as a new process would have them (the tests start the game many times):
+	// the values they had before the game first ran are put back, collections as fresh copies.
+	static Dictionary<FieldInfo, object> initial;
+
+	static void ResetStatics ()
+	{
+		Assembly[] assemblies = { typeof(MenuControl).Assembly, typeof(DeviceSettings).Assembly };
+		bool first = initial == null;
+		if (first) initial = new Dictionary<FieldInfo, object>();
+		foreach (Type t in assemblies.SelectMany(a => a.GetTypes())) {
+			if (t.IsGenericTypeDefinition) continue;
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+				if (f.IsLiteral) continue;
+				if (first) {
+					initial[f] = Copy(f.GetValue(null));
+					continue;
+				}
+				object value = Copy(initial[f]);
+				if (!f.IsInitOnly) f.SetValue(null, value);
+				else if (f.GetValue(null) is System.Collections.IDictionary d) {
+					d.Clear();
+					foreach (System.Collections.DictionaryEntry e in (System.Collections.IDictionary)value) d.Add(e.Key, e.Value);
+				} else if (f.GetValue(null) is System.Collections.IList l && !l.IsFixedSize) {
+					l.Clear();
+					foreach (object item in (System.Collections.IList)value) l.Add(item);
+				}
+			}
+		}
+	}
+
+	static object Copy (object value)
+	{
+		if (value is System.Collections.IDictionary || value is System.Collections.IList && !(value is System.Array)) {
+			var copy = Activator.CreateInstance(value.GetType());
+			if (value is System.Collections.IDictionary d) foreach (System.Collections.DictionaryEntry e in d) ((System.Collections.IDictionary)copy).Add(e.Key, e.Value);
+			else foreach (object item in (System.Collections.IList)value) ((System.Collections.IList)copy).Add(item);
+			return copy;
+		}
+		return value is System.Array a ? a.Clone() : value;
+	}
+
+	public static void Frames (int count)
+	{
+		for (int i = 0; i < count && !Engine.quit; i++) Engine.Step();
+	}
+
+	public static void Wait (float seconds)
+	{
+		Frames(Mathf.CeilToInt(seconds / Engine.frameTime));
+	}
+
+	public static GameObject Find (string name)
+	{
+		GameObject found = null;
+		foreach (GameObject g in Engine.all) {
+			if (g.name != name) continue;
+			if (g.activeInHierarchy) return g;
+			if (found == null) found = g;
+		}
+		if (found == null) throw new Exception("no object named " + name);
+		return found;
+	}
+
+	// The screen point of the object as the camera that sees it (its ray reaches that object first).
+	public static Vector2 Aim (GameObject target)
+	{
+		Collider c = target.GetComponent<Collider>();
+		Vector3 centre = c != null ? target.transform.TransformPoint(c is BoxCollider b ? b.center : Vector3.zero) : target.transform.position;
+		foreach (Camera cam in Engine.cameras) {
+			Vector3 p = cam.WorldToScreenPoint(centre);
+			if (p.z < 0 || p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) continue;
+			RaycastHit hit;
+			if (c == null || Physics.Raycast(cam.ScreenPointToRay(p), out hit, Mathf.Infinity) && hit.collider.gameObject == target) return new Vector2(p.x, p.y);
+		}
+		throw new Exception(target.name + " cannot be touched (hidden or covered)");
+	}
+
+	public static void Tap (string name)
+	{
+		Vector2 p = Aim(Find(name));
+		Engine.Touch(0, p, TouchPhase.Began);
+		Engine.Step();
+		Engine.Touch(0, p, TouchPhase.Ended);
+		Engine.Step();
+		Frames(2);
+	}
+
+	public static void Hold (string name, float seconds)
+	{
+		Vector2 p = Aim(Find(name));
+		Engine.Touch(0, p, TouchPhase.Began);
+		Engine.Step();
+		Wait(seconds);
+		Engine.Touch(0, p, TouchPhase.Ended);
+		Engine.Step();
+		Frames(2);
+	}
+
+	public static void Drag (string name, float dx, float dy)
+	{
+		Vector2 p = Aim(Find(name));
+		Engine.Touch(0, p, TouchPhase.Began);
+		Engine.Step();
+		const int steps = 10;
+		for (int i = 1; i <= steps; i++) {
+			Engine.Touch(0, p + new Vector2(dx, dy) * ((float)i / steps), TouchPhase.Moved);
+			Engine.Step();
+		}
+		Engine.Touch(0, p + new Vector2(dx, dy), TouchPhase.Ended);
+		Engine.Step();
+		Frames(2);
+	}
+
+	// Two fingers around the object: spread moves them apart by that many pixels, turn turns them by degrees.
+	public static void TwoFingers (string name, float spread, float turn)
+	{
+		Vector2 centre = Aim(Find(name));
+		const int steps = 10;
+		for (int i = 0; i <= steps + 1; i++) {
+			float k = Mathf.Min(i, steps) / (float)steps;
+			float half = 50f + spread * k / 2f;
+			float a = turn * k * Mathf.Deg2Rad;
+			var offset = new Vector2(Mathf.Cos(a), Mathf.Sin(a)) * half;
+			TouchPhase phase = i == 0 ? TouchPhase.Began : i > steps ? TouchPhase.Ended : TouchPhase.Moved;
+			Engine.Touch(0, centre + offset, phase);
+			Engine.Touch(1, centre - offset, phase);
+			Engine.Step();
+		}
+		Frames(2);
+	}
+
+	public static void Key (string name)
+	{
+		KeyCode key;
+		if (!Enum.TryParse(name, true, out key)) throw new Exception("no key " + name);
+		Engine.Key(key, true);
+		Engine.Step();
+		Engine.Key(key, false);
+		Frames(2);
+	}
+
+	public static void Gui (string text)
+	{
+		Engine.guiPress = text;
+		Engine.Step();
+		Engine.guiPress = null;
+		Frames(2);
+	}
+
+	public static MonoBehaviour Add (string script)
+	{
+		Type t = typeof(MenuControl).Assembly.GetType(script);
+		if (t == null || !typeof(MonoBehaviour).IsAssignableFrom(t)) throw new Exception("no script " + script);
+		var g = new GameObject(script);
+		var added = (MonoBehaviour)g.AddComponent(t);
+		Frames(2);
+		return added;
+	}
+
+	public static string Show (string name)
+	{
+		GameObject g = Find(name);
+		Transform t = g.transform;
+		var parts = new List<string> { name + ": " + (g.activeInHierarchy ? "active" : "inactive"), "position " + t.position, "scale " + t.localScale };
+		foreach (UILabel label in g.GetComponentsInChildren(typeof(UILabel))) parts.Add("label \"" + label.text + "\"");
+		if (g.renderer != null && g.renderer.material.mainTexture != null) parts.Add("texture " + g.renderer.material.mainTexture.name);
+		foreach (AudioSource s in g.GetComponents<AudioSource>()) parts.Add("audio " + (s.isPlaying ? "playing" : "stopped") + " volume " + s.volume.ToString("0.##", CultureInfo.InvariantCulture));
+		return string.Join(", ", parts);
+	}
+
+	public static string Save (string file)
+	{
+		Array values = ReadWriteFile.readFileArrary(file);
+		if (values == null) return file + ": missing";
+		var items = new List<string>();
+		foreach (object v in values) items.Add(v.ToString());
+		return file + ": " + string.Join(" ", items);
+	}
+
+	public static void Run (string line)
+	{
+		string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0 || w[0].StartsWith("#")) return;
+		string rest = line.Trim().Substring(w[0].Length).Trim();
+		switch (w[0]) {
+		case "tap": Tap(w[1]); break;
+		case "hold": Hold(w[1], Number(w[2])); break;
+		case "drag": Drag(w[1], Number(w[2]), Number(w[3])); break;
+		case "pinch": TwoFingers(w[1], Number(w[2]), 0f); break;
+		case "turn": TwoFingers(w[1], 0f, Number(w[2])); break;
+		case "key": Key(w[1]); break;
+		case "tilt": Input.acceleration = new Vector3(Number(w[1]), 0f, 0f); break;
+		case "wait": Wait(Number(w[1])); break;
+		case "show": print(Show(w[1])); break;
+		case "save": print(Save(w[1])); break;
+		case "gui": Gui(rest); break;
+		case "add": Add(w[1]); break;
+		default: throw new Exception("commands: tap, hold, drag, pinch, turn, key, tilt, wait, show, save, gui, add");
+		}
+	}
+
+	static float Number (string s)
+	{
+		return float.Parse(s, CultureInfo.InvariantCulture);
+	}
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using com.shephertz.app42.paas.sdk.csharp;
+using com.shephertz.app42.paas.sdk.csharp.game;
+/// <summary>
+/// Answer of the friends' board: fList holds its Game.Score entries, best first. A failed ask
+/// leaves it empty.
+/// </summary>
+public class LeaderBoardCallBack : App42CallBack
+{
+	/// <summary>
+	/// null from the ask until the answer is in.
+	/// </summary>
+	public static IList<object> fList = new List<object>();
+
+	public virtual void OnSuccess (object response)
+	{
+		List<object> scores = new List<object>();
+		foreach (Game.Score score in ((Game)response).GetScoreList()) {
+			scores.Add(score);
+		}
+		fList = scores;
+	}
+
+	public virtual void OnException (Exception e)
+	{
+		Debug.Log("Friends leaderboard: " + e.Message);
+		fList = new List<object>();
+	}
+}

@@ -1,0 +1,114 @@
+// Stands in for the ad plugins: the i-mobile Unity plugin (iMobile, iMobileIconParams_Android), the
+// AdMob-style AdvertisementHandler, and the Vpon AdWhirl Java class com.android.vpon.adon.AdwhirlControl.
+// Plain stand-ins written from the game's calls, not the vendors' code: no ad is fetched; they record
+// which views exist and whether they are shown, and print each call through Debug.Log.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class iMobileIconParams_Android
+{
+	public int iconNumber;
+	public int iconSize;
+	public bool iconJustify;
+	public int iconSpaceMargin;
+}
+
+public static class iMobile
+{
+	private static int lastViewId;
+
+	private static readonly Dictionary<int, bool> shownById = new Dictionary<int, bool>();
+
+	// View id -> shown. A created view is on screen until hidden.
+	public static IReadOnlyDictionary<int, bool> views { get { return shownById; } }
+
+	public static int createIMobileAdView_Android(int mediaId, int spotId, int left, int top)
+	{
+		int id = ++lastViewId;
+		shownById[id] = true;
+		Debug.Log("iMobile: ad view " + id + " created (media " + mediaId + ", spot " + spotId + ") at " + left + "," + top);
+		return id;
+	}
+
+	public static int createIMobileAdIconView_Android(int mediaId, int spotId, int left, int top, int width, int height, iMobileIconParams_Android p)
+	{
+		int id = ++lastViewId;
+		shownById[id] = true;
+		Debug.Log("iMobile: icon view " + id + " created (media " + mediaId + ", spot " + spotId + ") at " + left + "," + top
+			+ " size " + width + "x" + height + ", " + p.iconNumber + " icons");
+		return id;
+	}
+
+	public static void showIMobileAdView(int adViewId)
+	{
+		shownById[adViewId] = true;
+		Debug.Log("iMobile: view " + adViewId + " shown");
+	}
+
+	public static void hideIMobileAdView(int adViewId)
+	{
+		shownById[adViewId] = false;
+		Debug.Log("iMobile: view " + adViewId + " hidden");
+	}
+}
+
+public static class AdvertisementHandler
+{
+	public static bool shown { get; private set; }
+
+	public static void ShowAds()
+	{
+		shown = true;
+		Debug.Log("AdvertisementHandler: ads shown");
+	}
+
+	public static void HideAds()
+	{
+		shown = false;
+		Debug.Log("AdvertisementHandler: ads hidden");
+	}
+}
+
+namespace com.android.vpon.adon
+{
+	public class AdwhirlControl
+	{
+		public string key { get; private set; }
+		public bool created { get; private set; }
+		public bool shown { get; private set; }
+		public int gravity1 { get; private set; }
+		public int gravity2 { get; private set; }
+
+		public void setupAd(string adwhirlKey)
+		{
+			key = adwhirlKey;
+			Debug.Log("AdwhirlControl: setup with key \"" + adwhirlKey + "\"");
+		}
+
+		public void createAD()
+		{
+			created = true;
+			shown = true;
+			Debug.Log("AdwhirlControl: banner created");
+		}
+
+		public void showAd()
+		{
+			shown = true;
+			Debug.Log("AdwhirlControl: banner shown");
+		}
+
+		public void hideAd()
+		{
+			shown = false;
+			Debug.Log("AdwhirlControl: banner hidden");
+		}
+
+		public void changePos(int pos1, int pos2)
+		{
+			gravity1 = pos1;
+			gravity2 = pos2;
+			Debug.Log("AdwhirlControl: banner position " + pos1 + "," + pos2);
+		}
+	}
+}

@@ -1,0 +1,203 @@
+// Stand-in of Unity 4's Physics, written for this project (not Unity's code). Raycast hits the nearest
+// enabled collider of an active object (a box: the object's position, rotation and lossyScale times the
+// collider's size). Each frame a non-kinematic Rigidbody falls with gravity and moves by its velocity; when
+// its colliders touch another collider the scripts of both objects get OnCollisionEnter/Exit (OnTrigger*
+// for triggers), and a solid contact stops the body at the surface.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	internal struct Bounds
+	{
+		public Vector3 min;
+		public Vector3 max;
+	}
+
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		internal static void Reset ()
+		{
+			gravity = new Vector3(0f, -9.81f, 0f);
+			touching.Clear();
+		}
+
+		static bool Live (Collider c)
+		{
+			return c && c.enabled && c.gameObject.activeInHierarchy;
+		}
+
+		static IEnumerable<Collider> Colliders ()
+		{
+			return Engine.Live<Collider>().Where(Live);
+		}
+
+		internal static Bounds WorldBounds (Collider c)
+		{
+			Transform t = c.transform;
+			Vector3 half = c.Size * 0.5f;
+			var b = new Bounds { min = Vector3.one * float.MaxValue, max = Vector3.one * float.MinValue };
+			for (int i = 0; i < 8; i++) {
+				Vector3 corner = c.Center + new Vector3((i & 1) == 0 ? -half.x : half.x, (i & 2) == 0 ? -half.y : half.y, (i & 4) == 0 ? -half.z : half.z);
+				Vector3 w = t.TransformPoint(corner);
+				b.min = new Vector3(Mathf.Min(b.min.x, w.x), Mathf.Min(b.min.y, w.y), Mathf.Min(b.min.z, w.z));
+				b.max = new Vector3(Mathf.Max(b.max.x, w.x), Mathf.Max(b.max.y, w.y), Mathf.Max(b.max.z, w.z));
+			}
+			return b;
+		}
+
+		public static bool Raycast (Ray ray, out RaycastHit hit, float distance)
+		{
+			hit = new RaycastHit();
+			float best = distance;
+			foreach (Collider c in Colliders()) {
+				// Into the box's own space, where it is an axis-aligned box.
+				Transform t = c.transform;
+				Vector3 o = t.InverseTransformPoint(ray.origin) - c.Center;
+				Vector3 d = t.InverseTransformPoint(ray.origin + ray.direction) - c.Center - o;
+				Vector3 half = c.Size * 0.5f;
+				float near = float.MinValue, far = float.MaxValue;
+				bool miss = false;
+				for (int axis = 0; axis < 3 && !miss; axis++) {
+					float oa = At(o, axis), da = At(d, axis), h = Mathf.Abs(At(half, axis));
+					if (Mathf.Abs(da) < 1e-9f) {
+						miss = oa < -h || oa > h;
+						continue;
+					}
+					float t1 = (-h - oa) / da, t2 = (h - oa) / da;
+					near = Mathf.Max(near, Mathf.Min(t1, t2));
+					far = Mathf.Min(far, Mathf.Max(t1, t2));
+					miss = near > far;
+				}
+				if (miss || far < 0f) continue;
+				float at = Mathf.Max(near, 0f);
+				if (at <= best) {
+					best = at;
+					hit = new RaycastHit { collider = c, point = ray.origin + ray.direction * at, distance = at };
+				}
+			}
+			return hit.collider != null;
+		}
+
+		internal static void Step (float dt)
+		{
+			var now = new HashSet<(Collider, Collider)>();
+			foreach (Rigidbody body in Engine.Live<Rigidbody>().ToList()) {
+				if (!body || !body.gameObject.activeInHierarchy) continue;
+				if (!body.isKinematic) {
+					if (body.useGravity) body.velocity += gravity * dt;
+					body.transform.position += body.velocity * dt;
+				}
+				List<Collider> own = BodyColliders(body);
+				foreach (Collider mine in own) {
+					foreach (Collider other in Colliders().ToList()) {
+						if (own.Contains(other) || !Live(mine)) continue;
+						Vector3 push;
+						if (!Overlap(mine, other, out push)) continue;
+						now.Add((mine, other));
+						if (mine.isTrigger || other.isTrigger || body.isKinematic) continue;
+						body.transform.position += push;
+						Vector3 n = push.normalized;
+						float into = Vector3.Dot(body.velocity, n);
+						if (into < 0f) body.velocity -= n * into;
+					}
+				}
+			}
+			foreach (var pair in now) {
+				if (!touching.Contains(pair)) Send(pair.Item1, pair.Item2, true);
+			}
+			foreach (var pair in touching) {
+				if (!now.Contains(pair)) Send(pair.Item1, pair.Item2, false);
+			}
+			touching = now;
+		}
+
+		static List<Collider> BodyColliders (Rigidbody body)
+		{
+			var found = new List<Collider>();
+			Collect(body.transform, body, found);
+			return found;
+		}
+
+		static void Collect (Transform t, Rigidbody body, List<Collider> found)
+		{
+			if (t != body.transform && t.gameObject.GetComponent<Rigidbody>() != null) return;
+			found.AddRange(t.gameObject.GetComponents<Collider>().Where(Live));
+			foreach (Transform child in t.children) Collect(child, body, found);
+		}
+
+		static float At (Vector3 v, int axis)
+		{
+			return axis == 0 ? v.x : axis == 1 ? v.y : v.z;
+		}
+
+		static void Put (ref Vector3 v, int axis, float value)
+		{
+			if (axis == 0) v.x = value;
+			else if (axis == 1) v.y = value;
+			else v.z = value;
+		}
+
+		// True when the boxes meet; push is the shortest move that takes the first out of the second.
+		static bool Overlap (Collider a, Collider b, out Vector3 push)
+		{
+			const float skin = 0.01f;
+			Bounds x = WorldBounds(a), y = WorldBounds(b);
+			push = Vector3.zero;
+			float bestDepth = float.MaxValue;
+			for (int axis = 0; axis < 3; axis++) {
+				float up = At(y.max, axis) - At(x.min, axis);
+				float down = At(x.max, axis) - At(y.min, axis);
+				if (up < -skin || down < -skin) return false;
+				float depth = Mathf.Min(up, down);
+				if (depth < bestDepth) {
+					bestDepth = depth;
+					push = Vector3.zero;
+					Put(ref push, axis, up < down ? Mathf.Max(up, 0f) + 0.0001f : -(Mathf.Max(down, 0f) + 0.0001f));
+					if (depth <= 0f) Put(ref push, axis, up < down ? 0.0001f : -0.0001f);
+				}
+			}
+			return true;
+		}
+
+		static void Send (Collider mine, Collider other, bool enter)
+		{
+			if (!mine || !other) return;
+			if (mine.isTrigger || other.isTrigger) {
+				string m = enter ? "OnTriggerEnter" : "OnTriggerExit";
+				Engine.Send(mine.gameObject, m, other);
+				Engine.Send(other.gameObject, m, mine);
+				return;
+			}
+			Bounds a = WorldBounds(mine), b = WorldBounds(other);
+			Vector3 n = Normal(a, b);
+			Vector3 point = new Vector3((Mathf.Max(a.min.x, b.min.x) + Mathf.Min(a.max.x, b.max.x)) / 2f, (Mathf.Max(a.min.y, b.min.y) + Mathf.Min(a.max.y, b.max.y)) / 2f, (Mathf.Max(a.min.z, b.min.z) + Mathf.Min(a.max.z, b.max.z)) / 2f);
+			string message = enter ? "OnCollisionEnter" : "OnCollisionExit";
+			Rigidbody body = mine.GetComponent<Rigidbody>() ?? mine.transform.root.GetComponent<Rigidbody>();
+			GameObject bodyObject = body != null ? body.gameObject : mine.gameObject;
+			Engine.Send(bodyObject, message, new Collision { gameObject = other.gameObject, collider = other, contacts = new[] { new ContactPoint { point = point, normal = n } } });
+			Engine.Send(other.gameObject, message, new Collision { gameObject = bodyObject, collider = mine, contacts = new[] { new ContactPoint { point = point, normal = -n } } });
+		}
+
+		// The face of b that a rests against, as the normal pointing from b towards a.
+		static Vector3 Normal (Bounds a, Bounds b)
+		{
+			Vector3 best = Vector3.up;
+			float bestGap = float.MaxValue;
+			for (int axis = 0; axis < 3; axis++) {
+				float up = Mathf.Abs(At(b.max, axis) - At(a.min, axis));
+				float down = Mathf.Abs(At(a.max, axis) - At(b.min, axis));
+				if (Mathf.Min(up, down) < bestGap) {
+					bestGap = Mathf.Min(up, down);
+					best = Vector3.zero;
+					Put(ref best, axis, up < down ? 1f : -1f);
+				}
+			}
+			return best;
+		}
+	}
+}

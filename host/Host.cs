@@ -57,24 +57,34 @@ public static class Host
 					continue;
 				}
 				object value = Copy(initial[f]);
+				object now = f.GetValue(null);
 				if (!f.IsInitOnly) f.SetValue(null, value);
-				else if (f.GetValue(null) is System.Collections.IDictionary d) {
-					d.Clear();
-					foreach (System.Collections.DictionaryEntry e in (System.Collections.IDictionary)value) d.Add(e.Key, e.Value);
-				} else if (f.GetValue(null) is System.Collections.IList l && !l.IsFixedSize) {
-					l.Clear();
-					foreach (object item in (System.Collections.IList)value) l.Add(item);
-				}
+				else if (Collection(now)) Refill(now, value);
 			}
 		}
 	}
 
+	static bool Collection (object value)
+	{
+		return value is System.Collections.IEnumerable && !(value is string) && !(value is System.Array) && value.GetType().GetMethod("Clear", Type.EmptyTypes) != null;
+	}
+
+	static void Refill (object target, object from)
+	{
+		target.GetType().GetMethod("Clear", Type.EmptyTypes).Invoke(target, null);
+		if (target is System.Collections.IDictionary d) {
+			foreach (System.Collections.DictionaryEntry e in (System.Collections.IDictionary)from) d.Add(e.Key, e.Value);
+			return;
+		}
+		MethodInfo add = target.GetType().GetMethods().First(m => m.Name == "Add" && m.GetParameters().Length == 1);
+		foreach (object item in (System.Collections.IEnumerable)from) add.Invoke(target, new[] { item });
+	}
+
 	static object Copy (object value)
 	{
-		if (value is System.Collections.IDictionary || value is System.Collections.IList && !(value is System.Array)) {
-			var copy = Activator.CreateInstance(value.GetType());
-			if (value is System.Collections.IDictionary d) foreach (System.Collections.DictionaryEntry e in d) ((System.Collections.IDictionary)copy).Add(e.Key, e.Value);
-			else foreach (object item in (System.Collections.IList)value) ((System.Collections.IList)copy).Add(item);
+		if (Collection(value)) {
+			object copy = Activator.CreateInstance(value.GetType());
+			Refill(copy, value);
 			return copy;
 		}
 		return value is System.Array a ? a.Clone() : value;

@@ -70,7 +70,9 @@ public static class Level0
 		NumDisplay coins = menu.coinG.AddComponent<NumDisplay>();
 		coins.useAllCoin = true;
 		coins.coinG = Scene.Obj("coinIconG");
+		coins.coinG.transform.position = new Vector3(97f, 3f, 0f);
 		coins.coinNumberG = Scene.Obj("coinNumberG");
+		coins.coinNumberG.transform.position = new Vector3(101f, 3f, 0f);
 		coins.coinNumber = Digits("coinNumber", coins.coinNumberG, 6);
 		Levels.Digits(menu.coinG);
 

@@ -77,7 +77,7 @@ public class NumDisplay : MonoBehaviour {
 						objG.transform.localPosition = localPos;
 					}else {
 						Vector3 worldPos = objG.transform.position;
-						worldPos.x = i*wordDis + coinGOffset;
+						worldPos.x = i*wordDis + coinNumGOffset;
 						objG.transform.position = worldPos;
 					}
 				}else if(showType == align.Center) {
@@ -88,7 +88,7 @@ public class NumDisplay : MonoBehaviour {
 						objG.transform.localPosition = localPos;
 					}else {
 						Vector3 worldPos = objG.transform.position;
-						worldPos.x = +0.5f*i*wordDis + coinGOffset;
+						worldPos.x = +0.5f*i*wordDis + coinNumGOffset;
 						objG.transform.position = worldPos;
 						
 						Vector3 coinGPos = coinG.transform.position;

@@ -93,6 +93,23 @@ public static class Level0
 		menu.worldRankScript = Scene.Obj("worldRankScript");
 		BuildRanking(menu.worldRankScript);
 		menu.worldRankWin = menu.worldRankScript.GetComponent<worldRanking>().rankWin;
+		menu.worldRankWinExit = Scene.Button("worldRankWinExit", menu.worldRankWin);
+		// Each window holds its own buttons.
+		menu.warningWin = Scene.Obj("warningWin");
+		menu.yes = Scene.Button("yes", menu.warningWin);
+		menu.no = Scene.Button("no", menu.warningWin);
+		menu.inforMenu = Scene.Obj("inforMenu");
+		menu.inforMenuExit = Scene.Button("inforMenuExit", menu.inforMenu);
+		menu.scoreMenuExit = Scene.Button("scoreMenuExit", menu.scoreMenu);
+		menu.facebookMenu = Scene.Obj("facebookMenu");
+		menu.facebookMenuFBBtm = Scene.Button("facebookMenuFBBtm", menu.facebookMenu);
+		menu.facebookMenuNoBtm = Scene.Button("facebookMenuNoBtm", menu.facebookMenu);
+		menu.unlockCharWin = Scene.Obj("unlockCharWin");
+		menu.unlockCharWinExit = Scene.Button("unlockCharWinExit", menu.unlockCharWin);
+		menu.bonusWin = Scene.Obj("bonusWin");
+		menu.bonusWinExit = Scene.Button("bonusWinExit", menu.bonusWin);
+		menu.unlockCharWin.active = false;
+		menu.bonusWin.active = false;
 		menu.touchMeIcon = Scene.Button("touchMeIcon");
 		menu.touchMeIcon.AddComponent<SizeAnim>().sizeRange = new Vector2(0.9f, 1.1f);
 		Scene.Wire(menu);

@@ -61,6 +61,9 @@ public static class Host
 				else if (f.GetValue(null) is System.Collections.IDictionary d) {
 					d.Clear();
 					foreach (System.Collections.DictionaryEntry e in (System.Collections.IDictionary)value) d.Add(e.Key, e.Value);
+				} else if (f.GetValue(null) is HashSet<string> set) {
+					set.Clear();
+					set.UnionWith((HashSet<string>)value);
 				} else if (f.GetValue(null) is System.Collections.IList l && !l.IsFixedSize) {
 					l.Clear();
 					foreach (object item in (System.Collections.IList)value) l.Add(item);
@@ -71,6 +74,7 @@ public static class Host
 
 	static object Copy (object value)
 	{
+		if (value is HashSet<string> set) return new HashSet<string>(set);
 		if (value is System.Collections.IDictionary || value is System.Collections.IList && !(value is System.Array)) {
 			var copy = Activator.CreateInstance(value.GetType());
 			if (value is System.Collections.IDictionary d) foreach (System.Collections.DictionaryEntry e in d) ((System.Collections.IDictionary)copy).Add(e.Key, e.Value);
@@ -153,11 +157,13 @@ public static class Host
 	}
 
 	// Two fingers around the object: spread moves them apart by that many pixels, turn turns them by degrees.
+	// The fingers rest a frame after they touch down, before they move.
 	public static void TwoFingers (string name, float spread, float turn)
 	{
 		Vector2 centre = Aim(Find(name));
 		const int steps = 10;
 		for (int i = 0; i <= steps + 1; i++) {
+			if (i == 1) Engine.Step();
 			float k = Mathf.Min(i, steps) / (float)steps;
 			float half = 50f + spread * k / 2f;
 			float a = turn * k * Mathf.Deg2Rad;
@@ -203,6 +209,7 @@ public static class Host
 		GameObject g = Find(name);
 		Transform t = g.transform;
 		var parts = new List<string> { name + ": " + (g.activeInHierarchy ? "active" : "inactive"), "position " + t.position, "scale " + t.localScale };
+		if (t.localRotation != Quaternion.identity) parts.Add("rotation " + t.localEulerAngles);
 		foreach (UILabel label in g.GetComponentsInChildren(typeof(UILabel))) parts.Add("label \"" + label.text + "\"");
 		if (g.renderer != null && g.renderer.material.mainTexture != null) parts.Add("texture " + g.renderer.material.mainTexture.name);
 		foreach (AudioSource s in g.GetComponents<AudioSource>()) parts.Add("audio " + (s.isPlaying ? "playing" : "stopped") + " volume " + s.volume.ToString("0.##", CultureInfo.InvariantCulture));

@@ -190,12 +190,16 @@ public static class Host
 		Frames(2);
 	}
 
+	// The text may write a line break as \n. Prints the labels the screen then shows.
 	public static void Gui (string text)
 	{
+		text = text.Replace("\\n", "\n");
+		if (!Engine.guiSeen.Contains(text)) throw new Exception("no button " + text + " on the screen");
 		Engine.guiPress = text;
 		Engine.Step();
 		Engine.guiPress = null;
 		Frames(2);
+		foreach (string label in Engine.guiLabels) print("gui label: " + label);
 	}
 
 	public static MonoBehaviour Add (string script)

@@ -18,6 +18,13 @@ public static class Level0
 		imobile.AddComponent<iMobileFN>();
 		Levels.Common();
 		Scene.Obj("GPGWrapper").AddComponent<GPGWrapper>();
+		// The menu shows the banners, at the top centre.
+		GameObject adControl = Scene.Obj("adControl");
+		AdwhirlVponControl adwhirl = adControl.AddComponent<AdwhirlVponControl>();
+		adwhirl.adPos1 = adwhirlAdPosition.TOP;
+		adwhirl.adPos2 = adwhirlAdPosition.CENTER;
+		adControl.AddComponent<iMobileControl>();
+		adControl.AddComponent<AdMobControl>();
 
 		GameObject menuObj = Scene.Obj("MenuControl");
 		MenuControl menu = menuObj.AddComponent<MenuControl>();
@@ -54,8 +61,8 @@ public static class Level0
 		menu.musicVolumeObj = Scene.Obj("musicVolumeObj", menu.musicObj);
 		menu.soundVolumeObj = Scene.Obj("soundVolumeObj", menu.soundObj);
 		menu.optionBtmInforG = Scene.Obj("optionBtmInforG");
-		Scene.Label("musicBtmInfor", menu.optionBtmInforG);
-		Scene.Label("soundBtmInfor", menu.optionBtmInforG);
+		Words(Scene.Label("musicBtmInfor", menu.optionBtmInforG), "Music", "音樂", "音楽");
+		Words(Scene.Label("soundBtmInfor", menu.optionBtmInforG), "Sound", "音效", "効果音");
 		menu.musicInfor = Scene.Label("musicInfor").gameObject;
 		menu.soundInfor = Scene.Label("soundInfor").gameObject;
 		menu.fadeOutTime = 2f;
@@ -64,6 +71,11 @@ public static class Level0
 		menu.scaleSize = new Vector2(0.9f, 0.9f);
 		menu.clickSen = 0.05f;
 		menu.titleLightSpeed = 1f;
+		menu.title = Scene.Obj("title");
+		menu.title.AddComponent<SpriteRenderer>().material.mainTexture = Scene.Texture("title");
+		TextureByLanguage titleArt = menu.title.AddComponent<TextureByLanguage>();
+		titleArt.zhTexture = Scene.Texture("title_zh");
+		titleArt.jaTexture = Scene.Texture("title_ja");
 		menu.bouns = 100;
 
 		menu.coinG = Scene.Obj("coinG");
@@ -113,6 +125,15 @@ public static class Level0
 		menu.touchMeIcon = Scene.Button("touchMeIcon");
 		menu.touchMeIcon.AddComponent<SizeAnim>().sizeRange = new Vector2(0.9f, 1.1f);
 		Scene.Wire(menu);
+	}
+
+	// A label's English text, and its Chinese and Japanese texts for those device languages.
+	static void Words (UILabel label, string en, string zh, string ja)
+	{
+		label.text = en;
+		WordByLanguage words = label.gameObject.AddComponent<WordByLanguage>();
+		words.zhString = zh;
+		words.jaString = ja;
 	}
 
 	static GameObject Panel (string name, float y)

@@ -4,8 +4,8 @@ using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.game;
 /// <summary>
-/// Answer of the world board: gList holds its Game.Score entries, best first. A failed ask leaves
-/// it empty.
+/// Answer of the world board: gList holds its Game.Score entries, best first. A failed ask brings
+/// no answer, so the board goes on waiting (the ranking window shows the network text).
 /// </summary>
 public class GlobalLeaderBoard : App42CallBack
 {
@@ -26,6 +26,5 @@ public class GlobalLeaderBoard : App42CallBack
 	public virtual void OnException (Exception e)
 	{
 		Debug.Log("World leaderboard: " + e.Message);
-		gList = new List<object>();
 	}
 }

@@ -1,11 +1,13 @@
 // Stand-in for the App42 SDK (ServiceAPI, App42CallBack, game.ScoreBoardService and the Game/Score
 // result it answers with). A plain stand-in written from the game's calls, not the vendor's code:
 // there is no server and no key. The score boards are kept in memory, one per game name, for as long
-// as the program runs; every call answers its callback at once. While the host's
-// DeviceSettings.online is false, every call answers OnException.
+// as the program runs; a call does its work at once and answers its callback half a second of frames
+// later, as the server's answer would come. While the host's DeviceSettings.online is false, every
+// call answers OnException.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using UnityEngine;
 
 namespace com.shephertz.app42.paas.sdk.csharp
 {
@@ -88,6 +90,9 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 
 	public class ScoreBoardService
 	{
+		// Frames from a call to its answer.
+		private const int answerFrames = 30;
+
 		private class Entry
 		{
 			public string userName;
@@ -104,7 +109,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 				return;
 			}
 			if (String.IsNullOrEmpty(gameName) || String.IsNullOrEmpty(userName)) {
-				cb.OnException(new Exception("game name and user name are required"));
+				Answer(cb, new Exception("game name and user name are required"));
 				return;
 			}
 			List<Entry> board;
@@ -118,7 +123,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 			board.Add(entry);
 			List<Game.Score> saved = new List<Game.Score>();
 			saved.Add(new Game.Score(userName, score, String.Empty));
-			cb.OnSuccess(new Game(saved));
+			Answer(cb, new Game(saved));
 		}
 
 		/// <summary>The max best players of the board, each with their best score, best first (among
@@ -128,7 +133,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 			if (Offline(cb)) {
 				return;
 			}
-			cb.OnSuccess(new Game(TopRankers(gameName, max, null)));
+			Answer(cb, new Game(TopRankers(gameName, max, null)));
 		}
 
 		/// <summary>As GetTopNRankers, among the Facebook user whose token this is and their friends.
@@ -141,10 +146,21 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 				return;
 			}
 			if (String.IsNullOrEmpty(fbAccessToken) || fbAccessToken != FB.AccessToken) {
-				cb.OnException(new Exception("invalid Facebook access token"));
+				Answer(cb, new Exception("invalid Facebook access token"));
 				return;
 			}
-			cb.OnSuccess(new Game(TopRankers(gameName, max, FB.UserId)));
+			Answer(cb, new Game(TopRankers(gameName, max, FB.UserId)));
+		}
+
+		private static void Answer (App42CallBack cb, object response)
+		{
+			Engine.Later(answerFrames, () => {
+				if (response is Exception) {
+					cb.OnException((Exception)response);
+				} else {
+					cb.OnSuccess(response);
+				}
+			});
 		}
 
 		private static bool Offline (App42CallBack cb)
@@ -152,7 +168,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 			if (DeviceSettings.online) {
 				return false;
 			}
-			cb.OnException(new Exception("network unavailable"));
+			Answer(cb, new Exception("network unavailable"));
 			return true;
 		}
 

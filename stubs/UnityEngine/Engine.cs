@@ -18,8 +18,12 @@ namespace UnityEngine
 		public static string dataPath = "";
 		public static bool quit;
 		public static string guiPress;
+		// What the last frame's OnGUI drew: button texts, and label texts.
 		public static List<string> guiSeen = new List<string>();
+		public static List<string> guiLabels = new List<string>();
 		internal static List<GameObject> objects = new List<GameObject>();
+		// Answers of the outside services' stand-ins, each run at the start of its frame.
+		static List<KeyValuePair<int, Action>> later = new List<KeyValuePair<int, Action>>();
 		internal static List<Object> pendingDestroy = new List<Object>();
 		internal static int level;
 		internal static int pendingLevel = -1;
@@ -52,6 +56,8 @@ namespace UnityEngine
 			pendingDestroy.Clear();
 			log.Clear();
 			guiSeen.Clear();
+			guiLabels.Clear();
+			later.Clear();
 			guiPress = null;
 			quit = false;
 			level = 0;
@@ -127,9 +133,24 @@ namespace UnityEngine
 			return !b.destroyed && b.enabled && b.awoken && b.gameObject.activeInHierarchy;
 		}
 
+		// Stand-in only: a service's stand-in answers after that many frames (counted whatever the
+		// time scale), as a server's answer arrives some time after the call.
+		public static void Later (int frames, Action answer)
+		{
+			later.Add(new KeyValuePair<int, Action>(Time.frameCount + frames, answer));
+		}
+
 		public static void Step ()
 		{
 			Time.frameCount++;
+			foreach (KeyValuePair<int, Action> due in later.Where(a => a.Key <= Time.frameCount).ToList()) {
+				later.Remove(due);
+				try {
+					due.Value();
+				} catch (Exception e) {
+					Print(e.GetType().Name + ": " + e.Message + " (answer)\n" + e.StackTrace);
+				}
+			}
 			Time.deltaTime = frameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Input.mousePosition = Input.touchList.Count > 0 ? (Vector3)Input.touchList[0].position : Input.mousePosition;
@@ -141,6 +162,8 @@ namespace UnityEngine
 				}
 			}
 			Physics.Step(Time.deltaTime);
+			guiSeen.Clear();
+			guiLabels.Clear();
 			foreach (string m in new[] { "Update", "LateUpdate", "OnGUI" }) {
 				foreach (MonoBehaviour b in behaviours) {
 					if (Runs(b) && b.started) Call(b, m);

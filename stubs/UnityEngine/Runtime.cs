@@ -77,6 +77,7 @@ namespace UnityEngine
 		public static void Label (Rect position, string text)
 		{
 			Engine.guiSeen.Add(text);
+			Engine.guiLabels.Add(text);
 		}
 	}
 

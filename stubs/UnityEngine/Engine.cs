@@ -1,7 +1,8 @@
 // NOT part of Unity's API: the small stand-in-only driver of this engine stand-in. The host (and the tests)
 // register the level builder, load a level, step frames, feed input and read what the game printed.
-// One frame: Start for new behaviours, physics, Update, LateUpdate, OnGUI, destroys, then a pending
-// LoadLevel (which destroys every object not kept with DontDestroyOnLoad and builds the next level).
+// One frame: the services' stand-in answers that are due, Start for new behaviours, physics, Update,
+// LateUpdate, OnGUI, destroys, then a pending LoadLevel (which destroys every object not kept with
+// DontDestroyOnLoad and builds the next level).
 using System;
 using System.Collections.Generic;
 using System.Linq;

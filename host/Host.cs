@@ -64,6 +64,10 @@ public static class Host
 				} else if (f.GetValue(null) is System.Collections.IList l && !l.IsFixedSize) {
 					l.Clear();
 					foreach (object item in (System.Collections.IList)value) l.Add(item);
+				} else if (IsSet(f.GetValue(null))) {
+					object set = f.GetValue(null);
+					set.GetType().GetMethod("Clear").Invoke(set, null);
+					set.GetType().GetMethod("UnionWith").Invoke(set, new[] { value });
 				}
 			}
 		}
@@ -77,7 +81,13 @@ public static class Host
 			else foreach (object item in (System.Collections.IList)value) ((System.Collections.IList)copy).Add(item);
 			return copy;
 		}
+		if (IsSet(value)) return Activator.CreateInstance(value.GetType(), value);
 		return value is System.Array a ? a.Clone() : value;
+	}
+
+	static bool IsSet (object value)
+	{
+		return value != null && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(HashSet<>);
 	}
 
 	public static void Frames (int count)

@@ -456,7 +456,7 @@ public class CharacterWindow : MonoBehaviour
 				if(ReadWriteFile.readFileToInt("ZeroDead") <= 9999)
 					priceStringTemp = "[ff0000]" + ReadWriteFile.readFileToInt("ZeroDead")+"[000000]/[ffffff]30";
 				else
-					priceStringTemp = "[ff0000]" + "9999+" +"[000000]/[ffffff]300";
+					priceStringTemp = "[ff0000]" + "9999+" +"[000000]/[ffffff]30";
 				break;
 			case 5://肥丁飛樂堡
 				if(ReadWriteFile.readFileToInt("BrokenCount") <= 9999)
@@ -698,7 +698,7 @@ public class CharacterWindow : MonoBehaviour
 		characterObj[0] = characterBaseObj ;//角色物件第一個為吳樣本
 		((CharWinControl)characterObj[0].GetComponent(typeof(CharWinControl))).changeChar(0,true) ;
 		
-		((Object)characterObj[0].transform).name = "character"+this.i;//給予相對應的編號
+		((Object)characterObj[0].transform).name = "character0";//給予相對應的編號
 		
 		for(int i=1 ; i < characterObj.Length ; i++){
 			

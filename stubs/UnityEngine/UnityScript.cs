@@ -8,7 +8,8 @@ using System.Reflection;
 
 namespace UnityScript.Lang
 {
-	// UnityScript's untyped, growable Array. Count, RemoveAt and enumeration come from CollectionBase.
+	// UnityScript's untyped, growable Array: setting an index past the end grows it (new places null).
+	// Count, RemoveAt and enumeration come from CollectionBase.
 	public class Array : CollectionBase
 	{
 		public Array() { }
@@ -18,7 +19,10 @@ namespace UnityScript.Lang
 		public object this[int index]
 		{
 			get { return InnerList[index]; }
-			set { InnerList[index] = value; }
+			set {
+				while (InnerList.Count <= index) InnerList.Add(null);
+				InnerList[index] = value;
+			}
 		}
 
 		public int Add(object value) { return InnerList.Add(value); }

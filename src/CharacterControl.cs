@@ -1746,7 +1746,7 @@ public class CharacterControl : MonoBehaviour
     public virtual void coinAddition(float Multiple)
     {
         // coinAddDis must not be zero here.
-        addCoin = (int)(defAddCoin + (Mathf.Ceil(((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).fallDistance / coinAddDis)));
+        addCoin = (int)(defAddCoin + (Mathf.Ceil((float)((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).fallDistance / coinAddDis)));
         addCoin = (int)(addCoin * Multiple);
         coin = coin + addCoin;
         ((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).allCoin = ((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).allCoin + addCoin;
@@ -2110,6 +2110,8 @@ public class CharacterControl : MonoBehaviour
         bool reset = false;
         if (Time.time - supermanStartTime <= supermanEndTime - warningTime)
             superDown = true;
+        else
+            superDown = false;
 
         if (superDown)
         {

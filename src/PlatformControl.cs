@@ -1287,7 +1287,7 @@ public class PlatformControl : MonoBehaviour
 		randPlatform();
 		// The initial stack is spaced one playerHeigh apart by platformNum, below a fixed -3
 		// offset, with this collider's centre offset subtracted.
-		float num = -3f - playerHeigh * (float)platformNum - platform.transform.localScale.y * ((BoxCollider)platform.GetComponent(typeof(BoxCollider))).center.y - 3f;
+		float num = -3f - playerHeigh * (float)platformNum - platform.transform.localScale.y * ((BoxCollider)platform.GetComponent(typeof(BoxCollider))).center.y;
 		Vector3 vector = transform.position;
 		float y;
 		vector.y = y = num;

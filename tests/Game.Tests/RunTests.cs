@@ -1,0 +1,248 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RunTests
+{
+	// Starts the game, has the stage chosen as the stage select saves it, and loads a run.
+	public static void StartRun (int stage, bool tutorialRead = true)
+	{
+		Play.Start();
+		ReadWriteFile.writeFileInt(stage, "Stage_Select");
+		if (tutorialRead) ReadWriteFile.writeFileInt(1, "playTutorialReaded");
+		Application.LoadLevel(2);
+		Host.Frames(2);
+	}
+
+	static CameraDown Down { get { return Play.Script<CameraDown>("Main Camera"); } }
+	static CharacterControl Player { get { return Play.Script<CharacterControl>("player"); } }
+	static PlatformControl First { get { return Play.Script<PlatformControl>("Platform0"); } }
+	static int Health { get { return Play.Script<HealthControl>("healthBar").getHealth(); } }
+
+	// A run at stage 0 whose first platform is of the given type; the player is let fall just above it and lands.
+	static CharacterControl LandOn (int type)
+	{
+		StartRun(0);
+		First.changeplatformType(type);
+		Player.transform.position = First.transform.position + new Vector3(0f, 2f, 0f);
+		Play.Run("wait 0.5");
+		return Player;
+	}
+
+	[Fact]
+	public void RunStartsWithTheSelectedStagesSceneryMusicAndHazard ()
+	{
+		StartRun(1);
+		Assert.Equal(2, Application.loadedLevel);
+		Assert.True(Host.Find("scenery1").activeInHierarchy);
+		Assert.DoesNotContain(Engine.all, g => g.name == "scenery0" || g.name == "scenery2" || g.name == "godHand" || g.name == "boat" || g.name == "ball0");
+		Assert.True(Host.Find("BGMusic1").GetComponent<AudioSource>().isPlaying);
+		Assert.DoesNotContain(Engine.all, g => g.name == "BGMusic0");
+		Bean bean = Play.Script<Bean>("bean");
+		Assert.Equal(0, bean.fallPassble);
+		Down.fallDistance = Down.otherAttStartDis + 1;
+		Play.Run("wait 0.1");
+		Assert.True(bean.fallPassble > 0);
+	}
+
+	[Fact]
+	public void GodHandAndBoatComeOncePastTheStartDistance ()
+	{
+		StartRun(0);
+		GodHand hand = Play.Script<GodHand>("godHand");
+		float y = hand.transform.position.y;
+		Play.Run("wait 1");
+		Assert.Equal(y, hand.transform.position.y);
+		Down.fallDistance = 400;
+		Play.Run("wait 1");
+		Assert.True(hand.fallPassble >= 10);
+		Assert.True(hand.transform.position.y < y - 5f);
+
+		StartRun(2);
+		Boat boat = Play.Script<Boat>("boat");
+		Down.fallDistance = 1000;
+		Play.Run("wait 6");
+		Assert.Equal(100, boat.firePassble);
+		Assert.Contains(Engine.all, g => g.GetComponent<BoatBall>() != null && g.GetComponent<BoatBall>().fire);
+	}
+
+	[Fact]
+	public void FirstRunShowsThePlayTutorialUntilOk ()
+	{
+		StartRun(0, false);
+		Play.Run("wait 1");
+		Assert.True(Host.Find("tutorialG").activeInHierarchy);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(-10f, Camera.main.transform.position.z);
+		float y = Camera.main.transform.position.y;
+		Play.Run("wait 1");
+		Assert.Equal(y, Camera.main.transform.position.y);
+		Play.Run("tap tutorialOk", "wait 1");
+		Assert.False(Host.Find("tutorialG").activeInHierarchy);
+		Assert.Equal(1, ReadWriteFile.readFileToInt("playTutorialReaded"));
+		Assert.True(Camera.main.transform.position.y < -2f);
+	}
+
+	[Fact]
+	public void PlayerFallsLandsAndTiltSteersIt ()
+	{
+		StartRun(0);
+		Play.Run("wait 1");
+		CharacterControl c = Player;
+		Assert.True(c.isGrounded);
+		// The stack starts 3 below the screen's middle, one player height apart.
+		Assert.Equal(-3f, First.transform.position.y, 2);
+		Assert.Equal(-7f, Play.Script<PlatformControl>("Platform1").transform.position.y, 2);
+		Assert.Equal(-1.5f, c.transform.position.y, 1);
+		int shown = Mathf.FloorToInt(Mathf.Abs(c.transform.position.y * Down.distanceResize));
+		Assert.Equal(shown, Down.fallDistance);
+		Assert.Equal("digit" + shown, Host.Find("disNumber0").renderer.material.mainTexture.name);
+		float x = c.transform.position.x;
+		Play.Run("tilt 0.5", "wait 0.2");
+		Assert.True(c.transform.position.x > x + 1f);
+		Play.Run("tilt -0.5", "wait 0.4");
+		Assert.True(c.transform.position.x < x - 1f);
+	}
+
+	[Fact]
+	public void CameraFallsFasterAtEachStepUpToTheMaximum ()
+	{
+		StartRun(0);
+		Play.Run("wait 0.5");
+		CameraDown down = Down;
+		Assert.Equal(3f, down.fallSpeed);
+		float y = down.transform.position.y;
+		Play.Run("wait 1");
+		Assert.Equal(y - 3f, down.transform.position.y, 1);
+		down.fallDistance = 60;
+		Play.Run("wait 0.1");
+		Assert.Equal(3.5f, down.fallSpeed);
+		down.fallDistance = 5000;
+		Play.Run("wait 1");
+		Assert.Equal(down.maxFallSpeed, down.fallSpeed);
+	}
+
+	[Fact]
+	public void HealingCoinPoisonAndThornPlatformsActOnLanding ()
+	{
+		StartRun(0);
+		First.changeplatformType(1);
+		Play.Script<HealthControl>("healthBar").health(-3, 1);
+		Play.Run("wait 2");
+		Assert.Equal(4, Health);
+
+		CharacterControl c = LandOn(3);
+		// 1 coin and one more for each started 100 of distance.
+		Assert.True(c.coin >= 1);
+		Assert.Equal(c.coin, Down.allCoin);
+		Assert.Equal("digit" + c.coin, Host.Find("coinNumber0").renderer.material.mainTexture.name);
+		Down.fallDistance = 250;
+		Play.Run("wait 1");
+		Assert.Equal(4, c.addCoin);
+
+		c = LandOn(7);
+		Play.Run("wait 1.5");
+		Assert.True(Health < 4);
+		Assert.True(Host.Find("buffIcon5").activeInHierarchy);
+
+		c = LandOn(9);
+		Assert.True(c.playerState.thorn);
+		Assert.Equal(3, Health);
+	}
+
+	[Fact]
+	public void CrumblingSpringMovingWaterAndRotatingPlatformsActOnLanding ()
+	{
+		CharacterControl c = LandOn(4);
+		Assert.True(First.brokened);
+		Assert.Equal(1, Down.platformBrokCount);
+		Play.Run("wait 0.5");
+		Assert.True(c.transform.position.y < -4f);
+
+		// A spring throws only a player in the screen's lower half: the camera is held still.
+		StartRun(0);
+		First.changeplatformType(5);
+		Down.fallSpeed = 0f;
+		c = Player;
+		Assert.Contains(Enumerable.Range(0, 60).Select(i => { Host.Frames(1); return c.GetComponent<Rigidbody>().velocity.y; }), v => v > 5f);
+
+		c = LandOn(6);
+		float x = c.transform.position.x;
+		Play.Run("wait 0.5");
+		Assert.NotEqual(x, c.transform.position.x);
+
+		c = LandOn(8);
+		Assert.Equal(0.5f, c.slowSpeed);
+
+		c = LandOn(10);
+		x = c.transform.position.x;
+		Play.Run("wait 0.5");
+		Assert.True(c.isGrounded);
+		Assert.True(Mathf.Abs(x - c.transform.position.x) > 0.2f);
+	}
+
+	// Puts a buff ball of that type on the player.
+	static void Pick (int type)
+	{
+		BuffBall ball = Play.Script<BuffBall>("buffBall");
+		ball.gameObject.active = true;
+		ball.ballType = type;
+		ball.transform.position = Player.transform.position;
+		Host.Frames(2);
+	}
+
+	[Fact]
+	public void BuffBallsGiveTheirBuffsAndTheyEnd ()
+	{
+		CharacterControl c = LandOn(0);
+		c.chaosEndTime = c.timeUpEndTime = c.coinEndTime = c.effTimeUpEndTime = c.effTimeSlowEndTime = 1;
+		Pick(0);
+		Assert.True(c.playerState.cover);
+		Assert.True(Host.Find("Cover0").activeInHierarchy);
+		Pick(1);
+		Assert.True(c.moveDefSpeed < 0);
+		Pick(3);
+		Assert.Equal(0.5f, Time.timeScale);
+		Pick(4);
+		Assert.True(Engine.all.Select(g => g.GetComponent<PlatformControl>()).Where(p => p != null).All(p => p.platformType == 3));
+		Pick(6);
+		Assert.Equal(2f, c.poisonTime);
+		Play.Run("wait 3");
+		Assert.False(c.playerState.chaos || c.playerState.timeUp || c.playerState.coinBuff || c.playerState.effTimeUp);
+		Assert.True(c.moveDefSpeed > 0);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(1f, c.poisonTime);
+		Pick(7);
+		Assert.Equal(0.5f, c.poisonTime);
+		Play.Script<HealthControl>("healthBar").health(-3, 1);
+		Pick(5);
+		Assert.Equal(4, Health);
+
+		// Superman: the change, then the dive that breaks platforms until the warning window.
+		Pick(2);
+		Assert.True(c.playerState.supermanChange);
+		Play.Run("wait 1.5");
+		Assert.True(c.playerState.superman && c.superDown);
+		Assert.Equal(c.superDownMaxSpeed, -Down.fallSpeed, 1);
+		Play.Run("wait 4");
+		Assert.True(c.playerState.superman);
+		Assert.False(c.superDown);
+		Assert.Equal(Down.fallSpeedTemp, Down.fallSpeed);
+		Play.Run("wait 2");
+		Assert.False(c.playerState.superman);
+	}
+
+	[Fact]
+	public void SkyFollowsTheClock ()
+	{
+		StartRun(0);
+		System.DateTime now = System.DateTime.Now;
+		float angle = Host.Find("sun").transform.localEulerAngles.z;
+		float expected = ((now.Hour - 6) * 15 + now.Minute * 0.25f + now.Second / 240f + 360f) % 360f;
+		Assert.InRange(Mathf.Abs(Mathf.DeltaAngle(angle, expected)), 0f, 0.5f);
+		Color sky = Play.Script<realTimeColorChange>("realTimeScript").bgLightObj.color;
+		if (angle > 7.5f && angle < 172.5f) Assert.Equal(Color.white, sky);
+		if (angle > 187.5f && angle < 352.5f) Assert.Equal(Color.black, sky);
+		Assert.Equal(angle > 180f, Host.Find("star(Clone)").active);
+	}
+}

@@ -5,10 +5,12 @@ using Xunit;
 public class RunTests
 {
 	// Starts the game, has the stage chosen as the stage select saves it, and loads a run.
-	public static void StartRun (int stage, bool tutorialRead = true)
+	public static void StartRun (int stage, bool tutorialRead = true, int costume = 0)
 	{
 		Play.Start();
 		ReadWriteFile.writeFileInt(stage, "Stage_Select");
+		ReadWriteFile.writeFileInt(costume, "nowHeadCostumeType");
+		ReadWriteFile.writeFileInt(costume, "nowBodyCostumeType");
 		if (tutorialRead) ReadWriteFile.writeFileInt(1, "playTutorialReaded");
 		Application.LoadLevel(2);
 		Host.Frames(2);

@@ -1,0 +1,159 @@
+using UnityEngine;
+using Xunit;
+
+public class GameOverTests
+{
+	static CameraDown Down { get { return Play.Script<CameraDown>("Main Camera"); } }
+	static CharacterControl Player { get { return Play.Script<CharacterControl>("player"); } }
+
+	// The run has reached that distance when the player drops below the screen.
+	static void FallOut (int distance)
+	{
+		Down.fallDistance = distance;
+		Player.transform.position = new Vector3(0f, Player.lowerLimit - 5f, 0f);
+		Play.Run("wait 2");
+	}
+
+	[Fact]
+	public void FallingOutEndsTheRunWithRecordCoinsAndHistories ()
+	{
+		RunTests.StartRun(0);
+		Play.Run("wait 1");
+		int coins = Down.allCoin, runCoins = Player.coin;
+		FallOut(120);
+		Assert.True(Player.playerState.dead);
+		Assert.True(Host.Find("deadMenuG").activeInHierarchy);
+		Assert.True(Host.Find("NewRecord").activeInHierarchy);
+		Assert.Equal(120, ReadWriteFile.readFileToInt("Heave_Best_Distance"));
+		Assert.Equal(coins + 120, ReadWriteFile.readFileToInt("AllCoin"));
+		Assert.Equal(1, ReadWriteFile.readFileToInt("DeadCount"));
+		Assert.Equal("120", ReadWriteFile.readFileArrary("Distance")[0]);
+		Assert.Equal(runCoins.ToString(), ReadWriteFile.readFileArrary("Coin")[0]);
+		Assert.Equal("digit0", Host.Find("bonusCoinNumber0").renderer.material.mainTexture.name);
+
+		// Retry starts again at once; a shorter run is no record.
+		Play.Run("tap retry");
+		Assert.False(Host.Find("deadMenuG").activeInHierarchy);
+		Assert.False(Player.playerState.dead);
+		Play.Run("wait 1");
+		FallOut(50);
+		Assert.False(Host.Find("NewRecord").activeInHierarchy);
+		Assert.Equal(120, ReadWriteFile.readFileToInt("Heave_Best_Distance"));
+	}
+
+	[Fact]
+	public void HealthRunningOutEndsTheRunUnlessARevivingCostumeIsWorn ()
+	{
+		RunTests.StartRun(0);
+		Play.Run("wait 1");
+		Play.Script<HealthControl>("healthBar").health(-5, 1);
+		Play.Run("wait 0.1");
+		Assert.True(Player.playerState.dead);
+
+		// Costume pair 21 (samurai) comes back once.
+		RunTests.StartRun(0, true, 21);
+		Play.Run("wait 1");
+		Play.Script<HealthControl>("healthBar").health(-5, 1);
+		Play.Run("wait 0.1");
+		Assert.True(Player.playerState.fakeDead);
+		Assert.False(Player.playerState.dead);
+		// Back up through the screen top at a fifth of the speed, with full health.
+		Play.Run("wait 3");
+		Assert.True(Player.playerState.deadReturn);
+		Assert.Equal(0.2f, Time.timeScale, 2);
+		Play.Run("wait 10");
+		Assert.False(Player.playerState.deadReturn || Player.playerState.dead);
+		Assert.Equal(1f, Time.timeScale);
+		Play.Script<HealthControl>("healthBar").health(-5, 1);
+		Play.Run("wait 0.1");
+		Assert.True(Player.playerState.dead);
+	}
+
+	[Fact]
+	public void CountersGiveTheirUnlocksAndAFarRunOpensAStage ()
+	{
+		RunTests.StartRun(0);
+		ReadWriteFile.writeFileInt(29, "ZeroDead");
+		ReadWriteFile.writeFileInt(99, "DeadCount");
+		FallOut(0);
+		Assert.Equal(30, ReadWriteFile.readFileToInt("ZeroDead"));
+		Assert.Equal("1", ReadWriteFile.readFileArrary("HeadBuyedList")[4]);
+		Assert.Equal("1", ReadWriteFile.readFileArrary("BodyBuyedList")[23]);
+		Assert.True(Host.Find("unlockCharWin4").activeInHierarchy && Host.Find("unlockCharWin23").activeInHierarchy);
+		Play.Run("tap unlockCharWinExit4");
+		Assert.False(Host.Find("unlockCharWin4").activeInHierarchy);
+
+		Play.Run("tap retry", "wait 1");
+		FallOut(1200);
+		Assert.True(Host.Find("unlockStageWin").activeInHierarchy && Host.Find("unlockStageJB").activeInHierarchy);
+		Assert.False(Host.Find("unlockStagePt").activeInHierarchy);
+	}
+
+	[Fact]
+	public void PauseResumeAndReset ()
+	{
+		RunTests.StartRun(0);
+		Play.Run("wait 1", "tap pause");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(Host.Find("pauseMenu").activeInHierarchy);
+		Play.Run("tap resume");
+		Assert.Equal(Down.baseTimeScale, Time.timeScale);
+		Play.Run("key f1");
+		Assert.Equal(0f, Time.timeScale);
+		Play.Run("key f1", "key escape");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(Host.Find("warningWin").activeInHierarchy);
+		Play.Run("tap no");
+		Assert.Equal(1f, Time.timeScale);
+		Engine.SendToAll("OnApplicationPause", true);
+		Assert.Equal(0f, Time.timeScale);
+		Play.Run("tap restart");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(Player.transform.position.y > Player.upperLimit - 1f);
+		Play.Run("wait 1");
+		Assert.True(Camera.main.transform.position.y < -2f);
+		Play.Run("key q");
+		Assert.True(Camera.main.transform.position.y > -0.2f);
+	}
+
+	[Fact]
+	public void LeavingForAShopGoesThroughTheWarningAndSavesTheCoins ()
+	{
+		RunTests.StartRun(0);
+		Play.Run("wait 1");
+		Down.allCoin = 77;
+		Play.Run("tap pause", "tap charShop");
+		Assert.True(Host.Find("warningWin").activeInHierarchy);
+		Assert.Equal(77, ReadWriteFile.readFileToInt("AllCoin"));
+		Play.Run("tap yes");
+		Assert.True(Play.Printed("level 3 loaded") && Play.Printed("level 4 loaded"));
+		Assert.Equal(4, Application.loadedLevel);
+		Assert.Equal(2, sceneState.h);
+		Assert.Equal(4, sceneState.loadNum);
+	}
+
+	[Fact]
+	public void PauseSlidersSetVolumesAndSensitivity ()
+	{
+		RunTests.StartRun(0);
+		Play.Run("wait 1", "tap pause", "drag musicBar -80 0", "drag soundBar -40 0", "drag senBar 40 0");
+		Assert.Equal(0.5f, ReadWriteFile.readFileToFloat("Music_Volume"), 1);
+		Assert.Equal(0.5f, Host.Find("BGMusic0").GetComponent<AudioSource>().volume, 1);
+		Assert.Equal(0.75f, ReadWriteFile.readFileToFloat("Sound_Volume"), 1);
+		Assert.Equal(0.75f, Host.Find("sound").GetComponent<AudioSource>().volume, 1);
+		float sen = ReadWriteFile.readFileToFloat("Senstive_Volume");
+		Assert.Equal(0.75f, sen, 1);
+		Assert.Equal(Player.moveDefSpeedNoFix + (sen - 0.5f) * 1.5f, Player.moveDefSpeed, 3);
+	}
+
+	[Fact]
+	public void EscapeThenYesSavesTheCoinsAndQuits ()
+	{
+		RunTests.StartRun(0);
+		Play.Run("wait 1");
+		Down.allCoin = 55;
+		Play.Run("key escape", "tap yes");
+		Assert.Equal(55, ReadWriteFile.readFileToInt("AllCoin"));
+		Assert.True(Host.Quit);
+	}
+}

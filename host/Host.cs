@@ -21,12 +21,14 @@ public static class Host
 	{
 		ResetStatics();
 		Engine.Reset();
-		string last = null;
+		var seen = new Dictionary<string, int>();
 		print = output;
-		// A line the game prints every frame is shown once until another line comes.
+		// A line the game prints every frame is shown once, until it stops for a frame.
 		Engine.output = line => {
-			if (line != last) output(line);
-			last = line;
+			int frame;
+			bool repeated = seen.TryGetValue(line, out frame) && frame >= Time.frameCount - 1;
+			seen[line] = Time.frameCount;
+			if (!repeated) output(line);
 		};
 		Engine.dataPath = Path.GetFullPath(data);
 		Directory.CreateDirectory(Engine.dataPath);

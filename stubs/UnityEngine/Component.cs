@@ -208,11 +208,6 @@ namespace UnityEngine
 			return children[index];
 		}
 
-		public Transform Find (string name)
-		{
-			return children.Find(c => c.name == name);
-		}
-
 		public void LookAt (Transform target)
 		{
 			rotation = Quaternion.LookRotation(target.position - position);

@@ -42,9 +42,8 @@ public static class Level2
 		}
 
 		GameObject costume = Scene.Obj("CostumeScript");
-		Costume_Control costumes = costume.AddComponent<Costume_Control>();
+		costume.AddComponent<Costume_Control>();
 		GameObject player = Player(main, sound, costume, digits, out CharacterControl character);
-		Costumes(costumes, character);
 
 		HealthControl health = Scene.Obj("healthBar").AddComponent<HealthControl>();
 		health.transform.position = new Vector3(100f, 4.6f, 0f);
@@ -131,13 +130,21 @@ public static class Level2
 		c.rigBody = Box("rigBody", player, Vector3.zero, new Vector3(0.8f, 2f, 0.8f));
 		c.rigFoot = Box("rigFoot", player, new Vector3(0f, -0.8f, 0f), new Vector3(0.6f, 0.4f, 0.6f));
 		c.playerG = Scene.Obj("playerG", player);
+		// The body parts are the costume model's, dressed by Costume_Control as in the costume window.
+		Costume_Control costumes = costume.GetComponent<Costume_Control>();
+		Level5.Model(costumes, c.playerG);
 		parts p = c.playerParts;
-		p.head = Art("head", c.playerG, new Vector3(0f, 0.6f, 0f));
-		p.body = Art("body", c.playerG, Vector3.zero);
-		p.handL = Art("handL", c.playerG, new Vector3(-0.4f, 0f, 0f));
-		p.handR = Art("handR", c.playerG, new Vector3(0.4f, 0f, 0f));
-		p.legL = Art("legL", c.playerG, new Vector3(-0.2f, -0.7f, 0f));
-		p.legR = Art("legR", c.playerG, new Vector3(0.2f, -0.7f, 0f));
+		p.head = costumes.head;
+		p.body = costumes.body;
+		p.handL = costumes.Hand_L;
+		p.handR = costumes.Hand_R;
+		p.legL = costumes.Leg_L;
+		p.legR = costumes.Leg_R;
+		p.head.transform.localPosition = new Vector3(0f, 0.6f, 0f);
+		p.handL.transform.localPosition = new Vector3(-0.4f, 0f, 0f);
+		p.handR.transform.localPosition = new Vector3(0.4f, 0f, 0f);
+		p.legL.transform.localPosition = new Vector3(-0.2f, -0.7f, 0f);
+		p.legR.transform.localPosition = new Vector3(0.2f, -0.7f, 0f);
 		c.Head = p.head.transform;
 		c.playerLeg = p.legL;
 		c.rigids = new[] { p.legL, p.legR };
@@ -202,23 +209,6 @@ public static class Level2
 		c.devilLife = c.rabbitLife = c.samuraiLife = 1;
 		c.siwmerDefMaxFallSpeed = -8f;
 		return player;
-	}
-
-	// Costume_Control: the costume pieces the player wears and one texture set for each of the 29 costumes.
-	static void Costumes (Costume_Control costumes, CharacterControl c)
-	{
-		costumes.head = c.playerParts.head;
-		costumes.body = c.playerParts.body;
-		costumes.Hand_L = c.playerParts.handL;
-		costumes.Hand_R = c.playerParts.handR;
-		costumes.Leg_L = c.playerParts.legL;
-		costumes.Leg_R = c.playerParts.legR;
-		for (int i = 0; i < 29; i++) {
-			costumes.Costume[i] = Scene.Obj("Costume" + i, costumes.gameObject);
-			costumes.Costume[i].AddComponent<Costume_Texture>().texture = Scene.Textures("costume" + i + "_", 3);
-			costumes.BodyCostume[i] = new bodyParts();
-			costumes.charTexture[i] = new charTexture();
-		}
 	}
 
 	// The ring's first platform with its pieces; CameraDown copies it into the other slots.
@@ -649,12 +639,14 @@ public static class Level2
 			t.unlockCharWin[i] = Scene.Obj("unlockCharWin" + unlocks[i]);
 			t.unlockCharWinExit[i] = Scene.Button("unlockCharWinExit" + unlocks[i], t.unlockCharWin[i]);
 			if (unlocks[i] != 12) down.unlockCharWin[unlocks[i]] = t.unlockCharWin[i];
+			else t.unlockCharWin[i].active = false; // CameraDown hides the others; this one waits for the first share
 		}
 
+		// The share menu starts below the screen and slides up to y = 0, where its buttons are in view.
 		down.facebookMenu = t.facebookMenu = Scene.Obj("facebookMenu");
-		t.facebookMenu.transform.localPosition = new Vector3(100f, -6f, 0f);
 		t.facebookMenuFBBtm = Scene.Button("facebookMenuFBBtm", t.facebookMenu);
 		t.facebookMenuNoBtm = Scene.Button("facebookMenuNoBtm", t.facebookMenu);
+		t.facebookMenu.transform.localPosition = new Vector3(0f, -6f, 0f);
 
 		t.scoreScriptObj = Scene.Obj("scoreScriptObj");
 		ScoreMenu score = t.scoreScriptObj.AddComponent<ScoreMenu>();

@@ -69,19 +69,25 @@ public class FBLeaderBoard
 	}
 
 	/// <summary>
-	/// Saves the score under the logged-in Facebook user; nothing is saved when no one is logged in
-	/// or the score is not a number.
+	/// Saves the score under the Facebook user, logging in first when needed (the game's online-save
+	/// button is shown only while no one is logged in); nothing is saved when the login fails or the
+	/// score is not a number.
 	/// </summary>
 	public virtual void SaveScore (string score, int stage)
 	{
 		double value;
-		if (!FB.IsLoggedIn) {
-			return;
-		}
 		if (!double.TryParse(score, NumberStyles.Float, CultureInfo.InvariantCulture, out value)) {
 			return;
 		}
-		scoreBoardService.SaveUserScore(boardName(stage), FB.UserId, value, saveCallback);
+		if (FB.IsLoggedIn) {
+			scoreBoardService.SaveUserScore(boardName(stage), FB.UserId, value, saveCallback);
+			return;
+		}
+		FB.Login("email", (result => {
+			if (FB.IsLoggedIn) {
+				scoreBoardService.SaveUserScore(boardName(stage), FB.UserId, value, saveCallback);
+			}
+		}));
 	}
 
 	public virtual void changeLeaderBoard (int stage)

@@ -7,7 +7,7 @@ public class GameOverTests
 	static CharacterControl Player { get { return Play.Script<CharacterControl>("player"); } }
 
 	// The run has reached that distance when the player drops below the screen.
-	static void FallOut (int distance)
+	public static void FallOut (int distance)
 	{
 		Down.fallDistance = distance;
 		Player.transform.position = new Vector3(0f, Player.lowerLimit - 5f, 0f);

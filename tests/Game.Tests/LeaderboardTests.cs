@@ -54,7 +54,6 @@ public class LeaderboardTests
 	{
 		Play.Start();
 		Saved("InfiniteDown_2", "alice", 300);
-		FBLeaderBoard.GetInstance().SaveScore("700", 2);
 		Play.Run("tap worldRankBtm", "wait 1", "tap subMenu2", "wait 1", "tap sideMenu1", "wait 1");
 		Assert.Equal("1 Player0 0", Row(0));
 		FBLeaderBoard.GetInstance().SaveScore("640", 2);

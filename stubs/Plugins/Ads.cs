@@ -73,41 +73,28 @@ namespace com.android.vpon.adon
 {
 	public class AdwhirlControl
 	{
-		public string key { get; private set; }
-		public bool created { get; private set; }
-		public bool shown { get; private set; }
-		public int gravity1 { get; private set; }
-		public int gravity2 { get; private set; }
-
 		public void setupAd(string adwhirlKey)
 		{
-			key = adwhirlKey;
 			Debug.Log("AdwhirlControl: setup with key \"" + adwhirlKey + "\"");
 		}
 
 		public void createAD()
 		{
-			created = true;
-			shown = true;
 			Debug.Log("AdwhirlControl: banner created");
 		}
 
 		public void showAd()
 		{
-			shown = true;
 			Debug.Log("AdwhirlControl: banner shown");
 		}
 
 		public void hideAd()
 		{
-			shown = false;
 			Debug.Log("AdwhirlControl: banner hidden");
 		}
 
 		public void changePos(int pos1, int pos2)
 		{
-			gravity1 = pos1;
-			gravity2 = pos2;
 			Debug.Log("AdwhirlControl: banner position " + pos1 + "," + pos2);
 		}
 	}

@@ -38,13 +38,7 @@ namespace com.IAB.Unity
 	{
 		private static readonly HashSet<string> paid = new HashSet<string>();
 
-		private string publicKey;
 		private bool purchaseState;
-		private readonly List<string> requests = new List<string>();
-
-		public bool started { get { return publicKey != null; } }
-		// Product ids asked for through purchaseProduct, in order.
-		public IEnumerable<string> purchaseRequests { get { return requests; } }
 
 		// For tests only: marks a product as paid, as a completed store purchase would. Only a test's
 		// own call may use it; no start option, setting or command of the host calls it.
@@ -55,12 +49,12 @@ namespace com.IAB.Unity
 
 		public void IABUnityStart(string key)
 		{
-			publicKey = key ?? "";
+			Debug.Log("billing: started, no store here");
 		}
 
 		public void onDestroy()
 		{
-			publicKey = null;
+			Debug.Log("billing: stopped");
 		}
 
 		public void consumePurches(string id)
@@ -92,7 +86,6 @@ namespace com.IAB.Unity
 
 		public void purchaseProduct(string id)
 		{
-			requests.Add(id);
 			purchaseState = false;
 			Debug.Log("billing: purchase of " + id + " requested; no store here, not completed");
 		}

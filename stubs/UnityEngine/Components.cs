@@ -178,13 +178,12 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool isKinematic;
-		public bool useGravity = true;
 		public bool freezeRotation;
-		public float mass = 1f;
 
+		// A mass of 1: the force changes the velocity by force times the frame's time.
 		public void AddForce (Vector3 force)
 		{
-			velocity += force / mass * Time.deltaTime;
+			velocity += force * Time.deltaTime;
 		}
 	}
 
@@ -217,8 +216,8 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		// Stand-in only: how long the clip plays, in seconds (0 = no clip set: it plays until stopped).
-		public float clipLength = 1f;
+		// No clip is loaded here: each plays for a second unless it loops.
+		const float clipLength = 1f;
 		[NonSerialized] internal float playedFor;
 		[NonSerialized] internal bool playing;
 
@@ -240,7 +239,7 @@ namespace UnityEngine
 		internal void Step (float dt)
 		{
 			playedFor += dt * Mathf.Abs(pitch);
-			if (playing && !loop && clipLength > 0f && playedFor >= clipLength) playing = false;
+			if (playing && !loop && playedFor >= clipLength) playing = false;
 		}
 	}
 

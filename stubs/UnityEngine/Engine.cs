@@ -71,7 +71,6 @@ namespace UnityEngine
 			Input.touchList.Clear();
 			Input.keys.Clear();
 			Input.keysDown.Clear();
-			Input.axes.Clear();
 			Input.mouseHeld = Input.mouseDown = Input.mouseUp = false;
 			Input.acceleration = Vector3.zero;
 			GUI.enabled = true;
@@ -255,11 +254,6 @@ namespace UnityEngine
 		{
 			if (down) Input.keysDown.Add(key);
 			else Input.keys.Remove(key);
-		}
-
-		public static void Axis (string name, float value)
-		{
-			Input.axes[name] = value;
 		}
 
 		static void NextInput ()

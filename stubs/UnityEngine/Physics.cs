@@ -89,7 +89,7 @@ namespace UnityEngine
 			foreach (Rigidbody body in Engine.Live<Rigidbody>().ToList()) {
 				if (!body || !body.gameObject.activeInHierarchy) continue;
 				if (!body.isKinematic) {
-					if (body.useGravity) body.velocity += gravity * dt;
+					body.velocity += gravity * dt;
 					body.transform.position += body.velocity * dt;
 				}
 				List<Collider> own = BodyColliders(body);

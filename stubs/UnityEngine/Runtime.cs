@@ -95,7 +95,6 @@ namespace UnityEngine
 		internal static List<Touch> touchList = new List<Touch>();
 		internal static HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
 		internal static bool mouseHeld, mouseDown, mouseUp;
-		internal static Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static Vector3 mousePosition;
 		public static Vector3 acceleration;
 
@@ -137,10 +136,10 @@ namespace UnityEngine
 			return keysDown.Contains(key);
 		}
 
+		// A phone has no keyboard or joystick axes (the game reads them only off Android).
 		public static float GetAxis (string name)
 		{
-			float v;
-			return axes.TryGetValue(name, out v) ? v : 0f;
+			return 0f;
 		}
 	}
 

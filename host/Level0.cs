@@ -18,13 +18,7 @@ public static class Level0
 		imobile.AddComponent<iMobileFN>();
 		Levels.Common();
 		Scene.Obj("GPGWrapper").AddComponent<GPGWrapper>();
-		// The menu shows the banners, at the top centre.
-		GameObject adControl = Scene.Obj("adControl");
-		AdwhirlVponControl adwhirl = adControl.AddComponent<AdwhirlVponControl>();
-		adwhirl.adPos1 = adwhirlAdPosition.TOP;
-		adwhirl.adPos2 = adwhirlAdPosition.CENTER;
-		adControl.AddComponent<iMobileControl>();
-		adControl.AddComponent<AdMobControl>();
+		Levels.Ads(false);
 
 		GameObject menuObj = Scene.Obj("MenuControl");
 		MenuControl menu = menuObj.AddComponent<MenuControl>();

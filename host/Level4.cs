@@ -20,6 +20,7 @@ public static class Level4
 	{
 		Camera cam = Scene.TouchCamera("cameraObj", Vector3.zero);
 		Levels.Common();
+		Levels.Ads(true);
 		// IABAndriod sets its inst in Start, which IABAndriodControl.Start and CharacterWindow.Start then use.
 		Scene.Obj("IABAndriod").AddComponent<IABAndriod>();
 		Scene.Obj("IABAndriodControl").AddComponent<IABAndriodControl>();

@@ -14,6 +14,7 @@ public static class Level5
 	{
 		Camera cam = Scene.TouchCamera("cameraObj", new Vector3(0f, 100f, 0f));
 		Levels.Common();
+		Levels.Ads(true);
 		// IABAndriod sets its inst in Start, which IABAndriodControl.Start and clothWindow.Start then use.
 		Scene.Obj("IABAndriod").AddComponent<IABAndriod>();
 		Scene.Obj("IABAndriodControl").AddComponent<IABAndriodControl>();

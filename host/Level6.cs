@@ -9,6 +9,7 @@ public static class Level6
 	public static void Build ()
 	{
 		Levels.Common();
+		Levels.Ads(true);
 		Scene.Obj("IABAndriod").AddComponent<IABAndriod>();
 		Scene.Obj("IABAndriodControl").AddComponent<IABAndriodControl>();
 

@@ -23,6 +23,18 @@ public static class Levels
 		Scene.Obj("fbWrapper").AddComponent<fbWrapper>();
 	}
 
+	// The level's ad controls: the menu shows the banners, the shop windows hide them.
+	public static void Ads (bool hide)
+	{
+		GameObject adControl = Scene.Obj("adControl");
+		AdwhirlVponControl adwhirl = adControl.AddComponent<AdwhirlVponControl>();
+		adwhirl.adPos1 = adwhirlAdPosition.TOP;
+		adwhirl.adPos2 = adwhirlAdPosition.CENTER;
+		adwhirl.startHideBanner = hide;
+		adControl.AddComponent<iMobileControl>().startHideBanner = hide;
+		adControl.AddComponent<AdMobControl>().startHide = hide;
+	}
+
 	public static TextureSize Digits (GameObject owner)
 	{
 		TextureSize digits = owner.AddComponent<TextureSize>();

@@ -10,7 +10,7 @@ public class DeviceTests
 	}
 
 	[Fact]
-	public void BannerIsMadeOnceAndKeptAcrossLevelsMenuShowsTheAds ()
+	public void BannerIsMadeOnceAndKeptAcrossLevelsMenuShowsAndShopsHideTheAds ()
 	{
 		Play.Start();
 		Assert.True(Play.Printed("AdwhirlControl: banner shown"));
@@ -23,6 +23,10 @@ public class DeviceTests
 		Assert.Single(GameObject.FindGameObjectsWithTag("iMobile"));
 		Assert.Equal(1, Count("AdwhirlControl: banner created"));
 		Assert.Equal(2, Count("AdwhirlControl: banner shown"));
+		Play.Run("tap coinShop", "wait 2");
+		Assert.Equal(6, Application.loadedLevel);
+		Assert.Equal(1, Count("AdwhirlControl: banner hidden"));
+		Assert.False(AdvertisementHandler.shown);
 	}
 
 	[Fact]

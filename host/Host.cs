@@ -114,16 +114,21 @@ public static class Host
 		return found;
 	}
 
-	// The screen point of the object as the camera that sees it (its ray reaches that object first).
+	// The screen point of the object as the camera that sees it (its ray reaches that object first):
+	// the centre of its box, or where other objects cover that, another point of the box.
 	public static Vector2 Aim (GameObject target)
 	{
 		Collider c = target.GetComponent<Collider>();
-		Vector3 centre = c != null ? target.transform.TransformPoint(c is BoxCollider b ? b.center : Vector3.zero) : target.transform.position;
-		foreach (Camera cam in Engine.cameras) {
-			Vector3 p = cam.WorldToScreenPoint(centre);
-			if (p.z < 0 || p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) continue;
-			RaycastHit hit;
-			if (c == null || Physics.Raycast(cam.ScreenPointToRay(p), out hit, Mathf.Infinity) && hit.collider.gameObject == target) return new Vector2(p.x, p.y);
+		var b = c as BoxCollider;
+		for (int i = 0; i < 25; i++) {
+			Vector3 local = new Vector3((i % 5 + 2) % 5 - 2, (i / 5 + 2) % 5 - 2, 0f) * 0.2f;
+			Vector3 point = c == null ? target.transform.position : target.transform.TransformPoint(b == null ? Vector3.zero : b.center + Vector3.Scale(local, b.size));
+			foreach (Camera cam in Engine.cameras) {
+				Vector3 p = cam.WorldToScreenPoint(point);
+				if (p.z < 0 || p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) continue;
+				RaycastHit hit;
+				if (c == null || Physics.Raycast(cam.ScreenPointToRay(p), out hit, Mathf.Infinity) && hit.collider.gameObject == target) return new Vector2(p.x, p.y);
+			}
 		}
 		throw new Exception(target.name + " cannot be touched (hidden or covered)");
 	}

@@ -97,7 +97,7 @@ public static class Level2
 		down.sizeChangeSpeed = 0.5f;
 		down.baseTimeScale = 1f;
 		down.otherAttStartDis = 100;
-		down.devilOnlockDis = 1500;
+		down.devilOnlockDis = 3000;
 
 		Hazards(down, main, gui, player, sound, character);
 		Scenery(down, main, gui, player);

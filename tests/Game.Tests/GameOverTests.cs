@@ -75,11 +75,20 @@ public class GameOverTests
 		RunTests.StartRun(0);
 		ReadWriteFile.writeFileInt(29, "ZeroDead");
 		ReadWriteFile.writeFileInt(99, "DeadCount");
+		ReadWriteFile.writeFileInt(99, "BrokenCount");
+		ReadWriteFile.writeFileInt(99, "Superman_times");
+		foreach (string best in new[] { "Heave", "JB", "Pirate" }) ReadWriteFile.writeFileInt(3000, best + "_Best_Distance");
+		Down.platformBrokCount = 1;
+		Down.supTimes = 1;
 		FallOut(0);
 		Assert.Equal(30, ReadWriteFile.readFileToInt("ZeroDead"));
-		Assert.Equal("1", ReadWriteFile.readFileArrary("HeadBuyedList")[4]);
-		Assert.Equal("1", ReadWriteFile.readFileArrary("BodyBuyedList")[23]);
-		Assert.True(Host.Find("unlockCharWin4").activeInHierarchy && Host.Find("unlockCharWin23").activeInHierarchy);
+		Assert.Equal(100, ReadWriteFile.readFileToInt("BrokenCount"));
+		Assert.Equal(100, ReadWriteFile.readFileToInt("Superman_times"));
+		foreach (int unlocked in new[] { 3, 4, 5, 23, 24 }) {
+			Assert.Equal("1", ReadWriteFile.readFileArrary("HeadBuyedList")[unlocked]);
+			Assert.Equal("1", ReadWriteFile.readFileArrary("BodyBuyedList")[unlocked]);
+			Assert.True(Host.Find("unlockCharWin" + unlocked).activeInHierarchy);
+		}
 		Play.Run("tap unlockCharWinExit4");
 		Assert.False(Host.Find("unlockCharWin4").activeInHierarchy);
 

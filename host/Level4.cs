@@ -14,16 +14,13 @@ public static class Level4
 	public static readonly int[] Missions = { 3, 4, 5, 23, 24 };
 	public static readonly int[] Facebook = { 7, 8, 12, 15 };
 	// The characters sold through the store (the costume window re-checks the same products).
-	public static readonly int[] Paid = { 18 };
 
 	public static void Build ()
 	{
 		Camera cam = Scene.TouchCamera("cameraObj", Vector3.zero);
 		Levels.Common();
 		Levels.Ads(true);
-		// IABAndriod sets its inst in Start, which IABAndriodControl.Start and CharacterWindow.Start then use.
-		Scene.Obj("IABAndriod").AddComponent<IABAndriod>();
-		Scene.Obj("IABAndriodControl").AddComponent<IABAndriodControl>();
+		Levels.Billing();
 		// CharacterWindow reads FBtransControl's post flag every frame; FBFN posts once the login is in.
 		GameObject fb = Scene.Obj("FBFN");
 		fb.AddComponent<FBtransControl>();
@@ -37,7 +34,7 @@ public static class Level4
 		win.devilOnlockDis = 3000;
 		win.netCheckPurchase = true;
 		win.checkPurchaseFail = true;
-		win.productName = Enumerable.Range(0, Characters).Select(i => Paid.Contains(i) ? "character" + i : "").ToArray();
+		win.productName = Levels.ProductNames(Characters);
 		win.howToGetTxtEn = Text("How to get character {0}");
 		win.howToGetTxtZh = Text("如何得到角色{0}");
 		win.howToGetTxtJa = Text("キャラクター{0}の入手方法");
@@ -109,7 +106,7 @@ public static class Level4
 		if (i < 2) return 0f;
 		if (Missions.Contains(i)) return -2f;
 		if (Facebook.Contains(i)) return -1f;
-		if (Paid.Contains(i)) return 0.99f;
+		if (Levels.paid.Contains(i)) return 0.99f;
 		return 500f + 100f * i;
 	}
 

@@ -8,23 +8,20 @@ public static class Level5
 {
 	public const int Pieces = 25;
 	// The pieces sold through the store; the rest are bought with coins in the character window.
-	public static readonly int[] Paid = { 18 };
 
 	public static void Build ()
 	{
 		Camera cam = Scene.TouchCamera("cameraObj", new Vector3(0f, 100f, 0f));
 		Levels.Common();
 		Levels.Ads(true);
-		// IABAndriod sets its inst in Start, which IABAndriodControl.Start and clothWindow.Start then use.
-		Scene.Obj("IABAndriod").AddComponent<IABAndriod>();
-		Scene.Obj("IABAndriodControl").AddComponent<IABAndriodControl>();
+		Levels.Billing();
 
 		clothWindow win = Scene.Obj("clothWindow").AddComponent<clothWindow>();
 		win.cameraObj = cam;
 		win.sound = Scene.Sound("sound", 2);
 		win.netCheckPurchase = true;
 		win.checkPurchaseFail = true;
-		win.productName = Enumerable.Range(0, Pieces).Select(i => Paid.Contains(i) ? "character" + i : "").ToArray();
+		win.productName = Levels.ProductNames(Pieces);
 		win.abilityTxtEn = Text("en");
 		win.abilityTxtZh = Text("zh");
 		win.abilityTxtJa = Text("ja");

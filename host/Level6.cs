@@ -1,7 +1,5 @@
 // Level 6, the coin shop: CoinShop with its three buy buttons, price labels and coin counter, and the
-// billing objects. IABAndriod is made before IABAndriodControl, and both before CoinShop, so their Starts
-// run in that order: IABAndriod.Start sets inst, IABAndriodControl.Start makes the Java billing object
-// through inst.init, and CoinShop.Start asks it for the prices.
+// billing objects, made before CoinShop so that its Start can ask them for the prices.
 using UnityEngine;
 
 public static class Level6
@@ -10,8 +8,7 @@ public static class Level6
 	{
 		Levels.Common();
 		Levels.Ads(true);
-		Scene.Obj("IABAndriod").AddComponent<IABAndriod>();
-		Scene.Obj("IABAndriodControl").AddComponent<IABAndriodControl>();
+		Levels.Billing();
 
 		Camera cam = Scene.TouchCamera("cameraObj", new Vector3(600f, 0f, 0f));
 		CoinShop shop = Scene.Obj("CoinShop").AddComponent<CoinShop>();

@@ -23,6 +23,25 @@ public static class Levels
 		Scene.Obj("fbWrapper").AddComponent<fbWrapper>();
 	}
 
+	// The billing objects, IABAndriod first: its Start sets inst, which IABAndriodControl.Start (it makes
+	// the Java billing object) and then the shop window's Start use.
+	public static void Billing ()
+	{
+		Scene.Obj("IABAndriod").AddComponent<IABAndriod>();
+		Scene.Obj("IABAndriodControl").AddComponent<IABAndriodControl>();
+	}
+
+	// The characters sold in the store; the character and costume windows share the owned lists, so
+	// both name the same products.
+	public static readonly int[] paid = { 18 };
+
+	public static string[] ProductNames (int count)
+	{
+		var names = new string[count];
+		for (int i = 0; i < count; i++) names[i] = System.Array.IndexOf(paid, i) >= 0 ? "character" + i : "";
+		return names;
+	}
+
 	// The level's ad controls: the menu shows the banners, the shop windows hide them.
 	public static void Ads (bool hide)
 	{

@@ -86,6 +86,7 @@ namespace UnityEngine
 		internal static void Step (float dt)
 		{
 			var now = new HashSet<(Collider, Collider)>();
+			List<Collider> colliders = Colliders().ToList();
 			foreach (Rigidbody body in Engine.Live<Rigidbody>().ToList()) {
 				if (!body || !body.gameObject.activeInHierarchy) continue;
 				if (!body.isKinematic) {
@@ -94,7 +95,7 @@ namespace UnityEngine
 				}
 				List<Collider> own = BodyColliders(body);
 				foreach (Collider mine in own) {
-					foreach (Collider other in Colliders().ToList()) {
+					foreach (Collider other in colliders) {
 						if (own.Contains(other) || !Live(mine)) continue;
 						Vector3 push;
 						if (!Overlap(mine, other, out push)) continue;

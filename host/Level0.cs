@@ -30,11 +30,14 @@ public static class Level0
 		mainCamera.transform.position = new Vector3(0f, 0f, -10f);
 		menu.mainCameraObj = mainCamera.AddComponent<Camera>();
 
+		// The sound object: the button click (0) and the sound MenuControl plays as _outMusic (1), whose
+		// pitch AudioVolumeMenu drifts; the sound slider sets both. The menu music has an object of its own,
+		// as AudioVolumeMenu sets the first AudioSource of its music's object.
 		menu.sound = Scene.Sound("sound", 2);
-		AudioSource music = menu.sound.GetComponents<AudioSource>()[1];
-		music.loop = true;
+		menu.sound.GetComponents<AudioSource>()[1].loop = true;
 		AudioVolumeMenu volume = menu.sound.AddComponent<AudioVolumeMenu>();
-		volume.music = music;
+		volume.music = Scene.Sound("music", 1).audio;
+		volume.music.loop = true;
 		volume.soundChangeSpeed = 1f;
 
 		menu.player = Scene.Obj("player");
@@ -44,7 +47,8 @@ public static class Level0
 		menu.toPlayMovieTime = 30;
 
 		// The option panel holds the music and sound buttons; each sub-panel holds its slider bar
-		// (the bars' start X are the ends of the track) and fill bar.
+		// (the bars' start X are the ends of the track) and fill bar, which starts at the track's zero
+		// end and is stretched to the bar.
 		menu.optionObj = Scene.Button("optionObj");
 		menu.musicBtm = Scene.Button("musicBtm", menu.optionObj);
 		menu.soundBtm = Scene.Button("soundBtm", menu.optionObj);
@@ -52,8 +56,8 @@ public static class Level0
 		menu.soundObj = Panel("soundObj", -3f);
 		menu.musicBar = Bar("musicBar", menu.musicObj, -1f);
 		menu.soundBar = Bar("soundBar", menu.soundObj, 1f);
-		menu.musicVolumeObj = Scene.Obj("musicVolumeObj", menu.musicObj);
-		menu.soundVolumeObj = Scene.Obj("soundVolumeObj", menu.soundObj);
+		menu.musicVolumeObj = Picture("musicVolumeObj", menu.musicObj, -1f, 0f);
+		menu.soundVolumeObj = Picture("soundVolumeObj", menu.soundObj, -1f, 0f);
 		menu.optionBtmInforG = Scene.Obj("optionBtmInforG");
 		Words(Scene.Label("musicBtmInfor", menu.optionBtmInforG), "Music", "音樂", "音楽");
 		Words(Scene.Label("soundBtmInfor", menu.optionBtmInforG), "Sound", "音效", "効果音");
@@ -83,18 +87,7 @@ public static class Level0
 		Levels.Digits(menu.coinG);
 
 		menu.scoreScriptObj = Scene.Obj("scoreScriptObj");
-		ScoreMenu score = menu.scoreScriptObj.AddComponent<ScoreMenu>();
-		score.jbUnlockDis = 1000;
-		score.PirateUnlockDis = 2000;
-		menu.scoreMenu = score.scoreMenu = Scene.Obj("scoreMenu");
-		score.heaveDisNumberG = Scene.Obj("heaveDisNumberG");
-		score.heaveDisNumber = Digits("heaveDisNumber", score.heaveDisNumberG, 5);
-		score.jbDisNumberG = Scene.Obj("jbDisNumberG");
-		score.jbDisNumber = Digits("jbDisNumber", score.jbDisNumberG, 5);
-		score.pirateDisNumberG = Scene.Obj("pirateDisNumberG");
-		score.pirateDisNumber = Digits("pirateDisNumber", score.pirateDisNumberG, 5);
-		score.disTextureObj = menu.coinG;
-		Scene.Wire(score);
+		menu.scoreMenu = ScorePanel(menu.scoreScriptObj, menu.coinG).scoreMenu;
 
 		menu.worldRankScript = Scene.Obj("worldRankScript");
 		BuildRanking(menu.worldRankScript);
@@ -145,19 +138,51 @@ public static class Level0
 		return bar;
 	}
 
-	// A row of digit placeholders, one unit apart, under their group.
-	public static GameObject[] Digits (string name, GameObject group, int count)
+	// A sprite placeholder at that place in its parent.
+	static GameObject Picture (string name, GameObject parent, float x, float y)
+	{
+		GameObject g = Scene.Obj(name, parent);
+		g.AddComponent<SpriteRenderer>();
+		g.transform.localPosition = new Vector3(x, y, 0f);
+		return g;
+	}
+
+	// A row of digit placeholders, one unit apart leftwards from x, under their group.
+	public static GameObject[] Digits (string name, GameObject group, int count, float x = 0f)
 	{
 		var digits = new GameObject[count];
-		for (int i = 0; i < count; i++) {
-			digits[i] = Scene.Obj(name + i, group);
-			digits[i].AddComponent<SpriteRenderer>();
-			digits[i].transform.localPosition = new Vector3(-i, 0f, 0f);
-		}
+		for (int i = 0; i < count; i++) digits[i] = Picture(name + i, group, x - i, 0f);
 		return digits;
 	}
 
-	// The ranking window: stage tabs, world/friends tabs and the rows that show a board.
+	// The score panel (the menu's and a run's pause menu's), with the unlock distances of the stages and
+	// the digits' art. ScoreMenu left-aligns each best distance by moving its row's group to x = the
+	// number's length less one, so the digits stand from x 98.5 rightwards, in front of the touch camera
+	// (x 100); the rows and the stage icons are in the panel, which close() hides.
+	public static ScoreMenu ScorePanel (GameObject owner, GameObject digitArt)
+	{
+		ScoreMenu score = owner.AddComponent<ScoreMenu>();
+		score.jbUnlockDis = 1000;
+		score.PirateUnlockDis = 2000;
+		score.scoreMenu = Scene.Obj("scoreMenu");
+		score.disTextureObj = digitArt;
+		score.heaveDisNumber = ScoreRow("heave", score.scoreMenu, 1.5f, out score.heaveDisNumberG);
+		score.jbDisNumber = ScoreRow("jb", score.scoreMenu, 0f, out score.jbDisNumberG);
+		score.pirateDisNumber = ScoreRow("pirate", score.scoreMenu, -1.5f, out score.pirateDisNumberG);
+		score.jbIcon = Picture("jbIcon", score.scoreMenu, 97.5f, 0f);
+		score.pirateIcon = Picture("pirateIcon", score.scoreMenu, 97.5f, -1.5f);
+		Scene.Wire(score);
+		return score;
+	}
+
+	static GameObject[] ScoreRow (string stage, GameObject panel, float y, out GameObject group)
+	{
+		group = Scene.Obj(stage + "DisNumberG", panel);
+		group.transform.localPosition = new Vector3(0f, y, 0f);
+		return Digits(stage + "DisNumber", group, 5, 98.5f);
+	}
+
+	// The ranking window: its title, stage tabs, world/friends tabs and the rows that show a board.
 	public static worldRanking BuildRanking (GameObject owner)
 	{
 		worldRanking ranking = owner.AddComponent<worldRanking>();
@@ -174,6 +199,7 @@ public static class Level0
 			row.pic = Scene.Obj("pic" + i, row.gameObject).AddComponent<UITexture>();
 		}
 		ranking.loading = Scene.Label("loading", ranking.rankWin).gameObject;
+		ranking.title = Picture("title", ranking.rankWin, 100f, 4.7f);
 		Scene.Wire(ranking);
 		return ranking;
 	}

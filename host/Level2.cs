@@ -649,19 +649,7 @@ public static class Level2
 		t.facebookMenu.transform.localPosition = new Vector3(0f, -6f, 0f);
 
 		t.scoreScriptObj = Scene.Obj("scoreScriptObj");
-		ScoreMenu score = t.scoreScriptObj.AddComponent<ScoreMenu>();
-		score.jbUnlockDis = 1000;
-		score.PirateUnlockDis = 2000;
-		score.scoreMenu = Scene.Obj("scoreMenu");
-		t.scoreExit = Scene.Button("scoreExit", score.scoreMenu);
-		score.heaveDisNumberG = Scene.Obj("heaveDisNumberG", score.scoreMenu);
-		score.heaveDisNumber = Level0.Digits("heaveDisNumber", score.heaveDisNumberG, 5);
-		score.jbDisNumberG = Scene.Obj("jbDisNumberG", score.scoreMenu);
-		score.jbDisNumber = Level0.Digits("jbDisNumber", score.jbDisNumberG, 5);
-		score.pirateDisNumberG = Scene.Obj("pirateDisNumberG", score.scoreMenu);
-		score.pirateDisNumber = Level0.Digits("pirateDisNumber", score.pirateDisNumberG, 5);
-		score.disTextureObj = digits;
-		Scene.Wire(score);
+		t.scoreExit = Scene.Button("scoreExit", Level0.ScorePanel(t.scoreScriptObj, digits).scoreMenu);
 
 		t.worldRankScript = Scene.Obj("worldRankScript");
 		worldRanking ranking = Level0.BuildRanking(t.worldRankScript);

@@ -146,6 +146,15 @@ public class InRunTests
 		string[] levels = Engine.log.Skip(start).Where(l => l.StartsWith("level ")).Where(l => l != "level 3 loaded").ToArray();
 		Assert.Equal(new[] { 4, 6, 4, 2, 5, 2, 6, 2 }.Select(n => "level " + n + " loaded"), levels);
 		Assert.True(Active("pause") && Player.transform.position.y < 0f);
+		// The score panel: the three rows and the icons in view, nothing of it after its exit.
+		ReadWriteFile.writeFileInt(2500, "Heave_Best_Distance");
+		ReadWriteFile.writeFileInt(2100, "JB_Best_Distance");
+		ReadWriteFile.writeFileInt(345, "Pirate_Best_Distance");
+		Play.Run("tap pause", "tap score");
+		Assert.Equal(13, MenuTests.ScorePanelShown());
+		Play.Run("tap scoreExit");
+		Assert.Equal(0, MenuTests.ScorePanelShown());
+		Assert.True(Active("pauseMenu"));
 	}
 
 	static void LandAt (float y)

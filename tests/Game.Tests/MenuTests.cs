@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,15 +14,33 @@ public class MenuTests
 		Assert.Equal(1f, hint.color.a);
 		Play.Run("wait 4");
 		Assert.True(hint.color.a < 0.1f);
-		Play.Run("tap musicBtm", "wait 1", "drag musicBar -80 0");
+		// A tap on the bar without dragging mutes that channel; the music slider sets the menu music only.
+		AudioSource music = Play.Script<AudioVolumeMenu>("sound").music;
+		AudioSource[] sounds = Host.Find("sound").GetComponents<AudioSource>();
+		Play.Run("tap musicBtm", "wait 1", "tap musicBar");
+		Assert.Equal(0f, music.volume);
+		Play.Run("drag musicBar 80 0");
 		Assert.Equal(0.5f, ReadWriteFile.readFileToFloat("Music_Volume"), 2);
-		Assert.Equal(0.5f, Host.Find("sound").GetComponent<AudioSource>().volume, 2);
-		// A tap on the bar without dragging mutes that channel.
-		Play.Run("tap soundBtm", "wait 1", "tap soundBar");
-		Assert.Equal(0f, ReadWriteFile.readFileToFloat("Sound_Volume"));
+		Assert.Equal(0.5f, music.volume, 2);
+		Assert.Equal(new[] { 1f, 1f }, sounds.Select(s => s.volume));
+		// Each fill reaches from the track's zero end to its bar.
+		foreach (string slider in new[] { "music", "sound" }) {
+			Transform fill = Host.Find(slider + "VolumeObj").transform, bar = Host.Find(slider + "Bar").transform;
+			Assert.Equal(bar.localPosition.x, fill.localPosition.x + fill.localScale.x, 2);
+			Assert.Equal(bar.localPosition.y, fill.localPosition.y);
+		}
+		Play.Run("tap soundBtm", "wait 1", "drag soundBar -40 0");
+		Assert.Equal(0.75f, ReadWriteFile.readFileToFloat("Sound_Volume"), 2);
+		Assert.All(sounds, s => Assert.Equal(0.75f, s.volume, 2));
+		Assert.Equal(0.5f, music.volume, 2);
+		// A new start puts the bars and the sources at the saved volumes.
 		Host.Start(Play.data, "en", true, 1, line => { });
 		Assert.Equal(0f, Host.Find("musicBar").transform.localPosition.x, 2);
-		Assert.Equal(-1f, Host.Find("soundBar").transform.localPosition.x, 2);
+		Assert.Equal(0.5f, Host.Find("soundBar").transform.localPosition.x, 2);
+		music = Play.Script<AudioVolumeMenu>("sound").music;
+		Assert.True(music.isPlaying);
+		Assert.Equal(0.5f, music.volume, 2);
+		Assert.All(Host.Find("sound").GetComponents<AudioSource>(), s => Assert.Equal(0.75f, s.volume, 2));
 	}
 
 	[Fact]
@@ -42,9 +62,28 @@ public class MenuTests
 		Play.Run("tap inforBtm");
 		Assert.True(Host.Find("inforMenu").active);
 		Assert.False(Host.Find("character").active);
+		// No title shows: the ranking window's title is in its window.
+		Assert.False(Host.Find("title").activeInHierarchy);
 		Play.Run("tap inforMenuExit");
 		Assert.False(Host.Find("inforMenu").active);
 		Assert.True(Host.Find("character").active);
+	}
+
+	// Counts the score panel's shown digits and icons, each at its own point in the view of the touch
+	// camera, which is on.
+	public static int ScorePanelShown ()
+	{
+		Camera cam = Play.Script<Camera>("cameraObj");
+		Assert.Contains(cam, Engine.cameras);
+		var names = new[] { "heave", "jb", "pirate" }.SelectMany(row => Enumerable.Range(0, 5).Select(i => row + "DisNumber" + i));
+		var points = new HashSet<Vector2>();
+		foreach (GameObject g in names.Concat(new[] { "jbIcon", "pirateIcon" }).Select(Host.Find).Where(g => g.activeInHierarchy)) {
+			Vector3 p = cam.WorldToScreenPoint(g.transform.position);
+			Assert.InRange(p.x, 0f, Screen.width);
+			Assert.InRange(p.y, 0f, Screen.height);
+			Assert.True(points.Add(p));
+		}
+		return points.Count;
 	}
 
 	[Fact]
@@ -62,5 +101,13 @@ public class MenuTests
 		Play.Run("tap scoreMenuExit");
 		Assert.False(Host.Find("scoreMenu").active);
 		Assert.True(Host.Find("scoreBtm").active);
+		// With all stages open: four, four and three digits and the two icons, in view; none after the exit.
+		ReadWriteFile.writeFileInt(2500, "Heave_Best_Distance");
+		ReadWriteFile.writeFileInt(2100, "JB_Best_Distance");
+		ReadWriteFile.writeFileInt(345, "Pirate_Best_Distance");
+		Play.Run("tap scoreBtm");
+		Assert.Equal(13, ScorePanelShown());
+		Play.Run("tap scoreMenuExit");
+		Assert.Equal(0, ScorePanelShown());
 	}
 }

@@ -221,6 +221,13 @@ public static class Host
 		return added;
 	}
 
+	// A phone tilted sideways: its accelerometer reads gravity, 1 g, of which x is the sideways part.
+	public static void Tilt (float x)
+	{
+		x = Mathf.Clamp(x, -1f, 1f);
+		Input.acceleration = new Vector3(x, 0f, -(float)Math.Sqrt(1f - x * x));
+	}
+
 	public static string Show (string name)
 	{
 		GameObject g = Find(name);
@@ -254,10 +261,10 @@ public static class Host
 		case "pinch": TwoFingers(w[1], Number(w[2]), 0f); break;
 		case "turn": TwoFingers(w[1], 0f, Number(w[2])); break;
 		case "key": Key(w[1]); break;
-		case "tilt": Input.acceleration = new Vector3(Number(w[1]), 0f, 0f); break;
+		case "tilt": Tilt(Number(w[1])); break;
 		case "wait": Wait(Number(w[1])); break;
-		case "show": print(Show(w[1])); break;
-		case "save": print(Save(w[1])); break;
+		case "show": print(Show(rest)); break;
+		case "save": print(Save(rest)); break;
 		case "gui": Gui(rest); break;
 		case "add": Add(w[1]); break;
 		default: throw new Exception("commands: tap, hold, drag, pinch, turn, key, tilt, wait, show, save, gui, add");

@@ -71,7 +71,7 @@ public static class Level2
 			buffs.effObj[i].AddComponent<SpriteRenderer>();
 			buffs.effObj[i].transform.localPosition = new Vector3(1f, 1f, 0f);
 		}
-		buffs.effObj[0].active = false;
+		buffs.effObj[0].active = buffs.effObj[2].active = false;
 		buffs.coverSizeUnit = 0.1f;
 		character.BuffObj = buffs.gameObject;
 
@@ -168,9 +168,6 @@ public static class Level2
 		c.superManCloth.AddComponent<InteractiveCloth>();
 		c.superManCloth.AddComponent<SuperManCloth>();
 
-		c.coinNumberObjG = Scene.Obj("coinNumberObjG");
-		c.coinNumberObjG.transform.position = new Vector3(102f, 4.6f, 0f);
-		c.coinNumberObj = Level0.Digits("coinNumber", c.coinNumberObjG, 4);
 
 		c.fixSize = 1f;
 		c.jumpForce = 900f;
@@ -346,6 +343,7 @@ public static class Level2
 		rank.coinNumber = Level0.Digits("rankNumber", rank.coinNumberG, 2);
 		Levels.Digits(move.rankObj);
 		move.breakParticle = Scene.Obj("trapBreakParticle", trap);
+		move.breakParticle.active = false;
 		move.smokeParticle = Scene.Obj("trapSmokeParticle", trap);
 		move.collide = Scene.Obj("trapCollide", trap);
 		move.collide.AddComponent<CapsuleCollider>();
@@ -361,7 +359,8 @@ public static class Level2
 	{
 		GodHand hand = Scene.Obj("godHand").AddComponent<GodHand>();
 		hand.transform.position = new Vector3(0f, 15f, 0f);
-		hand.gameObject.AddComponent<Rigidbody>().isKinematic = true;
+		// A rigidbody that the script moves, not gravity: it is not kinematic, so its slam meets the platforms.
+		hand.gameObject.AddComponent<Rigidbody>().useGravity = false;
 		hand.cameraObj = main;
 		hand.GuiCameraObj = gui;
 		hand.player = player;
@@ -434,7 +433,7 @@ public static class Level2
 		down.boat = boat.gameObject;
 		c.ball = boat.ball;
 		foreach (PlatformCollide collide in down.platformBase.GetComponentsInChildren(typeof(PlatformCollide))) {
-			collide.godHand = hand.handCollide;
+			collide.godHand = hand.gameObject;
 			collide.bean = bean.gameObject;
 			collide.ball = boat.ball;
 		}
@@ -566,14 +565,22 @@ public static class Level2
 	// dead menu, record and unlock windows, score panel, ranking window and the share menu.
 	static TouchControl Menus (Camera ui, CameraDown down, GameObject player, GameObject sound, GameObject costume, GameObject digits, realTimeColorChange sky)
 	{
-		down.disNumberG = Scene.Obj("disNumberG");
-		down.disNumberG.transform.position = new Vector3(100f, 4f, 0f);
+		// The numbers of a run: the scripts set each group's local x to centre or align its shown places, so the
+		// groups stand on the HUD, centred in front of the touch camera; it is scaled down once they are in it.
+		GameObject hud = Scene.Obj("hud");
+		hud.transform.position = new Vector3(100f, 0f, 0f);
+		down.disNumberG = Hud("disNumberG", hud, 10f);
 		down.disNumber = Level0.Digits("disNumber", down.disNumberG, 5);
+		for (int i = 1; i < down.disNumber.Length; i++) down.disNumber[i].active = false;
+		CharacterControl c = player.GetComponent<CharacterControl>();
+		c.coinNumberObjG = Hud("coinNumberObjG", hud, 8f);
+		c.coinNumberObj = Level0.Digits("coinNumber", c.coinNumberObjG, 4);
+		down.allCoinG = Hud("allCoinG", hud, 6.5f);
+		down.allCoinNumberObjG = Hud("allCoinNumberObjG", down.allCoinG, 0f);
+		down.allCoinNumberObj = Level0.Digits("allCoinNumber", down.allCoinNumberObjG, 6);
+		hud.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
 		down.disNumberTarget = Scene.Obj("disNumberTarget");
 		down.disNumberTarget.transform.position = new Vector3(100f, 1.5f, 0f);
-		down.allCoinG = Scene.Obj("allCoinG");
-		down.allCoinNumberObjG = Scene.Obj("allCoinNumberObjG", down.allCoinG);
-		down.allCoinNumberObj = Level0.Digits("allCoinNumber", down.allCoinNumberObjG, 6);
 		down.NewRecord = Scene.Obj("NewRecord");
 		down.NewRecord.AddComponent<SizeAnim>().sizeRange = new Vector2(0.9f, 1.1f);
 
@@ -613,6 +620,8 @@ public static class Level2
 		t.musicVolumeObj = Scene.Obj("musicVolumeObj", rows[0]);
 		t.soundVolumeObj = Scene.Obj("soundVolumeObj", rows[1]);
 		t.senVolumeObj = Scene.Obj("senVolumeObj", rows[2]);
+		// The fills start at the track's zero end (the music handle's start) and are stretched to their handle.
+		foreach (GameObject fill in new[] { t.musicVolumeObj, t.soundVolumeObj, t.senVolumeObj }) fill.transform.localPosition = new Vector3(-1f, 0f, 0f);
 
 		t.warningWin = Scene.Obj("warningWin");
 		t.yes = Scene.Button("yes", t.warningWin);
@@ -622,6 +631,7 @@ public static class Level2
 		t.retry = Scene.Button("retry", t.deadMenuG);
 		t.deadMenu = Scene.Button("deadMenu", t.deadMenuG);
 		down.bonusCoinNumberObjG = Scene.Obj("bonusCoinNumberObjG", t.deadMenuG);
+		down.bonusCoinNumberObjG.transform.position = new Vector3(101.5f, -2f, 0f);
 		down.bonusCoinNumberObj = Level0.Digits("bonusCoinNumber", down.bonusCoinNumberObjG, 5);
 		down.deadParicle = Scene.Obj("deadParicle");
 
@@ -660,6 +670,13 @@ public static class Level2
 		ranking.sideMenu.CopyTo(t.worldRankWinBtm, ranking.subMenu.Length);
 		Scene.Wire(t);
 		return t;
+	}
+
+	static GameObject Hud (string name, GameObject parent, float y)
+	{
+		GameObject g = Scene.Obj(name, parent);
+		g.transform.localPosition = new Vector3(0f, y, 0f);
+		return g;
 	}
 
 	static GameObject Row (string name, GameObject parent, float y)

@@ -178,6 +178,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool isKinematic;
+		public bool useGravity = true;
 		public bool freezeRotation;
 
 		// A mass of 1: the force changes the velocity by force times the frame's time.

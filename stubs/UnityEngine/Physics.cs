@@ -1,8 +1,8 @@
 // Stand-in of Unity 4's Physics, written for this project (not Unity's code). Raycast hits the nearest
 // enabled collider of an active object (a box: the object's position, rotation and lossyScale times the
-// collider's size). Each frame a non-kinematic Rigidbody falls with gravity and moves by its velocity; when
-// its colliders touch another collider the scripts of both objects get OnCollisionEnter/Exit (OnTrigger*
-// for triggers), and a solid contact stops the body at the surface.
+// collider's size). Each frame a non-kinematic Rigidbody falls with gravity (when it uses gravity) and moves
+// by its velocity; a solid contact stops it at the surface. Collision and trigger messages follow Unity 4's
+// rules (see Step).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +18,7 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		static Dictionary<(Component, Component), Touch> touching = new Dictionary<(Component, Component), Touch>();
 
 		internal static void Reset ()
 		{
@@ -83,14 +83,18 @@ namespace UnityEngine
 			return hit.collider != null;
 		}
 
+		// One step: bodies move, overlaps are found and solid ones pushed apart; then the messages. As in Unity 4,
+		// a rigidbody with its colliders is one body, and a collider without one is a body of its own; two
+		// bodies get one OnCollisionEnter/Exit for all their touching colliders, and only when one of them is a
+		// non-kinematic rigidbody. Triggers are per pair of colliders, and one of the two has a rigidbody.
 		internal static void Step (float dt)
 		{
-			var now = new HashSet<(Collider, Collider)>();
+			var now = new Dictionary<(Component, Component), Touch>();
 			List<Collider> colliders = Colliders().ToList();
 			foreach (Rigidbody body in Engine.Live<Rigidbody>().ToList()) {
 				if (!body || !body.gameObject.activeInHierarchy) continue;
 				if (!body.isKinematic) {
-					body.velocity += gravity * dt;
+					if (body.useGravity) body.velocity += gravity * dt;
 					body.transform.position += body.velocity * dt;
 				}
 				List<Collider> own = BodyColliders(body);
@@ -99,8 +103,11 @@ namespace UnityEngine
 						if (own.Contains(other) || !Live(mine)) continue;
 						Vector3 push;
 						if (!Overlap(mine, other, out push)) continue;
-						now.Add((mine, other));
-						if (mine.isTrigger || other.isTrigger || body.isKinematic) continue;
+						bool trigger = mine.isTrigger || other.isTrigger;
+						Component them = Owner(other);
+						if (trigger) Record(now, mine, other, mine, other);
+						else if (!body.isKinematic || them is Rigidbody && !((Rigidbody)them).isKinematic) Record(now, body, them, mine, other);
+						if (trigger || body.isKinematic) continue;
 						body.transform.position += push;
 						Vector3 n = push.normalized;
 						float into = Vector3.Dot(body.velocity, n);
@@ -108,13 +115,55 @@ namespace UnityEngine
 					}
 				}
 			}
-			foreach (var pair in now) {
-				if (!touching.Contains(pair)) Send(pair.Item1, pair.Item2, true);
+			// Unity sends the trigger messages of a step before its collision messages.
+			foreach (Touch t in now.Values.OrderBy(Solid)) {
+				if (Find(touching, t.a, t.b) == null) Send(t, true);
 			}
-			foreach (var pair in touching) {
-				if (!now.Contains(pair)) Send(pair.Item1, pair.Item2, false);
+			foreach (Touch t in touching.Values.OrderBy(Solid)) {
+				if (Find(now, t.a, t.b) == null) Send(t, false);
 			}
 			touching = now;
+		}
+
+		// Two bodies (or, for a trigger, two colliders) that touch: their touching colliders, and a contact
+		// for each pair of those, its normal pointing from b towards a.
+		class Touch
+		{
+			public Component a, b;
+			public Collider colliderA, colliderB;
+			public List<ContactPoint> contacts = new List<ContactPoint>();
+		}
+
+		static bool Solid (Touch t)
+		{
+			return !t.colliderA.isTrigger && !t.colliderB.isTrigger;
+		}
+
+		static Touch Find (Dictionary<(Component, Component), Touch> touches, Component a, Component b)
+		{
+			Touch t;
+			return touches.TryGetValue((a, b), out t) || touches.TryGetValue((b, a), out t) ? t : null;
+		}
+
+		// Each pair is met from both of its sides when both are rigidbodies; the first side records it.
+		static void Record (Dictionary<(Component, Component), Touch> touches, Component a, Component b, Collider mine, Collider other)
+		{
+			Touch t = Find(touches, a, b);
+			if (t != null && t.a != a) return;
+			if (t == null) touches[(a, b)] = t = new Touch { a = a, b = b, colliderA = mine, colliderB = other };
+			Bounds x = WorldBounds(mine), y = WorldBounds(other);
+			Vector3 point = new Vector3((Mathf.Max(x.min.x, y.min.x) + Mathf.Min(x.max.x, y.max.x)) / 2f, (Mathf.Max(x.min.y, y.min.y) + Mathf.Min(x.max.y, y.max.y)) / 2f, (Mathf.Max(x.min.z, y.min.z) + Mathf.Min(x.max.z, y.max.z)) / 2f);
+			t.contacts.Add(new ContactPoint { point = point, normal = Normal(x, y) });
+		}
+
+		// The rigidbody a collider belongs to, or the collider itself when it has none.
+		static Component Owner (Collider c)
+		{
+			for (Transform t = c.transform; t != null; t = t.parent) {
+				Rigidbody body = t.gameObject.GetComponent<Rigidbody>();
+				if (body != null) return body;
+			}
+			return c;
 		}
 
 		static List<Collider> BodyColliders (Rigidbody body)
@@ -165,23 +214,27 @@ namespace UnityEngine
 			return true;
 		}
 
-		static void Send (Collider mine, Collider other, bool enter)
+		static void Send (Touch t, bool enter)
 		{
-			if (!mine || !other) return;
-			if (mine.isTrigger || other.isTrigger) {
+			if (!t.a || !t.b) return;
+			if (!Solid(t)) {
 				string m = enter ? "OnTriggerEnter" : "OnTriggerExit";
-				Engine.Send(mine.gameObject, m, other);
-				Engine.Send(other.gameObject, m, mine);
+				Trigger(t.colliderA, m, t.colliderB);
+				Trigger(t.colliderB, m, t.colliderA);
 				return;
 			}
-			Bounds a = WorldBounds(mine), b = WorldBounds(other);
-			Vector3 n = Normal(a, b);
-			Vector3 point = new Vector3((Mathf.Max(a.min.x, b.min.x) + Mathf.Min(a.max.x, b.max.x)) / 2f, (Mathf.Max(a.min.y, b.min.y) + Mathf.Min(a.max.y, b.max.y)) / 2f, (Mathf.Max(a.min.z, b.min.z) + Mathf.Min(a.max.z, b.max.z)) / 2f);
 			string message = enter ? "OnCollisionEnter" : "OnCollisionExit";
-			Rigidbody body = mine.GetComponent<Rigidbody>() ?? mine.transform.root.GetComponent<Rigidbody>();
-			GameObject bodyObject = body != null ? body.gameObject : mine.gameObject;
-			Engine.Send(bodyObject, message, new Collision { gameObject = other.gameObject, collider = other, contacts = new[] { new ContactPoint { point = point, normal = n } } });
-			Engine.Send(other.gameObject, message, new Collision { gameObject = bodyObject, collider = mine, contacts = new[] { new ContactPoint { point = point, normal = -n } } });
+			Engine.Send(t.a.gameObject, message, new Collision { gameObject = t.b.gameObject, collider = t.colliderB, contacts = t.contacts.ToArray() });
+			ContactPoint[] back = t.contacts.Select(c => new ContactPoint { point = c.point, normal = -c.normal }).ToArray();
+			Engine.Send(t.b.gameObject, message, new Collision { gameObject = t.a.gameObject, collider = t.colliderA, contacts = back });
+		}
+
+		// A trigger message goes to the collider's object, and to its rigidbody's object when that is another.
+		static void Trigger (Collider c, string message, Collider other)
+		{
+			Engine.Send(c.gameObject, message, other);
+			Component owner = Owner(c);
+			if (owner != c && owner.gameObject != c.gameObject) Engine.Send(owner.gameObject, message, other);
 		}
 
 		// The face of b that a rests against, as the normal pointing from b towards a.

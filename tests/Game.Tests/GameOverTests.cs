@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -14,13 +16,31 @@ public class GameOverTests
 		Play.Run("wait 2");
 	}
 
+	// The shown digits of the run's numbers (distance, run coins, all coins, bonus coins) are inside the
+	// touch camera's view.
+	static void NumbersInView ()
+	{
+		Camera cam = Play.Script<Camera>("cameraObj");
+		foreach (GameObject g in Engine.all.Where(g => g.activeInHierarchy && Regex.IsMatch(g.name, "^(dis|coin|allCoin|bonusCoin)Number[0-9]$"))) {
+			Vector3 p = cam.WorldToScreenPoint(g.transform.position);
+			Assert.InRange(p.x, 0f, Screen.width);
+			Assert.InRange(p.y, 0f, Screen.height);
+		}
+	}
+
 	[Fact]
 	public void FallingOutEndsTheRunWithRecordCoinsAndHistories ()
 	{
 		RunTests.StartRun(0);
+		Assert.False(Host.Find("disNumber1").activeInHierarchy || Host.Find("buffIcon2").activeInHierarchy);
 		Play.Run("wait 1");
+		float mountain = Host.Find("m").transform.localPosition.x;
 		int coins = Down.allCoin, runCoins = Player.coin;
 		FallOut(120);
+		Assert.True(Host.Find("disNumber0").activeInHierarchy && Host.Find("bonusCoinNumber0").activeInHierarchy);
+		NumbersInView();
+		Assert.InRange(Host.Find("m").transform.localPosition.x - mountain, 0f, 2f);
+		Play.Run("show Main Camera", "save Heave_Best_Distance");
 		Assert.True(Player.playerState.dead);
 		Assert.True(Host.Find("deadMenuG").activeInHierarchy);
 		Assert.True(Host.Find("NewRecord").activeInHierarchy);
@@ -36,6 +56,7 @@ public class GameOverTests
 		Assert.False(Host.Find("deadMenuG").activeInHierarchy);
 		Assert.False(Player.playerState.dead);
 		Play.Run("wait 1");
+		NumbersInView();
 		FallOut(50);
 		Assert.False(Host.Find("NewRecord").activeInHierarchy);
 		Assert.Equal(120, ReadWriteFile.readFileToInt("Heave_Best_Distance"));

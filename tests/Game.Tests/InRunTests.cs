@@ -70,8 +70,21 @@ public class InRunTests
 		LandAt(-34f);
 		Assert.Equal(64, Player.playerFallDis);
 		Assert.Equal("digit2", Rank("RankTrap1"));
-		Assert.True(Host.Find("RankTrap1").transform.position.y < Camera.main.transform.position.y - 5f);
+		RankTrapMovement trap = Play.Script<RankTrapMovement>("RankTrap1");
+		float below = Camera.main.transform.position.y - trap.transform.position.y;
+		Assert.True(below > 5f);
 		Assert.DoesNotContain(Engine.all, g => g.name == "RankTrap2");
+		// It rises up the screen whole, over the platforms, until the player meets it: then it breaks and
+		// hurts the player in its range.
+		Play.Run("wait 1");
+		Assert.True(Camera.main.transform.position.y - trap.transform.position.y < below - 2f);
+		Assert.True(trap.startMove && trap.collide.GetComponent<Collider>().enabled);
+		int health = Play.Script<HealthControl>("healthBar").getHealth();
+		Player.transform.position = trap.transform.position + new Vector3(0f, 1.5f, 0f);
+		Play.Run("wait 0.1");
+		Assert.False(trap.startMove || trap.collide.GetComponent<Collider>().enabled);
+		Assert.True(trap.breakParticle.active);
+		Assert.Equal(health - 1, Play.Script<HealthControl>("healthBar").getHealth());
 		LandAt(-48f);
 		Assert.Equal("digit1", Rank("RankTrap2"));
 	}

@@ -69,6 +69,30 @@ public class RunTests
 	}
 
 	[Fact]
+	public void GodHandSlamHitsWhatItMeetsAndARestingHandMarksNoPlatform ()
+	{
+		StartRun(0);
+		Play.Run("wait 1");
+		GodHand hand = Play.Script<GodHand>("godHand");
+		PlatformControl other = Play.Script<PlatformControl>("Platform1");
+		// At rest near the screen's top the hand meets a thorn platform: the player, on another platform, is not hurt.
+		other.changeplatformType(9);
+		hand.transform.position = new Vector3(3f, Camera.main.transform.position.y + 8.5f, 0f);
+		other.transform.position = hand.handCollide.transform.position + new Vector3(0f, -0.9f, 0f);
+		Play.Run("wait 0.5");
+		Assert.Equal(4, Health);
+		Assert.True(other.brokened);
+		// A slam on the player hurts it and breaks the platform under it.
+		hand.transform.position = Player.transform.position + new Vector3(0f, 4f, 0f);
+		hand.fallPassble = 1;
+		hand.fall = true;
+		Play.Run("wait 0.5");
+		Assert.Equal(3, Health);
+		Assert.True(First.brokened);
+		Assert.False(hand.fall);
+	}
+
+	[Fact]
 	public void FirstRunShowsThePlayTutorialUntilOk ()
 	{
 		StartRun(0, false);
@@ -89,6 +113,7 @@ public class RunTests
 	public void PlayerFallsLandsAndTiltSteersIt ()
 	{
 		StartRun(0);
+		First.changeplatformType(0);
 		Play.Run("wait 1");
 		CharacterControl c = Player;
 		Assert.True(c.isGrounded);
@@ -99,11 +124,14 @@ public class RunTests
 		int shown = Mathf.FloorToInt(Mathf.Abs(c.transform.position.y * Down.distanceResize));
 		Assert.Equal(shown, Down.fallDistance);
 		Assert.Equal("digit" + shown, Host.Find("disNumber0").renderer.material.mainTexture.name);
+		// A tilt inside moveSen leaves the player still; a larger one steers at its share of the speed.
 		float x = c.transform.position.x;
+		Play.Run("tilt 0.05", "wait 0.5");
+		Assert.Equal(x, c.transform.position.x);
 		Play.Run("tilt 0.5", "wait 0.2");
-		Assert.True(c.transform.position.x > x + 1f);
-		Play.Run("tilt -0.5", "wait 0.4");
-		Assert.True(c.transform.position.x < x - 1f);
+		Assert.Equal(x + 1f, c.transform.position.x, 1);
+		Play.Run("tilt -1", "wait 0.4");
+		Assert.True(c.transform.position.x < x - 2f);
 	}
 
 	[Fact]
@@ -127,6 +155,14 @@ public class RunTests
 	[Fact]
 	public void HealingCoinPoisonAndThornPlatformsActOnLanding ()
 	{
+		// A landing on a new platform heals once, though both the player's colliders touch it.
+		StartRun(0);
+		First.changeplatformType(0);
+		Play.Script<HealthControl>("healthBar").health(2, 0);
+		Player.transform.position = First.transform.position + new Vector3(0f, 2f, 0f);
+		Play.Run("wait 0.5");
+		Assert.Equal(2, Health);
+
 		StartRun(0);
 		First.changeplatformType(1);
 		Play.Script<HealthControl>("healthBar").health(-3, 1);

@@ -174,6 +174,11 @@ public class GameOverTests
 		float sen = ReadWriteFile.readFileToFloat("Senstive_Volume");
 		Assert.Equal(0.75f, sen, 1);
 		Assert.Equal(Player.moveDefSpeedNoFix + (sen - 0.5f) * 1.5f, Player.moveDefSpeed, 3);
+		// Each fill reaches from the track's zero end to its handle.
+		foreach (string slider in new[] { "music", "sound", "sen" }) {
+			Transform fill = Host.Find(slider + "VolumeObj").transform, bar = Host.Find(slider + "Bar").transform;
+			Assert.Equal(bar.position.x, fill.position.x + fill.localScale.x, 2);
+		}
 	}
 
 	[Fact]

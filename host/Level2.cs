@@ -110,7 +110,7 @@ public static class Level2
 	}
 
 	// The player: a rigidbody that falls and lands on the platforms with its foot and body colliders; the
-	// ragdoll legs, body parts, effects and the coin counter of the run.
+	// ragdoll legs, body parts and effects (its coin counter stands on the HUD, in Menus).
 	static GameObject Player (Camera main, GameObject sound, GameObject costume, GameObject digits, out CharacterControl c)
 	{
 		GameObject player = Scene.Obj("player");
@@ -167,7 +167,6 @@ public static class Level2
 		c.superManCloth = Scene.Obj("superManCloth", player);
 		c.superManCloth.AddComponent<InteractiveCloth>();
 		c.superManCloth.AddComponent<SuperManCloth>();
-
 
 		c.fixSize = 1f;
 		c.jumpForce = 900f;

@@ -20,12 +20,8 @@ public class GameOverTests
 	// touch camera's view.
 	static void NumbersInView ()
 	{
-		Camera cam = Play.Script<Camera>("cameraObj");
-		foreach (GameObject g in Engine.all.Where(g => g.activeInHierarchy && Regex.IsMatch(g.name, "^(dis|coin|allCoin|bonusCoin)Number[0-9]$"))) {
-			Vector3 p = cam.WorldToScreenPoint(g.transform.position);
-			Assert.InRange(p.x, 0f, Screen.width);
-			Assert.InRange(p.y, 0f, Screen.height);
-		}
+		foreach (GameObject g in Engine.all.Where(g => g.activeInHierarchy && Regex.IsMatch(g.name, "^(dis|coin|allCoin|bonusCoin)Number[0-9]$")))
+			Play.InView(g);
 	}
 
 	[Fact]
@@ -174,11 +170,7 @@ public class GameOverTests
 		float sen = ReadWriteFile.readFileToFloat("Senstive_Volume");
 		Assert.Equal(0.75f, sen, 1);
 		Assert.Equal(Player.moveDefSpeedNoFix + (sen - 0.5f) * 1.5f, Player.moveDefSpeed, 3);
-		// Each fill reaches from the track's zero end to its handle.
-		foreach (string slider in new[] { "music", "sound", "sen" }) {
-			Transform fill = Host.Find(slider + "VolumeObj").transform, bar = Host.Find(slider + "Bar").transform;
-			Assert.Equal(bar.position.x, fill.position.x + fill.localScale.x, 2);
-		}
+		Play.FillsReachTheirBars("music", "sound", "sen");
 	}
 
 	[Fact]

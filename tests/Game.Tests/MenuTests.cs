@@ -23,12 +23,7 @@ public class MenuTests
 		Assert.Equal(0.5f, ReadWriteFile.readFileToFloat("Music_Volume"), 2);
 		Assert.Equal(0.5f, music.volume, 2);
 		Assert.Equal(new[] { 1f, 1f }, sounds.Select(s => s.volume));
-		// Each fill reaches from the track's zero end to its bar.
-		foreach (string slider in new[] { "music", "sound" }) {
-			Transform fill = Host.Find(slider + "VolumeObj").transform, bar = Host.Find(slider + "Bar").transform;
-			Assert.Equal(bar.localPosition.x, fill.localPosition.x + fill.localScale.x, 2);
-			Assert.Equal(bar.localPosition.y, fill.localPosition.y);
-		}
+		Play.FillsReachTheirBars("music", "sound");
 		Play.Run("tap soundBtm", "wait 1", "drag soundBar -40 0");
 		Assert.Equal(0.75f, ReadWriteFile.readFileToFloat("Sound_Volume"), 2);
 		Assert.All(sounds, s => Assert.Equal(0.75f, s.volume, 2));
@@ -73,16 +68,11 @@ public class MenuTests
 	// camera, which is on.
 	public static int ScorePanelShown ()
 	{
-		Camera cam = Play.Script<Camera>("cameraObj");
-		Assert.Contains(cam, Engine.cameras);
+		Assert.Contains(Play.Script<Camera>("cameraObj"), Engine.cameras);
 		var names = new[] { "heave", "jb", "pirate" }.SelectMany(row => Enumerable.Range(0, 5).Select(i => row + "DisNumber" + i));
 		var points = new HashSet<Vector2>();
-		foreach (GameObject g in names.Concat(new[] { "jbIcon", "pirateIcon" }).Select(Host.Find).Where(g => g.activeInHierarchy)) {
-			Vector3 p = cam.WorldToScreenPoint(g.transform.position);
-			Assert.InRange(p.x, 0f, Screen.width);
-			Assert.InRange(p.y, 0f, Screen.height);
-			Assert.True(points.Add(p));
-		}
+		foreach (GameObject g in names.Concat(new[] { "jbIcon", "pirateIcon" }).Select(Host.Find).Where(g => g.activeInHierarchy))
+			Assert.True(points.Add(Play.InView(g)));
 		return points.Count;
 	}
 

@@ -34,4 +34,23 @@ public static class Play
 	{
 		return Host.Find(name).GetComponent<T>();
 	}
+
+	// The object's point on the screen through the level's touch camera, which is inside the screen.
+	public static Vector3 InView (GameObject g)
+	{
+		Vector3 p = Script<Camera>("cameraObj").WorldToScreenPoint(g.transform.position);
+		Assert.InRange(p.x, 0f, Screen.width);
+		Assert.InRange(p.y, 0f, Screen.height);
+		return p;
+	}
+
+	// Each slider's fill reaches from the track's zero end to its bar, on the bar's line.
+	public static void FillsReachTheirBars (params string[] sliders)
+	{
+		foreach (string slider in sliders) {
+			Transform fill = Host.Find(slider + "VolumeObj").transform, bar = Host.Find(slider + "Bar").transform;
+			Assert.Equal(bar.localPosition.x, fill.localPosition.x + fill.localScale.x, 2);
+			Assert.Equal(bar.localPosition.y, fill.localPosition.y);
+		}
+	}
 }

@@ -137,9 +137,8 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 		}
 
 		/// <summary>As GetTopNRankers, among the Facebook user whose token this is and their friends.
-		/// Rule here: the only Facebook users known are the FB stand-in's; its local test user has no
-		/// friends, so the answer holds that user's own entry at most. A token that is not the open FB
-		/// session's is refused.</summary>
+		/// Rule here: the only Facebook users known are the FB stand-in's local test user and its friends.
+		/// A token that is not the open FB session's is refused.</summary>
 		public void GetTopNRankersFromFacebook (string gameName, string fbAccessToken, int max, App42CallBack cb)
 		{
 			if (Offline(cb)) {
@@ -149,7 +148,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 				Answer(cb, new Exception("invalid Facebook access token"));
 				return;
 			}
-			Answer(cb, new Game(TopRankers(gameName, max, FB.UserId)));
+			Answer(cb, new Game(TopRankers(gameName, max, new List<string>(FB.LocalFriendIds) { FB.UserId })));
 		}
 
 		private static void Answer (App42CallBack cb, object response)
@@ -172,7 +171,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 			return true;
 		}
 
-		private static List<Game.Score> TopRankers (string gameName, int max, string onlyUser)
+		private static List<Game.Score> TopRankers (string gameName, int max, List<string> onlyUsers)
 		{
 			// Best score per user, in the order users first appear; the stable sort keeps that order
 			// among equal scores.
@@ -180,7 +179,7 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 			List<Entry> board;
 			if (gameName != null && boards.TryGetValue(gameName, out board)) {
 				foreach (Entry entry in board) {
-					if (onlyUser != null && entry.userName != onlyUser) {
+					if (onlyUsers != null && !onlyUsers.Contains(entry.userName)) {
 						continue;
 					}
 					Entry own = best.Find(e => e.userName == entry.userName);

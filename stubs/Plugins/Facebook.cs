@@ -1,7 +1,8 @@
 // Stand-in for the Facebook Unity SDK (5.x-era API: FB, FBResult and its delegates), global namespace.
 // A plain stand-in written from the game's calls, not the vendor's code. It is a sign-in service
-// without a server: Init answers at once, Login opens a session for one fixed local test user, and
-// requests and feed posts are printed and answered with JSON made from the call's own arguments.
+// without a server: Init answers at once, Login opens a session for one fixed local test user with a few
+// friends, and requests and feed posts are printed and answered with JSON made from the call's own
+// arguments.
 // While the host's DeviceSettings.online is false, Login fails and requests and posts answer an error.
 using System;
 using System.Collections.Generic;
@@ -38,6 +39,9 @@ public static class FB
 	internal const string LocalUserName = "Local Test User";
 
 	internal const string LocalAccessToken = "local-test-token";
+
+	// The local test user's friends: ids made up here that belong to no service.
+	internal static readonly string[] LocalFriendIds = { "local-test-friend-1", "local-test-friend-2", "local-test-friend-3", "local-test-friend-4", "local-test-friend-5" };
 
 	private static bool loggedIn;
 
@@ -95,9 +99,9 @@ public static class FB
 		Debug.Log("FB: logged out");
 	}
 
-	/// <summary>Sends the request to the recipients the call names in `to`. With no `to` the real
-	/// dialog lets the user pick friends; the local test user has none, so the answer then names no
-	/// recipient. Answer: {"request": id, "to": [recipients]}; when it cannot be sent (no network, not
+	/// <summary>Sends the request to the recipients the call names in `to`. With no `to` it stands for
+	/// the dialog in which the user picks friends: it goes to all the local test user's friends. Either
+	/// way less excludeIds and at most maxRecipients when that is above 0. Answer: {"request": id, "to": [recipients]}; when it cannot be sent (no network, not
 	/// logged in): {"error": reason, "to": []}.</summary>
 	public static void AppRequest (string message, string[] to = null, string filters = "", string[] excludeIds = null, int? maxRecipients = null, string data = "", string title = "", FacebookDelegate callback = null)
 	{
@@ -110,14 +114,12 @@ public static class FB
 		} else {
 			requestCount++;
 			JsonArray recipients = new JsonArray();
-			if (to != null) {
-				foreach (string id in to) {
-					if (maxRecipients.HasValue && maxRecipients.Value > 0 && recipients.Count >= maxRecipients.Value) {
-						break;
-					}
-					if (!String.IsNullOrEmpty(id) && (excludeIds == null || Array.IndexOf(excludeIds, id) < 0)) {
-						recipients.Add(id);
-					}
+			foreach (string id in to ?? LocalFriendIds) {
+				if (maxRecipients.HasValue && maxRecipients.Value > 0 && recipients.Count >= maxRecipients.Value) {
+					break;
+				}
+				if (!String.IsNullOrEmpty(id) && (excludeIds == null || Array.IndexOf(excludeIds, id) < 0)) {
+					recipients.Add(id);
 				}
 			}
 			answer["request"] = LocalUserId + "-request-" + requestCount;

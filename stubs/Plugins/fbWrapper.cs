@@ -62,15 +62,21 @@ public class fbWrapper : MonoBehaviour
 		return Convert.ToBase64String(SHA1.HashData(Encoding.UTF8.GetBytes(bundleId)));
 	}
 
-	/// <summary>Runs no query: the local test user has no friends, so an open session answers
-	/// (true, no rows); without a session the answer is (false, null).</summary>
+	/// <summary>Runs no FQL: an open session answers the local test user's friends, a row each with
+	/// their "uid", as the game's one query asks; without a session the answer is (false, null).</summary>
 	public virtual void invokeQuery (string fql, Action<bool, ArrayList> cb)
 	{
 		if (cb == null) {
 			return;
 		}
 		if (session) {
-			cb(true, new ArrayList());
+			ArrayList rows = new ArrayList();
+			foreach (string id in FB.LocalFriendIds) {
+				Hashtable row = new Hashtable();
+				row["uid"] = id;
+				rows.Add(row);
+			}
+			cb(true, rows);
 		} else {
 			cb(false, null);
 		}

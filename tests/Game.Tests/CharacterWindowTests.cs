@@ -161,17 +161,16 @@ public class CharacterWindowTests
 	}
 
 	[Fact]
-	public void InvitesCountTheRecipientsTheRequestAnswers ()
+	public void InvitesCountTheFriendsTheRequestGoesTo ()
 	{
 		CharacterWindow win = Enter();
 		Play.Run("drag character2 375 0", "wait 1", "tap character8", "tap fbBtm");
-		Assert.True(Play.Printed("FB: request sent"));
-		Assert.True(Play.Printed("toast: Requset cancelled"));
-		Assert.False(ReadWriteFile.checkFileExist("RequestCount"));
-		// The dialog's choice of 30 friends, answered by the SDK stand-in from the request's own recipients.
-		FB.AppRequest("Inifinite Down", Enumerable.Range(0, 30).Select(i => "friend" + i).ToArray(), callback: win.fbRequsetCallback);
+		Assert.True(Play.Printed("toast: Requset Sended"));
+		Assert.Equal(5, ReadWriteFile.readFileToInt("RequestCount"));
+		Assert.Equal("[3b5998]5[000000]/[ffffff]30", Label("priceLabel"));
+		Assert.False(win.charBuyCheck(8));
+		Play.Run("tap fbBtm", "tap fbBtm", "tap fbBtm", "tap fbBtm", "tap fbBtm");
 		Assert.Equal(30, ReadWriteFile.readFileToInt("RequestCount"));
-		Assert.Equal("[3b5998]30[000000]/[ffffff]30", Label("priceLabel"));
 		Assert.Equal("1", Saved("HeadBuyedList", 8));
 
 		Enter(online: false);

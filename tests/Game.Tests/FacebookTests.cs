@@ -55,8 +55,8 @@ public class FacebookTests
 		Assert.True(Play.Printed("toast: Can not connect to network"));
 		Play.Run("gui FBLogin", "gui FBRequest", "gui RequestCount", "gui FBFeed", "gui FBLogout");
 		Assert.True(Play.Printed("toast:  FBLoginId:local-test-user"));
-		Assert.True(Play.Printed("toast: Requset cancelled"));
-		Assert.True(Play.Printed("toast: RequestCount:0"));
+		Assert.True(Play.Printed("toast: Requset Sended"));
+		Assert.True(Play.Printed("toast: RequestCount:5"));
 		Assert.True(Play.Printed("toast: FBFeed:Posted"));
 		Assert.False(FB.IsLoggedIn);
 	}

@@ -40,7 +40,7 @@ public class LeaderboardTests
 		Play.Run("tap subMenu1", "wait 1");
 		Assert.Equal("1 carol 50", Row(0));
 		Assert.Equal("2 Player1 0", Row(1));
-		// The friends tab logs in first; the local user has no friends and no score on this stage.
+		// The friends tab logs in first; neither the local user nor its friends have a score on this stage.
 		Play.Run("tap sideMenu1", "wait 1");
 		Assert.True(FB.IsLoggedIn);
 		Assert.Equal("1 Player0 0", Row(0));

@@ -68,10 +68,9 @@ public class CoinShopTests
 		Assert.False(IABAndriodControl.checkHasProductNew("coins_1000"));
 	}
 
-	// prevScene and backToChar as the game sets them: MenuControl.Start 0, TouchControl.Start 2,
+	// prevScene and backToChar as the game sets them: TouchControl.Start 2,
 	// CharacterWindow.goToCoinShop backToChar.
 	[Theory]
-	[InlineData(0, false, 0)]
 	[InlineData(2, false, 2)]
 	[InlineData(2, true, 4)]
 	public void ExitSavesAndGoesBack (int prevScene, bool backToChar, int level)

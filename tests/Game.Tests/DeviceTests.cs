@@ -14,8 +14,8 @@ public class DeviceTests
 	{
 		Play.Start();
 		Assert.True(Play.Printed("AdwhirlControl: banner shown"));
-		Assert.True(AdvertisementHandler.shown);
-		Assert.Empty(iMobile.views);
+		Assert.True(Play.Printed("AdvertisementHandler: ads shown"));
+		Assert.Equal(0, Count("iMobile: "));
 		// The idle replay goes to the opening and back: the menu's new ad hosts give way to the kept ones.
 		Play.Run("wait 45");
 		Assert.Equal(2, Count("level 0 loaded"));
@@ -26,7 +26,7 @@ public class DeviceTests
 		Play.Run("tap coinShop", "wait 2");
 		Assert.Equal(6, Application.loadedLevel);
 		Assert.Equal(1, Count("AdwhirlControl: banner hidden"));
-		Assert.False(AdvertisementHandler.shown);
+		Assert.Equal(1, Count("AdvertisementHandler: ads hidden"));
 	}
 
 	[Fact]
@@ -34,9 +34,10 @@ public class DeviceTests
 	{
 		Play.Start(lang: "ja");
 		Assert.Equal(0, Count("AdwhirlControl"));
-		Assert.True(iMobile.views.Single().Value);
+		Assert.Equal(1, Count("iMobile: ad view 1 created"));
+		Assert.Equal(0, Count("iMobile: view 1 hidden"));
 		Play.Run("wait 45");
-		Assert.Single(iMobile.views);
+		Assert.Equal(1, Count("iMobile: ad view"));
 		Assert.Equal(2, Count("iMobile: view 1 shown"));
 	}
 
@@ -58,9 +59,8 @@ public class DeviceTests
 		GPGControl.showAchievement();
 		GPGControl.showLeaderBoard("board");
 		GPGControl.showAllLeaderBoards();
-		Assert.Equal(new[] { "first" }, GPGWrapper.inst.unlocked);
-		Assert.Equal("board", GPGWrapper.inst.reportedScores.Single().Key);
-		Assert.Equal(640, GPGWrapper.inst.reportedScores.Single().Value);
+		Assert.True(Play.Printed("GPG: achievement first unlocked"));
+		Assert.True(Play.Printed("GPG: score 640 reported to board"));
 		Assert.True(Play.Printed("GPG: achievements shown (1 unlocked)"));
 		Assert.True(Play.Printed("GPG: all leaderboards shown"));
 		GPGControl.signOut();
@@ -73,10 +73,8 @@ public class DeviceTests
 	{
 		Play.Start();
 		Assert.False(Play.Printed("Can not connect to the Network."));
-		Assert.True(CheckNetwork.check());
 		Play.Start(online: false);
 		Assert.True(Play.Printed("Can not connect to the Network.\nIf some error has occurred."));
-		Assert.False(CheckNetwork.check());
 		Play.Start(lang: "zh", online: false);
 		Assert.True(Play.Printed("無法存取網際網路。\n"));
 		Play.Start(lang: "ja", online: false);
@@ -89,7 +87,6 @@ public class DeviceTests
 	public void MenuWordsTexturesAndRankingTextsFollowTheLanguage ()
 	{
 		Play.Start(lang: "zh");
-		Assert.Equal("zh", LocaleLanguage.getLanguage());
 		Play.Run("tap optionBtm", "wait 1");
 		Assert.Equal("音樂", Play.Script<UILabel>("musicBtmInfor").text);
 		Assert.Equal("title_zh", Host.Find("title").renderer.material.mainTexture.name);

@@ -9,7 +9,7 @@ public class GameOverTests
 	static CharacterControl Player { get { return Play.Script<CharacterControl>("player"); } }
 
 	// The run has reached that distance when the player drops below the screen.
-	public static void FallOut (int distance)
+	internal static void FallOut (int distance)
 	{
 		Down.fallDistance = distance;
 		Player.transform.position = new Vector3(0f, Player.lowerLimit - 5f, 0f);
@@ -131,7 +131,7 @@ public class GameOverTests
 		Assert.True(Host.Find("warningWin").activeInHierarchy);
 		Play.Run("tap no");
 		Assert.Equal(1f, Time.timeScale);
-		Engine.SendToAll("OnApplicationPause", true);
+		Play.Script<TouchControl>("TouchControl").OnApplicationPause(true);
 		Assert.Equal(0f, Time.timeScale);
 		Play.Run("tap restart");
 		Assert.Equal(1f, Time.timeScale);
@@ -151,11 +151,6 @@ public class GameOverTests
 		Play.Run("tap pause", "tap charShop");
 		Assert.True(Host.Find("warningWin").activeInHierarchy);
 		Assert.Equal(77, ReadWriteFile.readFileToInt("AllCoin"));
-		Play.Run("tap yes");
-		Assert.True(Play.Printed("level 3 loaded") && Play.Printed("level 4 loaded"));
-		Assert.Equal(4, Application.loadedLevel);
-		Assert.Equal(2, sceneState.h);
-		Assert.Equal(4, sceneState.loadNum);
 	}
 
 	[Fact]

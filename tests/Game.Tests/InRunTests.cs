@@ -140,9 +140,9 @@ public class InRunTests
 		Play.Start(lang: "ja");
 		Application.LoadLevel(2);
 		Play.Run("wait 1", "tap tutorialOk", "tap pause");
-		Assert.True(iMobile.views.Single().Value);
+		Assert.EndsWith("view 1 shown", Engine.log.Last(l => l.StartsWith("iMobile: ")));
 		Play.Run("tap resume");
-		Assert.False(iMobile.views.Single().Value);
+		Assert.EndsWith("view 1 hidden", Engine.log.Last(l => l.StartsWith("iMobile: ")));
 	}
 
 	[Fact]

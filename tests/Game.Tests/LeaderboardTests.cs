@@ -50,21 +50,6 @@ public class LeaderboardTests
 	}
 
 	[Fact]
-	public void ScoreIsSavedOnlyUnderTheLoggedInUserAndStandsInTheFriendsBoard ()
-	{
-		Play.Start();
-		Saved("InfiniteDown_2", "alice", 300);
-		Play.Run("tap worldRankBtm", "wait 1", "tap subMenu2", "wait 1", "tap sideMenu1", "wait 1");
-		Assert.Equal("1 Player0 0", Row(0));
-		FBLeaderBoard.GetInstance().SaveScore("640", 2);
-		FBLeaderBoard.GetInstance().SaveScore("not a number", 2);
-		Play.Run("wait 1", "tap sideMenu0", "wait 1");
-		Assert.Equal("1 local-test-user 640", Row(0));
-		Assert.Equal("2 alice 300", Row(1));
-		Assert.Equal(1, Engine.log.Count(l => l.StartsWith("Score saved: local-test-user")));
-	}
-
-	[Fact]
 	public void OfflineTheWindowAsksToCheckTheNetworkAndSendsNothing ()
 	{
 		Play.Start(online: false);

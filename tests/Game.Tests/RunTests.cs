@@ -5,7 +5,7 @@ using Xunit;
 public class RunTests
 {
 	// Starts the game, has the stage chosen as the stage select saves it, and loads a run.
-	public static void StartRun (int stage, bool tutorialRead = true, int costume = 0)
+	internal static void StartRun (int stage, bool tutorialRead = true, int costume = 0)
 	{
 		Play.Start();
 		ReadWriteFile.writeFileInt(stage, "Stage_Select");
@@ -170,8 +170,8 @@ public class RunTests
 		Assert.Equal(4, Health);
 
 		CharacterControl c = LandOn(3);
-		// 1 coin and one more for each started 100 of distance.
-		Assert.True(c.coin >= 1);
+		// 1 coin and one more for each started 100 of distance: 2 at the first platform.
+		Assert.Equal(2, c.coin);
 		Assert.Equal(c.coin, Down.allCoin);
 		Assert.Equal("digit" + c.coin, Host.Find("coinNumber0").renderer.material.mainTexture.name);
 		Down.fallDistance = 250;
@@ -275,12 +275,18 @@ public class RunTests
 	{
 		StartRun(0);
 		System.DateTime now = System.DateTime.Now;
-		float angle = Host.Find("sun").transform.localEulerAngles.z;
-		float expected = ((now.Hour - 6) * 15 + now.Minute * 0.25f + now.Second / 240f + 360f) % 360f;
-		Assert.InRange(Mathf.Abs(Mathf.DeltaAngle(angle, expected)), 0f, 0.5f);
-		Color sky = Play.Script<realTimeColorChange>("realTimeScript").bgLightObj.color;
-		if (angle > 7.5f && angle < 172.5f) Assert.Equal(Color.white, sky);
-		if (angle > 187.5f && angle < 352.5f) Assert.Equal(Color.black, sky);
-		Assert.Equal(angle > 180f, Host.Find("star(Clone)").active);
+		Transform sun = Host.Find("sun").transform;
+		Assert.True(Quaternion.Euler(0f, 0f, (now.Hour - 6) * 15 + now.Minute * 0.25f + now.Second / 240f) == sun.localRotation);
+		// The colours and the stars follow the sun's angle, here set by hand: day at 90, night at 270.
+		realTimeColorChange sky = Play.Script<realTimeColorChange>("realTimeScript");
+		sky.GetComponent<realTimeeffect>().rotationObj = new GameObject[0];
+		sun.localEulerAngles = new Vector3(0f, 0f, 90f);
+		sky.changeEnv();
+		Assert.Equal(Color.white, sky.bgLightObj.color);
+		Assert.False(Host.Find("star(Clone)").active);
+		sun.localEulerAngles = new Vector3(0f, 0f, 270f);
+		sky.changeEnv();
+		Assert.Equal(Color.black, sky.bgLightObj.color);
+		Assert.True(Host.Find("star(Clone)").active);
 	}
 }

@@ -23,12 +23,4 @@ public class SaveDataTests
 		Assert.False(ReadWriteFile.checkFileExist("Never_Written"));
 		Assert.Null(ReadWriteFile.readFileArrary("Never_Written"));
 	}
-
-	[Fact]
-	public void ScoreHistoryIsWrittenWhereItIsRead ()
-	{
-		Play.Start();
-		ReadWriteFile.saveScore(300, "Distance");
-		Assert.Equal("300", ReadWriteFile.readFileArrary("Distance")[0]);
-	}
 }

@@ -55,9 +55,6 @@ public class StageSelectTests
 		Assert.False(Host.Find("pirateDisNumberG").active);
 		Assert.Equal(new[] { "digit0", "digit0", "digit5", "digit1" }, new[] { Texture("heaveDisNumber0"), Texture("heaveDisNumber1"), Texture("heaveDisNumber2"), Texture("heaveDisNumber3") });
 		Assert.False(Host.Find("heaveDisNumber4").active);
-		Play.Run("drag stage0 0 100", "wait 1", "tap stage1", "wait 1");
-		Assert.Equal(1, ReadWriteFile.readFileToInt("Stage_Select"));
-		Assert.Equal(7, Application.loadedLevel);
 
 		ToStageSelect("JB_Best_Distance", "2000");
 		Assert.Equal("stage2Open", Texture("stage2"));

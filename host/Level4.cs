@@ -13,7 +13,6 @@ public static class Level4
 	// else coins.
 	public static readonly int[] Missions = { 3, 4, 5, 23, 24 };
 	public static readonly int[] Facebook = { 7, 8, 12, 15 };
-	// The characters sold through the store (the costume window re-checks the same products).
 
 	public static void Build ()
 	{

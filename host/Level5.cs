@@ -7,7 +7,6 @@ using UnityEngine;
 public static class Level5
 {
 	public const int Pieces = 25;
-	// The pieces sold through the store; the rest are bought with coins in the character window.
 
 	public static void Build ()
 	{

@@ -1,5 +1,5 @@
 // Level 8, the opening movie. Its end was an animation event in Unity; here OpeningEnd calls
-// OpeningControl.opEnd when the opening has played its length, or at a tap.
+// OpeningControl.opEnd when the opening has played its length.
 using UnityEngine;
 
 public static class Level8
@@ -23,7 +23,7 @@ public class OpeningEnd : MonoBehaviour
 	public virtual void Update ()
 	{
 		if (started < 0f) started = Time.time;
-		if (Time.time - started >= Level8.length || Input.GetMouseButtonDown(0)) {
+		if (Time.time - started >= Level8.length) {
 			enabled = false;
 			GetComponent<OpeningControl>().opEnd();
 		}

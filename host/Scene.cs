@@ -41,11 +41,6 @@ public static class Scene
 		return g;
 	}
 
-	public static T With<T> (string name, GameObject parent = null) where T : Component
-	{
-		return Button(name, parent).AddComponent<T>();
-	}
-
 	public static GameObject Sound (string name, int count)
 	{
 		GameObject g = Obj(name);

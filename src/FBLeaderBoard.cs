@@ -70,15 +70,11 @@ public class FBLeaderBoard
 
 	/// <summary>
 	/// Saves the score under the Facebook user, logging in first when needed (the game's online-save
-	/// button is shown only while no one is logged in); nothing is saved when the login fails or the
-	/// score is not a number.
+	/// button is shown only while no one is logged in); nothing is saved when the login fails.
 	/// </summary>
 	public virtual void SaveScore (string score, int stage)
 	{
-		double value;
-		if (!double.TryParse(score, NumberStyles.Float, CultureInfo.InvariantCulture, out value)) {
-			return;
-		}
+		double value = double.Parse(score, CultureInfo.InvariantCulture);
 		if (FB.IsLoggedIn) {
 			scoreBoardService.SaveUserScore(boardName(stage), FB.UserId, value, saveCallback);
 			return;
@@ -176,25 +172,25 @@ public class FBLeaderBoard
 	public virtual string[] allRankUserRank ()
 	{
 		readAnswer();
-		return (string[])userRank.Clone();
+		return userRank;
 	}
 
 	public virtual string[] allRankUserName ()
 	{
 		readAnswer();
-		return (string[])userName.Clone();
+		return userName;
 	}
 
 	public virtual string[] allRankUserScore ()
 	{
 		readAnswer();
-		return (string[])userScore.Clone();
+		return userScore;
 	}
 
 	public virtual Texture2D[] allRankUserTexture ()
 	{
 		readAnswer();
-		return (Texture2D[])userTexture.Clone();
+		return userTexture;
 	}
 
 	private IList<object> answer ()

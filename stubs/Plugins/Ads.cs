@@ -1,8 +1,7 @@
 // Stands in for the ad plugins: the i-mobile Unity plugin (iMobile, iMobileIconParams_Android), the
 // AdMob-style AdvertisementHandler, and the Vpon AdWhirl Java class com.android.vpon.adon.AdwhirlControl.
-// Plain stand-ins written from the game's calls, not the vendors' code: no ad is fetched; they record
-// which views exist and whether they are shown, and print each call through Debug.Log.
-using System.Collections.Generic;
+// Plain stand-ins written from the game's calls, not the vendors' code: no ad is fetched; they print
+// each call through Debug.Log.
 using UnityEngine;
 
 public class iMobileIconParams_Android
@@ -17,15 +16,9 @@ public static class iMobile
 {
 	private static int lastViewId;
 
-	private static readonly Dictionary<int, bool> shownById = new Dictionary<int, bool>();
-
-	// View id -> shown. A created view is on screen until hidden.
-	public static IReadOnlyDictionary<int, bool> views { get { return shownById; } }
-
 	public static int createIMobileAdView_Android(int mediaId, int spotId, int left, int top)
 	{
 		int id = ++lastViewId;
-		shownById[id] = true;
 		Debug.Log("iMobile: ad view " + id + " created (media " + mediaId + ", spot " + spotId + ") at " + left + "," + top);
 		return id;
 	}
@@ -33,7 +26,6 @@ public static class iMobile
 	public static int createIMobileAdIconView_Android(int mediaId, int spotId, int left, int top, int width, int height, iMobileIconParams_Android p)
 	{
 		int id = ++lastViewId;
-		shownById[id] = true;
 		Debug.Log("iMobile: icon view " + id + " created (media " + mediaId + ", spot " + spotId + ") at " + left + "," + top
 			+ " size " + width + "x" + height + ", " + p.iconNumber + " icons");
 		return id;
@@ -41,30 +33,24 @@ public static class iMobile
 
 	public static void showIMobileAdView(int adViewId)
 	{
-		shownById[adViewId] = true;
 		Debug.Log("iMobile: view " + adViewId + " shown");
 	}
 
 	public static void hideIMobileAdView(int adViewId)
 	{
-		shownById[adViewId] = false;
 		Debug.Log("iMobile: view " + adViewId + " hidden");
 	}
 }
 
 public static class AdvertisementHandler
 {
-	public static bool shown { get; private set; }
-
 	public static void ShowAds()
 	{
-		shown = true;
 		Debug.Log("AdvertisementHandler: ads shown");
 	}
 
 	public static void HideAds()
 	{
-		shown = false;
 		Debug.Log("AdvertisementHandler: ads hidden");
 	}
 }

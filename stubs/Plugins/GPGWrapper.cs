@@ -1,6 +1,7 @@
 // Stands in for the Google Play Games wrapper plugin (GPGWrapper). A plain stand-in written from the
 // game's calls, not the plugin's code: signIn signs the local user in, signOut out; unlocked
-// achievements and reported scores are recorded while signed in; each call is printed through Debug.Log.
+// achievements are recorded while signed in (showAchievement counts them); each call is printed through
+// Debug.Log.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,11 +11,6 @@ public class GPGWrapper : MonoBehaviour
 
 	private bool signedIn;
 	private readonly HashSet<string> unlockedIds = new HashSet<string>();
-	private readonly List<KeyValuePair<string, int>> reports = new List<KeyValuePair<string, int>>();
-
-	public IEnumerable<string> unlocked { get { return unlockedIds; } }
-	// (leaderboard id, score) in the order reported.
-	public IEnumerable<KeyValuePair<string, int>> reportedScores { get { return reports; } }
 
 	public virtual void Awake()
 	{
@@ -50,7 +46,6 @@ public class GPGWrapper : MonoBehaviour
 	{
 		if (!NeedSignIn("report " + score + " to " + id))
 			return;
-		reports.Add(new KeyValuePair<string, int>(id, score));
 		Debug.Log("GPG: score " + score + " reported to " + id);
 	}
 

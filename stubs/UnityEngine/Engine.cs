@@ -209,13 +209,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void SendToAll (string message, object argument)
-		{
-			foreach (MonoBehaviour b in Live<MonoBehaviour>().ToList()) {
-				if (Runs(b)) Call(b, message, argument);
-			}
-		}
-
 		static void Call (MonoBehaviour b, string name, params object[] args)
 		{
 			Type type = b.GetType();

@@ -77,7 +77,7 @@ namespace UnityEngine
 				float at = Mathf.Max(near, 0f);
 				if (at <= best) {
 					best = at;
-					hit = new RaycastHit { collider = c, point = ray.origin + ray.direction * at, distance = at };
+					hit = new RaycastHit { collider = c };
 				}
 			}
 			return hit.collider != null;

@@ -77,7 +77,7 @@ public class CostumeWindowTests : System.IDisposable
 		Enter();
 		Transform view = Host.Find("playerCameraObj").transform, model = Host.Find("playerObj").transform;
 		Play.Run("drag dragZone 80 40");
-		Assert.True(Vector3.Distance(new Vector3(-1f, -0.5f, 0f), view.position) < 0.01f);
+		Assert.True((new Vector3(-1f, -0.5f, 0f) - view.position).magnitude < 0.01f);
 		Play.Run("pinch dragZone 200");
 		Assert.InRange(view.localScale.x, 0.4f, 0.6f);
 		Play.Run("turn dragZone 90");

@@ -101,8 +101,9 @@ public static class FB
 
 	/// <summary>Sends the request to the recipients the call names in `to`. With no `to` it stands for
 	/// the dialog in which the user picks friends: it goes to all the local test user's friends. Either
-	/// way less excludeIds and at most maxRecipients when that is above 0. Answer: {"request": id, "to": [recipients]}; when it cannot be sent (no network, not
-	/// logged in): {"error": reason, "to": []}.</summary>
+	/// way less excludeIds and at most maxRecipients when that is above 0. Answer: {"request": id,
+	/// "to": [recipients]}; when it cannot be sent (no network, not logged in): {"error": reason,
+	/// "to": []}.</summary>
 	public static void AppRequest (string message, string[] to = null, string filters = "", string[] excludeIds = null, int? maxRecipients = null, string data = "", string title = "", FacebookDelegate callback = null)
 	{
 		JsonObject answer = new JsonObject();

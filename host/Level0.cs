@@ -80,10 +80,13 @@ public static class Level0
 		NumDisplay coins = menu.coinG.AddComponent<NumDisplay>();
 		coins.useAllCoin = true;
 		coins.coinG = Scene.Obj("coinIconG");
-		coins.coinG.transform.position = new Vector3(97f, 3f, 0f);
+		// NumDisplay puts the ones digit at the group's start x plus a digit width for each further place;
+		// the digits are 0.6 apart, so six places stand right of the icon in the touch camera's view.
+		coins.coinG.transform.position = new Vector3(97.5f, 3f, 0f);
 		coins.coinNumberG = Scene.Obj("coinNumberG");
-		coins.coinNumberG.transform.position = new Vector3(101f, 3f, 0f);
+		coins.coinNumberG.transform.position = new Vector3(98.5f, 3f, 0f);
 		coins.coinNumber = Digits("coinNumber", coins.coinNumberG, 6);
+		coins.coinNumberG.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 		Levels.Digits(menu.coinG);
 
 		menu.scoreScriptObj = Scene.Obj("scoreScriptObj");

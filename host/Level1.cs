@@ -45,20 +45,37 @@ public static class Level1
 		}
 		select.stage[0].renderer.material.mainTexture = select.stage[0].GetComponent<TextureSize>().texture[1];
 
-		select.heaveDisNumberG = Scene.Obj("heaveDisNumberG");
-		select.heaveDisNumber = Level0.Digits("heaveDisNumber", select.heaveDisNumberG, 5);
-		select.jbDisNumberG = Scene.Obj("jbDisNumberG");
-		select.jbDisNumber = Level0.Digits("jbDisNumber", select.jbDisNumberG, 5);
-		select.pirateDisNumberG = Scene.Obj("pirateDisNumberG");
-		select.pirateDisNumber = Level0.Digits("pirateDisNumber", select.pirateDisNumberG, 5);
-		select.bestScoreJB = Scene.Obj("bestScoreJB");
-		select.bestScorePirate = Scene.Obj("bestScorePirate");
-		select.jbConditionObj = Scene.Obj("jbConditionObj");
-		select.pirateConditionObj = Scene.Obj("pirateConditionObj");
+		// Each stage's best distance, with its Best Score label and its lock screen, stands on that stage's
+		// face, just in front of it, and turns with the drum; the digits are half size, so five places fit.
+		select.heaveDisNumber = BestRow("heave", 0, select.stageRotG, out select.heaveDisNumberG);
+		select.jbDisNumber = BestRow("jb", 1, select.stageRotG, out select.jbDisNumberG);
+		select.pirateDisNumber = BestRow("pirate", 2, select.stageRotG, out select.pirateDisNumberG);
+		select.bestScoreJB = OnStage("bestScoreJB", select.stageRotG, 1, 0.4f);
+		select.bestScorePirate = OnStage("bestScorePirate", select.stageRotG, 2, 0.4f);
+		select.jbConditionObj = OnStage("jbConditionObj", select.stageRotG, 1, 0f);
+		select.pirateConditionObj = OnStage("pirateConditionObj", select.stageRotG, 2, 0f);
 		select.tutorialG = Scene.Obj("tutorialG");
 		select.warningWin = Scene.Obj("warningWin");
 		select.yes = Scene.Button("yes", select.warningWin);
 		select.no = Scene.Button("no", select.warningWin);
 		Scene.Wire(select);
+	}
+
+	// An object at that height on stage i's face, just in front of it, turned with it.
+	static GameObject OnStage (string name, GameObject drumG, int i, float y)
+	{
+		GameObject g = Scene.Obj(name, drumG);
+		Quaternion turn = Quaternion.Euler(-120f * i, 0f, 0f);
+		g.transform.localPosition = turn * new Vector3(0f, y, -drum - 0.1f);
+		g.transform.localRotation = turn;
+		return g;
+	}
+
+	static GameObject[] BestRow (string stage, int i, GameObject drumG, out GameObject group)
+	{
+		group = OnStage(stage + "DisNumberG", drumG, i, -0.3f);
+		GameObject[] digits = Level0.Digits(stage + "DisNumber", group, 5, 2f);
+		group.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+		return digits;
 	}
 }

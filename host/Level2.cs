@@ -11,6 +11,7 @@ public static class Level2
 	public static void Build ()
 	{
 		Levels.Common();
+		Levels.Ads(true);
 		Camera ui = Scene.TouchCamera("cameraObj", new Vector3(100f, 0f, 0f));
 		GameObject digits = Scene.Obj("digitTextures");
 		Levels.Digits(digits);
@@ -574,9 +575,6 @@ public static class Level2
 		CharacterControl c = player.GetComponent<CharacterControl>();
 		c.coinNumberObjG = Hud("coinNumberObjG", hud, 8f);
 		c.coinNumberObj = Level0.Digits("coinNumber", c.coinNumberObjG, 4);
-		down.allCoinG = Hud("allCoinG", hud, 6.5f);
-		down.allCoinNumberObjG = Hud("allCoinNumberObjG", down.allCoinG, 0f);
-		down.allCoinNumberObj = Level0.Digits("allCoinNumber", down.allCoinNumberObjG, 6);
 		hud.transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
 		down.disNumberTarget = Scene.Obj("disNumberTarget");
 		down.disNumberTarget.transform.position = new Vector3(100f, 1.5f, 0f);
@@ -609,7 +607,13 @@ public static class Level2
 		down.tutorialG = Scene.Obj("tutorialG");
 		t.tutorialOk = Scene.Button("tutorialOk", down.tutorialG);
 
+		// The pause menu is centred in front of the touch camera; its all-coin count, which CameraDown
+		// centres and updates when the game pauses, stands in it.
 		t.pauseMenu = Scene.Obj("pauseMenu");
+		t.pauseMenu.transform.position = new Vector3(100f, 0f, 0f);
+		down.allCoinG = Hud("allCoinG", t.pauseMenu, 2f);
+		down.allCoinNumberObjG = Hud("allCoinNumberObjG", down.allCoinG, 0f);
+		down.allCoinNumberObj = Level0.Digits("allCoinNumber", down.allCoinNumberObjG, 6);
 		foreach (string name in new[] { "resume", "restart", "menu", "charShop", "cloth", "coinShop", "score", "exit", "worldRankBtm" })
 			Scene.Set(t, name, Scene.Button(name, t.pauseMenu));
 		GameObject[] rows = { Row("musicRow", t.pauseMenu, -1f), Row("soundRow", t.pauseMenu, -2f), Row("senRow", t.pauseMenu, -3f) };

@@ -42,7 +42,7 @@ public static class Levels
 		return names;
 	}
 
-	// The level's ad controls: the menu shows the banners, the shop windows hide them.
+	// The level's ad controls: the menu shows the banners, the shop windows and a run hide them.
 	public static void Ads (bool hide)
 	{
 		GameObject adControl = Scene.Obj("adControl");

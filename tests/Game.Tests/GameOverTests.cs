@@ -119,9 +119,19 @@ public class GameOverTests
 	public void PauseResumeAndReset ()
 	{
 		RunTests.StartRun(0);
-		Play.Run("wait 1", "tap pause");
+		Play.Run("wait 1");
+		Assert.False(Host.Find("allCoinNumber0").activeInHierarchy);
+		Down.allCoin = 123456;
+		Play.Run("tap pause");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Host.Find("pauseMenu").activeInHierarchy);
+		// The pause menu shows the all-coin count as it is now, in view.
+		for (int i = 0; i < 6; i++) {
+			GameObject digit = Host.Find("allCoinNumber" + i);
+			Assert.True(digit.activeInHierarchy);
+			Play.InView(digit);
+			Assert.Equal("digit" + (6 - i), digit.renderer.material.mainTexture.name);
+		}
 		Play.Run("tap resume");
 		Assert.Equal(Down.baseTimeScale, Time.timeScale);
 		Play.Run("key f1");

@@ -127,6 +127,7 @@ public class InRunTests
 	public void AdsShowOnPauseAndGameOverAndHideOnResumeAndRetry ()
 	{
 		RunTests.StartRun(0);
+		Assert.False(BannerShown());
 		Play.Run("wait 1", "tap pause");
 		Assert.True(BannerShown());
 		Play.Run("tap resume");

@@ -56,11 +56,33 @@ public class StageSelectTests
 		Assert.Equal(new[] { "digit0", "digit0", "digit5", "digit1" }, new[] { Texture("heaveDisNumber0"), Texture("heaveDisNumber1"), Texture("heaveDisNumber2"), Texture("heaveDisNumber3") });
 		Assert.False(Host.Find("heaveDisNumber4").active);
 
-		ToStageSelect("JB_Best_Distance", "2000");
+		ToStageSelect("JB_Best_Distance", "20000");
 		Assert.Equal("stage2Open", Texture("stage2"));
 		Assert.True(Host.Find("bestScorePirate").active);
 		Assert.Equal("digit0", Texture("pirateDisNumber0"));
 		Assert.False(Host.Find("pirateDisNumber1").active);
+		BestShownOnTheFrontStage(0, 1);
+		Play.Run("drag stage0 0 100", "wait 1");
+		BestShownOnTheFrontStage(1, 5);
+		Assert.Equal("digit2", Texture("jbDisNumber4"));
+	}
+
+	// The facing stage's best shows its places in view, in front of the stage's face; the other stages'
+	// rows are behind that face.
+	static void BestShownOnTheFrontStage (int stage, int places)
+	{
+		Transform face = Host.Find("stage" + stage).transform;
+		string[] rows = { "heave", "jb", "pirate" };
+		for (int row = 0; row < 3; row++)
+			for (int i = 0; i < 5; i++) {
+				GameObject digit = Host.Find(rows[row] + "DisNumber" + i);
+				if (row != stage) Assert.True(!digit.activeInHierarchy || digit.transform.position.z > face.position.z);
+				else if (i >= places) Assert.False(digit.activeInHierarchy);
+				else {
+					Play.InView(digit);
+					Assert.True(digit.activeInHierarchy && digit.transform.position.z < face.position.z - face.localScale.z / 2);
+				}
+			}
 	}
 
 	[Fact]

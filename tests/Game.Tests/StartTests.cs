@@ -33,19 +33,21 @@ public class StartTests
 	public void MenuBootPlaysMusicShowsCoinsAndWritesDecoys ()
 	{
 		Play.Start();
-		ReadWriteFile.writeFileInt(250, "AllCoin");
+		ReadWriteFile.writeFileInt(123456, "AllCoin");
 		ReadWriteFile.writeFileInt(DateTime.Now.Day, "OneDayFacebook");
 		Host.Start(Play.data, "en", true, 1, line => { });
 		Assert.True(Host.Find("sound").GetComponents<AudioSource>()[1].isPlaying);
-		Assert.Equal(new[] { "digit0", "digit5", "digit2" }, new[] { Texture("coinNumber0"), Texture("coinNumber1"), Texture("coinNumber2") });
-		Assert.False(Host.Find("coinNumber3").active);
-		// The number group sits at its own offset (101) plus two digit widths.
-		Assert.Equal(103f, Host.Find("coinNumberG").transform.position.x, 3);
+		// All six places are shown in the touch camera's view, right of the coin icon.
+		float icon = Play.InView(Host.Find("coinIconG")).x;
+		for (int i = 0; i < 6; i++) {
+			Assert.Equal("digit" + (6 - i), Texture("coinNumber" + i));
+			Assert.True(Play.InView(Host.Find("coinNumber" + i)).x > icon);
+		}
 		GameObject facebook = Host.Find("facebookBtm");
 		Assert.False(facebook.GetComponent<BoxCollider>().enabled);
 		Assert.Equal("facebookDisIcon", facebook.GetComponent<SpriteRenderer>().sprite.name);
 		Assert.True(File.Exists(Path.Combine(Play.data, "Date", "AllCoin")));
-		Assert.Equal(250, ReadWriteFile.readFileToInt("AllCoin"));
+		Assert.Equal(123456, ReadWriteFile.readFileToInt("AllCoin"));
 	}
 
 	[Fact]

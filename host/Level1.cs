@@ -30,10 +30,7 @@ public static class Level1
 		select.stage = new GameObject[3];
 		select.fallObj = new GameObject[3];
 		for (int i = 0; i < 3; i++) {
-			GameObject stage = Scene.Button("stage" + i, select.stageRotG);
-			Quaternion turn = Quaternion.Euler(-120f * i, 0f, 0f);
-			stage.transform.localPosition = turn * new Vector3(0f, 0f, -drum);
-			stage.transform.localRotation = turn;
+			GameObject stage = OnStage(Scene.Button("stage" + i, select.stageRotG), i, 0f, 0f);
 			stage.transform.localScale = new Vector3(2.5f, 1.5f, 0.1f);
 			stage.AddComponent<TextureSize>().texture = new[] { Scene.Texture("stage" + i + "Locked"), Scene.Texture("stage" + i + "Open") };
 			select.stage[i] = stage;
@@ -50,10 +47,10 @@ public static class Level1
 		select.heaveDisNumber = BestRow("heave", 0, select.stageRotG, out select.heaveDisNumberG);
 		select.jbDisNumber = BestRow("jb", 1, select.stageRotG, out select.jbDisNumberG);
 		select.pirateDisNumber = BestRow("pirate", 2, select.stageRotG, out select.pirateDisNumberG);
-		select.bestScoreJB = OnStage("bestScoreJB", select.stageRotG, 1, 0.4f);
-		select.bestScorePirate = OnStage("bestScorePirate", select.stageRotG, 2, 0.4f);
-		select.jbConditionObj = OnStage("jbConditionObj", select.stageRotG, 1, 0f);
-		select.pirateConditionObj = OnStage("pirateConditionObj", select.stageRotG, 2, 0f);
+		select.bestScoreJB = OnStage(Scene.Obj("bestScoreJB", select.stageRotG), 1, 0.4f, 0.1f);
+		select.bestScorePirate = OnStage(Scene.Obj("bestScorePirate", select.stageRotG), 2, 0.4f, 0.1f);
+		select.jbConditionObj = OnStage(Scene.Obj("jbConditionObj", select.stageRotG), 1, 0f, 0.1f);
+		select.pirateConditionObj = OnStage(Scene.Obj("pirateConditionObj", select.stageRotG), 2, 0f, 0.1f);
 		select.tutorialG = Scene.Obj("tutorialG");
 		select.warningWin = Scene.Obj("warningWin");
 		select.yes = Scene.Button("yes", select.warningWin);
@@ -61,19 +58,19 @@ public static class Level1
 		Scene.Wire(select);
 	}
 
-	// An object at that height on stage i's face, just in front of it, turned with it.
-	static GameObject OnStage (string name, GameObject drumG, int i, float y)
+	// Puts the drum's child at that height on stage i's face (or on its place, for the stage itself), that
+	// far in front of it, turned with it.
+	static GameObject OnStage (GameObject g, int i, float y, float front)
 	{
-		GameObject g = Scene.Obj(name, drumG);
 		Quaternion turn = Quaternion.Euler(-120f * i, 0f, 0f);
-		g.transform.localPosition = turn * new Vector3(0f, y, -drum - 0.1f);
+		g.transform.localPosition = turn * new Vector3(0f, y, -drum - front);
 		g.transform.localRotation = turn;
 		return g;
 	}
 
 	static GameObject[] BestRow (string stage, int i, GameObject drumG, out GameObject group)
 	{
-		group = OnStage(stage + "DisNumberG", drumG, i, -0.3f);
+		group = OnStage(Scene.Obj(stage + "DisNumberG", drumG), i, -0.3f, 0.1f);
 		GameObject[] digits = Level0.Digits(stage + "DisNumber", group, 5, 2f);
 		group.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 		return digits;

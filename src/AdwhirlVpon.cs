@@ -2,7 +2,8 @@ using UnityEngine;
 
 [System.Serializable]
 public class AdwhirlVpon : MonoBehaviour {
-	private AndroidJavaObject adwhirlVpon;//unity class
+	// One banner for the app, shared by every copy, so whichever copy deleteObj keeps can use it.
+	private static AndroidJavaObject adwhirlVpon;//unity class
 	public string adwhirlKey;
 	public bool jaShow = false;
 	
@@ -30,11 +31,11 @@ public class AdwhirlVpon : MonoBehaviour {
 			// Japanese locale gets no banner unless jaShow is set; the later calls repeat this
 			// test so they never touch an unbuilt Java object.
 			if(LocaleLanguage.getLanguage()!="ja" || jaShow){
-				this.adwhirlVpon =new AndroidJavaObject ("com.android.vpon.adon.AdwhirlControl");
-				this.adwhirlVpon.Call ("setupAd", adwhirlKey);
-				this.adwhirlVpon.Call ("createAD");
+				AdwhirlVpon.adwhirlVpon =new AndroidJavaObject ("com.android.vpon.adon.AdwhirlControl");
+				AdwhirlVpon.adwhirlVpon.Call ("setupAd", adwhirlKey);
+				AdwhirlVpon.adwhirlVpon.Call ("createAD");
 				// Places the banner with the TOP and CENTER codes listed below.
-				this.adwhirlVpon.Call ("changePos", 48,17);
+				AdwhirlVpon.adwhirlVpon.Call ("changePos", 48,17);
 			}
 		}
 		else

@@ -24,13 +24,18 @@ public class AllCoinDisplay : MonoBehaviour {
 		var allCoinNumber = new int[allCoinNum.Length];
 		var wordDis = allCoinNum[0].transform.localPosition.x - allCoinNum[1].transform.localPosition.x;
 		
-		//reset number g
+		//reset number g, and the centred coin icon
 		Vector3 numGPos = allCoinNumG.transform.localPosition;
 		numGPos.x = allCoinNumGOffset;
 		allCoinNumG.transform.localPosition = numGPos;
+		if(type == 0) {
+			Vector3 coinGPos = allCoinG.transform.localPosition;
+			coinGPos.x = allCoinGOffset;
+			allCoinG.transform.localPosition = coinGPos;
+		}
 		
 		for(int i = 0; i < allCoinNum.Length; i++) {
-			int.TryParse("" + allCoinStr[allCoinNum.Length-1-i], out allCoinNumber[i]);
+			int.TryParse("" + allCoinStr[allCoinStr.Length-1-i], out allCoinNumber[i]);
 			
 			if(i != 0) {
 				allCoinNum[i].active = false;	

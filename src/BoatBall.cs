@@ -147,7 +147,7 @@ public class BoatBall : MonoBehaviour
 			}
 			else
 			{
-				this.ballFall.volume = UnityEngine.Mathf.Lerp(this.ballFall.volume, 0, UnityEngine.Time.deltaTime * this.rigidbody.velocity.y / 5);
+				this.ballFall.volume = UnityEngine.Mathf.Lerp(this.ballFall.volume, 0, UnityEngine.Time.deltaTime * UnityEngine.Mathf.Abs(this.rigidbody.velocity.y) / 5);
 			}
 
 			// One screen height below the bottom, the shot ends and the ball is parked 5 screen

@@ -129,8 +129,8 @@ public class BoatOld : MonoBehaviour
 
 	public virtual void rotation()
 	{
-		// Unlike Boat, this compares against the boat's own x angle, not the gun's.
-		if (!(this.randRot.x * 0.9F > this.transform.localEulerAngles.x + this.offest.x))
+		// As in Boat, this compares against the gun's x angle.
+		if (!(this.randRot.x * 0.9F > this.gun.transform.localEulerAngles.x + this.offest.x))
 		{
 			this.randRot = new Vector3(UnityEngine.Random.Range(this.rotRangeX.x, this.rotRangeX.y), UnityEngine.Random.Range(this.rotRangeY.x, this.rotRangeY.y), UnityEngine.Random.Range(this.rotRangeZ.x, this.rotRangeZ.y));
 		}
@@ -140,12 +140,11 @@ public class BoatOld : MonoBehaviour
 
 	public virtual void handDown()
 	{
-		// Target and stop test use killHeigh, but SmoothDamp aims at 0.3 of the height above the
-		// bottom.
+		// Target and stop test both use killHeigh of the height above the bottom.
 		if (!(UnityEngine.Mathf.Abs(this.lowerLimit + this.viewportHeigh * this.killHeigh - this.transform.position.y) < 1))
 		{
 			var _pos = this.transform.position;
-			_pos.y = Mathf.SmoothDamp(this.transform.position.y, this.lowerLimit + this.viewportHeigh * 0.3F, ref this.damp.y, this.killSpeed);
+			_pos.y = Mathf.SmoothDamp(this.transform.position.y, this.lowerLimit + this.viewportHeigh * this.killHeigh, ref this.damp.y, this.killSpeed);
 			this.transform.position = _pos;
 		}
 		else

@@ -326,6 +326,11 @@ public class CharacterWindow : MonoBehaviour
     //前往購買錢幣
     public void goToCoinShop() {
         sceneStage = GameObject.Find("sceneState");
+        // Without the scene state (as on the exit path) the coin shop is loaded directly.
+        if(sceneStage == null) {
+            Application.LoadLevel(6);
+            return;
+        }
         ((sceneState)sceneStage.GetComponent(typeof(sceneState))).setBackToChar(true) ;
         ((sceneState)sceneStage.GetComponent(typeof(sceneState))).setLoadNum(6);
         Application.LoadLevel(3); 

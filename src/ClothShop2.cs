@@ -222,7 +222,7 @@ public class clothShop2 : MonoBehaviour
 
             // With two fingers on the drag zone, lifting either one releases it, so the remaining
             // finger does not start a pan from a stale offset.
-            if(Input.touchCount>1&&_object.gameObject==dragZone)
+            if(Input.touchCount>1&&_object&&_object.gameObject==dragZone)
                 if (Input.GetTouch(0).phase == TouchPhase.Ended|| Input.GetTouch(1).phase == TouchPhase.Ended )
                     _object=null;
         }
@@ -711,14 +711,14 @@ public class clothShop2 : MonoBehaviour
         //init all costume pic
         for (i = 1; i < costumePicOPObj.Length; i++)
         {
-            costumePicOPObj[i] = (GameObject)Instantiate(costumeBodyBaseObj,
-                costumeBodyBaseObj.transform.position, costumeBodyBaseObj.transform.rotation);
-            costumePicOPObj[i].transform.parent = costumeBodyBaseObj.transform.parent;
+            costumePicOPObj[i] = (GameObject)Instantiate(costumePicBaseObj,
+                costumePicBaseObj.transform.position, costumePicBaseObj.transform.rotation);
+            costumePicOPObj[i].transform.parent = costumePicBaseObj.transform.parent;
             // Each copy is placed one world width further left per index, using its own scale.
             // With width 2 and a start x of 0, item 3 sits at x=-6.
             costumePicOPObj[i].transform.localPosition = new Vector3(costumePicObjStartPos.x - costumePicOPObj[i].transform.lossyScale.x * 1 * i
                 , costumePicOPObj[i].transform.localPosition.y, costumePicOPObj[i].transform.localPosition.z);
-            costumePicOPObj[i].transform.localScale = costumeBodyBaseObj.transform.localScale;
+            costumePicOPObj[i].transform.localScale = costumePicBaseObj.transform.localScale;
             // The lock state shown on each item comes from the bought lists, so reset must load
             // them before this runs.
             costumePicOPObj[i].GetComponent<TextureSizeShop2>().changeCostume(i, 1, costumeBuyCheck(i, 1));
@@ -764,7 +764,9 @@ public class clothShop2 : MonoBehaviour
     public virtual void save()
     {
 
-        // The nowHead and nowBody values are stored under these keys for the next scene.
+        // The worn head and body are stored under these keys for the next scene.
+        nowHeadCostumeNum = headCostumeNum;
+        nowBodyCostumeNum = bodyCostumeNum;
         ReadWriteFile.writeFileInt(nowHeadCostumeNum, "nowHeadCostumeType");
         ReadWriteFile.writeFileInt(nowBodyCostumeNum, "nowBodyCostumeType");
     }

@@ -94,6 +94,8 @@ public class Coin : MonoBehaviour
         if ((cameraObj.GetComponent(typeof(CameraDown)) as CameraDown).start == false) {
             getCoin = false;
             effCoin.active = false;
+            // As when the pickup effect ends, the next flash() starts a fresh cycle.
+            flCount = 0;
         }
 
         // Vertical limits follow the player's viewport only every fifth frame to avoid fetching

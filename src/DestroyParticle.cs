@@ -12,7 +12,7 @@ public class DestroyParticle : MonoBehaviour {
 				Destroy(transform.gameObject);
 			}
 		}else {
-			if(mainParticle.particleCount > 1) {
+			if(mainParticle.particleCount > 0) {
 				parStart = true;	
 			}
 		}

@@ -60,8 +60,8 @@ public class FBControllFormC : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds one "key:value" line for every value under every key of every row. Null data keeps
-	/// the previous result on screen.
+	/// Builds one "key:value" line for every key of every row. Null data keeps the previous result
+	/// on screen.
 	/// </summary>
 	public virtual void queryCB (bool ret, ArrayList data)
 	{
@@ -72,11 +72,9 @@ public class FBControllFormC : MonoBehaviour
 		foreach(object arr in data) {
 			IEnumerator keys = UnityRuntimeServices.GetEnumerator(arr);
 			while (keys.MoveNext()) {
-				object key = keys.Current;
-				IEnumerator values = UnityRuntimeServices.GetEnumerator(key);
-				while (values.MoveNext()) {
-					s += key + ":" + values.Current + "\n";
-				}
+				// A row enumerates as its key/value entries.
+				DictionaryEntry key = (DictionaryEntry)keys.Current;
+				s += key.Key + ":" + key.Value + "\n";
 			}
 		}
 		queryresult = s;

@@ -117,7 +117,6 @@ public class FBFN : MonoBehaviour
 
 	public static void CallFBLogin ()
 	{
-		CallFBInit();
 		FB.Login("email", (result => changeFbState()));
 	}
 

@@ -136,7 +136,9 @@ public class GodHand : MonoBehaviour {
 			}
 			// hand no shake status
 			if(!fallPrep && !hand.animation.IsPlaying("ShakeHand2")){
-				hand.animation.CrossFade("idle1", 0.2f, PlayMode.StopAll);
+				// idle1 comes back once an alternate idle clip has played out.
+				if(!hand.animation.IsPlaying("idleBase") && !hand.animation.IsPlaying("idle2"))
+					hand.animation.CrossFade("idle1", 0.2f, PlayMode.StopAll);
 				idleTimer += Time.deltaTime;
 				if(idleTimer >= idleRandomTimer){ // idle1 arm animation after idleRandTime
 					idleCounter = Random.Range(0, 3);
@@ -177,7 +179,7 @@ public class GodHand : MonoBehaviour {
 					// The drop waits until the shake clip ends and the hand has turned nearly
 					// level.
 					if(!hand.animation.IsPlaying("ShakeHand2"))// Shake animation length
-						if(Mathf.Abs(transform.localEulerAngles.y) < rotSen * 9){
+						if(Mathf.Abs(Mathf.DeltaAngle(0, transform.localEulerAngles.y)) < rotSen * 9){
 							((ParticleOff)fireParticle.GetComponent(typeof(ParticleOff))).reset();
 							fall = true;
 						}
@@ -225,11 +227,10 @@ public class GodHand : MonoBehaviour {
 	}
 
 	public virtual void handDown(){
-		// Descent ends within 1 of the height killHeigh of the screen above the bottom, but
-		// SmoothDamp aims at 0.3 of it; a killHeigh far from 0.3 makes the slam settle without
-		// reaching this band.
+		// Descent eases toward, and ends within 1 of, the height killHeigh of the screen above
+		// the bottom.
 		if(Mathf.Abs(lowerLimit + viewportHeigh * killHeigh - transform.position.y) >= 1){ // hand position is lowLimit + killHeigh
-			float y = Mathf.SmoothDamp(transform.position.y, lowerLimit + viewportHeigh * 0.3f, ref damp.y, killSpeed);
+			float y = Mathf.SmoothDamp(transform.position.y, lowerLimit + viewportHeigh * killHeigh, ref damp.y, killSpeed);
 			transform.position = new Vector3(transform.position.x, y, transform.position.z);
 		}else{ // hand hard Down finish
 			fall = false;

@@ -33,13 +33,11 @@ public class Loading : MonoBehaviour {
 	public virtual void Update () {
         if (loadObj.active)
         {
-            // Shows one more dot every pintchangeTime seconds. After the last dot, all dots are
-            // hidden and the count starts again from zero.
+            // Shows one more dot every pintchangeTime seconds. The tick after the full row hides
+            // all dots and the count starts again from the first.
             if (Time.time - startTime > pintchangeTime)
             {
                 startTime = Time.time;
-                loadpointObj[pointShowCount].active = true;
-                pointShowCount += 1;
                 if (pointShowCount >= loadpointObj.Length)
                 {
                     pointShowCount = 0;
@@ -48,6 +46,8 @@ public class Loading : MonoBehaviour {
                         loadpointObj[count].active = false;
                     }
                 }
+                loadpointObj[pointShowCount].active = true;
+                pointShowCount += 1;
             }
 
             // Waits until level 2 has fully streamed before it loads the stored level.

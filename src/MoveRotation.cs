@@ -21,8 +21,9 @@ public class MoveRotation : MonoBehaviour {
 			float rot = -360*scaleTargetObj.transform.localScale.y/rotObj.transform.localScale.x*3.1415926535f;
 			rotObj.transform.localEulerAngles = new Vector3(rotObj.transform.localEulerAngles.x, rotObj.transform.localEulerAngles.y, rot);
 		}else{
-			// Spins rotObj with horizontal travel from the start, scaled inversely by its x scale.
-			float rot = -360 * (transform.position.x - startPos.x) / rotObj.transform.localScale.x * 3.1415926535f;
+			// Spins rotObj with horizontal travel from the start: one turn per circumference
+			// (its x scale times pi) rolled.
+			float rot = -360 * (transform.position.x - startPos.x) / (rotObj.transform.localScale.x * 3.1415926535f);
 			rotObj.transform.localEulerAngles = new Vector3(rotObj.transform.localEulerAngles.x, rotObj.transform.localEulerAngles.y, rot);
 		}
 	}

@@ -56,7 +56,7 @@ public class NumDisplay : MonoBehaviour {
 		var allCoinNumber = new int[obj.Length];
 		
 		for(int i = 0; i < obj.Length; i++) {
-			int.TryParse("" + allCoinStr[obj.Length-1-i], out allCoinNumber[i]);
+			int.TryParse("" + allCoinStr[allCoinStr.Length-1-i], out allCoinNumber[i]);
 			
 			if(i != 0) {
 				obj[i].active = false;	

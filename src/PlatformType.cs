@@ -130,16 +130,12 @@ public class PlatformType : MonoBehaviour
             float num12 = center3.y = num11;
             Vector3 vector7 = (GetComponent(typeof (BoxCollider)) as BoxCollider).center = center3;
             // Slow type: while touching, the player's speed is moveDefSpeed / slowSpeed, so
-            // slowSpeed must be nonzero. Leaving restores the default speed.
+            // slowSpeed must be nonzero. Leaving restores the default speed (OnCollisionExit), so
+            // a slow platform the player is not on leaves the speed alone.
             if (collided)
             {
                 (player.GetComponent(typeof (CharacterControl)) as CharacterControl).moveSpeed =
                     (player.GetComponent(typeof (CharacterControl)) as CharacterControl).moveDefSpeed/slowSpeed;
-            }
-            else
-            {
-                (player.GetComponent(typeof (CharacterControl)) as CharacterControl).moveSpeed =
-                    (player.GetComponent(typeof (CharacterControl)) as CharacterControl).moveDefSpeed;
             }
         }
         else if (num4 == 9)
@@ -216,5 +212,10 @@ public class PlatformType : MonoBehaviour
     public virtual void OnCollisionExit(Collision collisionInfo)
     {
         collided = false;
+        if (platformType == 8)
+        {
+            (player.GetComponent(typeof (CharacterControl)) as CharacterControl).moveSpeed =
+                (player.GetComponent(typeof (CharacterControl)) as CharacterControl).moveDefSpeed;
+        }
     }
 }

@@ -395,12 +395,11 @@ public class RankTrapMovement : MonoBehaviour {
 		//偵測玩家離開機關
 		try{
 			GameObject tempPlayer										=	other.transform.parent.gameObject;
-				// Fade-out is turned back on for any exiting collider that has a parent, not only
-				// the player.
-				callFadeOut									= true;
 			
 			if(tempPlayer == player) {
 				
+				// Fade-out is turned back on only when the player leaves.
+				callFadeOut									= true;
 				playerInRange								= false;
 			
 				print("CollideEnter:"+tempPlayer.name);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.IO;
+using System.Globalization;
 using Array = UnityScript.Lang.Array;
 
 
@@ -66,6 +67,7 @@ public class ReadWriteFile : MonoBehaviour
 				lines.Add (StringToValue (text));
 				text = reader.ReadLine ();
 			}
+			reader.Close ();
 			string[] arr = null;
 			string data2=null;
 			
@@ -75,12 +77,11 @@ public class ReadWriteFile : MonoBehaviour
 				data2= (string)lines[i];
 				arr = data2.Split (','); 
 				for (int y = 0; y < arr.Length; y++) {
-					float.TryParse(arr[y],out num[y]);
+					float.TryParse(arr[y],NumberStyles.Float,CultureInfo.InvariantCulture,out num[y]);
 				}
 				_result[i]= new UnityEngine.Color(num[0],num[1],num[2],num[3]);
 				
 			}
-			reader.Close ();
 		}
 		return _result;
 	}
@@ -94,8 +95,9 @@ public class ReadWriteFile : MonoBehaviour
 		StreamWriter writer = new StreamWriter (path);
 		for(int i=0;i<_data.Length;i++){
 			// The comma is in valueMap, so the separators survive encoding. Example: r=1, g=0.5 is
-			// written as "!+,[V?", with the other components following the same way.
-			writer.WriteLine (string.Empty+valueToString(_data[i].r+","+_data[i].g+","+_data[i].b+","+_data[i].a));
+			// written as "!+,[V?", with the other components following the same way. The numbers
+			// are written with a point whatever the device's language, so the commas stay separators.
+			writer.WriteLine (string.Empty+valueToString(string.Format(CultureInfo.InvariantCulture,"{0},{1},{2},{3}",_data[i].r,_data[i].g,_data[i].b,_data[i].a)));
 			
 		}
 		writer.Close ();
@@ -295,10 +297,9 @@ public class ReadWriteFile : MonoBehaviour
 						if(score>_dataInt){
 							_added=true;
 							_return.Add(score);
-							// The displaced entry is kept only while the list is under the cap.
-							// Otherwise it is dropped to make room. With a full list, this drops
-							// the entry at the insertion point rather than the last one.
-							if(result.Count<maxHistory){
+							// The displaced entry moves down one place while the list is under the
+							// cap; the lowest entry is the one dropped.
+							if(_return.Count<maxHistory){
 								_return.Add(result[i]);
 							}
 						} 
@@ -309,7 +310,7 @@ public class ReadWriteFile : MonoBehaviour
 							if((result.Count-1==i) && (result.Count<maxHistory))
 								_return.Add(score);
 						}
-					}else{
+					}else if(_return.Count<maxHistory){
 						_return.Add(result[i]);
 					}
 				}

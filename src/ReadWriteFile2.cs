@@ -236,7 +236,7 @@ public class ReadWriteFile2 : MonoBehaviour
 
 	/// <summary>
 	/// Keeps scores sorted from highest to lowest, capped at maxHistory. On a tie the existing
-	/// entry stays ahead. When the list is full, the entry at the insertion point is dropped.
+	/// entry stays ahead. When the list is full, the lowest entry is dropped.
 	/// int.Parse throws on an empty decoded line.
 	/// </summary>
 	public static void saveScore (int score, string fileName)
@@ -264,7 +264,7 @@ public class ReadWriteFile2 : MonoBehaviour
 						if (score > _dataInt) {
 							_added = true;
 							_return.Add (score);
-							if (result.Count < maxHistory) {
+							if (_return.Count < maxHistory) {
 								_return.Add (result [i]);
 							}
 						} else {
@@ -274,7 +274,7 @@ public class ReadWriteFile2 : MonoBehaviour
 							if ((result.Count - 1 == i) && (result.Count < maxHistory))
 								_return.Add (score);
 						}
-					} else {
+					} else if (_return.Count < maxHistory) {
 						_return.Add (result [i]);
 					}
 				}
@@ -283,6 +283,6 @@ public class ReadWriteFile2 : MonoBehaviour
 		} else {
 			_return.Add (score);
 		}
-		writeFile (_return, Encryption.randName (fileName));
+		writeFile (_return, fileName);
 	}
 }

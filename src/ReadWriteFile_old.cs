@@ -153,9 +153,9 @@ public class ReadWriteFile_old : MonoBehaviour
 						if(score>_dataInt){
 							_added=true;
 							_return.Add(score);
-							// When the list is full, the entry at the insertion point is replaced
-							// instead of shifted down.
-							if(result.Count<maxHistory){
+							// The beaten entry shifts down one place; when the list is full, the
+							// lowest entry is the one dropped.
+							if(_return.Count<maxHistory){
 								_return.Add(result[i]);
 							}
 						}
@@ -166,7 +166,7 @@ public class ReadWriteFile_old : MonoBehaviour
 							if((result.Count-1==i) && (result.Count<maxHistory))
 								_return.Add(score);
 						}
-					}else{
+					}else if(_return.Count<maxHistory){
 						_return.Add(result[i]);
 					}
 				}

@@ -53,9 +53,8 @@ public class Shake : MonoBehaviour {
 			Component[] comp = GetComponentsInChildren(typeof(Transform));
 			int cout = 0;
 			foreach(Transform ua in comp){
-				// Every child slerps from the root's rotation rather than its own, so children
-				// follow the root plus their own offset.
-				ua.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(childOffest[cout].x+rand.x, childOffest[cout].y+rand.y, childOffest[cout].z+rand.z), Time.deltaTime*speed);
+				// Every child slerps from its own rotation toward its own offset plus the shake.
+				ua.localRotation = Quaternion.Slerp(ua.localRotation, Quaternion.Euler(childOffest[cout].x+rand.x, childOffest[cout].y+rand.y, childOffest[cout].z+rand.z), Time.deltaTime*speed);
 				cout++;
 			}
 			

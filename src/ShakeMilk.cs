@@ -74,11 +74,11 @@ public class ShakeMilk : MonoBehaviour {
 				// Part 1 copies the rotation of part 0, so each milkObj array needs two entries
 				// once part 0 is set.
 				milkBody[_type].milkObj[0].transform.localRotation	=	Quaternion.Euler(new Vector3(rotation[_type].x
-																									 +milkBody[_type].offest[_type].x
+																									 +milkBody[_type].offest[0].x
 																									 ,rotation[_type].y
-																									 +milkBody[_type].offest[_type].y
+																									 +milkBody[_type].offest[0].y
 																									 ,rotation[_type].z
-																									 +milkBody[_type].offest[_type].z));
+																									 +milkBody[_type].offest[0].z));
 			
 				milkBody[_type].milkObj[1].transform.localRotation	=	milkBody[_type].milkObj[0].transform.localRotation;
 				

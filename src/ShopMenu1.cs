@@ -267,7 +267,7 @@ public class ShopMenu1 : MonoBehaviour
 					}
 				// With two fingers on the drag zone, lifting either finger drops the hold so the
 				// next touch starts a fresh pick.
-				if (Input.touchCount > 1 && (@object.gameObject == dragZone))
+				if (Input.touchCount > 1 && (bool)@object && (@object.gameObject == dragZone))
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(1).phase == TouchPhase.Ended)
 					{

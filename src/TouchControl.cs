@@ -412,15 +412,16 @@ public class TouchControl : MonoBehaviour
         // which ends a press on touch devices.
         if ((Input.GetMouseButtonUp(0) || !((CharacterControl)this.player.GetComponent(typeof(CharacterControl))).PC_Control) && Input.touchCount == 0)
         {
-            // A tap on a slider with no drag is handled here; the handle's x is set to
-            // barMoveRange.x in world space, then clamped and turned back into a value.
+            // A tap on a slider with no drag is handled here; the handle's local x is set to
+            // barMoveRange.x, the track's zero end (a mute, as in the menu), then clamped and
+            // turned back into a value. A tap on the touch area leaves it where it is.
             if (!this.moved && this.pushCheck)
             {
-                if (this.@object != null)
+                if (this.@object != null && ((UnityEngine.Component)this.@object).gameObject != this.touchScreen)
                 {
-                    Vector3 objectPos = this.@object.position;
+                    Vector3 objectPos = this.@object.localPosition;
                     objectPos.x = this.barMoveRange.x;
-                    this.@object.position = objectPos;
+                    this.@object.localPosition = objectPos;
                 }
 
                 if ((bool)this.@object)

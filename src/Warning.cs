@@ -18,7 +18,7 @@ public class Warning : MonoBehaviour {
         // local x scale of 2 becomes (1.6, 2.4). Awake must run once only, or the range is scaled
         // again.
         sizeRange.x = warningObj.transform.localScale.x * sizeRange.x;
-        sizeRange.y = warningObj.transform.localScale.y * sizeRange.y;
+        sizeRange.y = warningObj.transform.localScale.x * sizeRange.y;
 
     }
 	

@@ -121,8 +121,6 @@ public class Ball : MonoBehaviour {
 	}
 	public void replace(){
 		ballType = Random.Range(0,buffTexture.GetComponent<TextureSize>().texture.Length);
-		// Overrides the random pick, so every ball is type 4.
-		ballType=4;
 		renderer.material.mainTexture = buffTexture.GetComponent<TextureSize>().texture[(int)ballType];
 		// Spawns below the view, a random fraction of one screen height lower, e.g. limits 0 and
 		// 10 with range 0.5–1 give y between -10 and -15 minus two widths.

@@ -97,7 +97,7 @@ public class Bean : MonoBehaviour {
 					beanFall.volume = Mathf.Lerp(beanFall.volume,0,Time.deltaTime*Mathf.Abs(rigidbody.velocity.y)/5);
 				}
 			}else{
-				beanFall.volume = Mathf.Lerp(beanFall.volume,0,Time.deltaTime*rigidbody.velocity.y/5);
+				beanFall.volume = Mathf.Lerp(beanFall.volume,0,Time.deltaTime*Mathf.Abs(rigidbody.velocity.y)/5);
 			}
 			// Below the view by one screen height, the bean rolls fallPassble percent at most once
 			// per callRandTime to respawn; otherwise it is parked five screens below.

@@ -282,7 +282,7 @@ public class clothWindow : MonoBehaviour{
 			}
 			//解決下個手指碰到其他物件出發放大縮小事件
 			if(Input.touchCount > 1)
-			if(@object.gameObject == dragZone)
+			if(@object && @object.gameObject == dragZone)
 			if(Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(1).phase == TouchPhase.Ended) @object = null;
 		}
 		

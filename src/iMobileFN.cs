@@ -55,7 +55,9 @@ public class iMobileFN : MonoBehaviour
 
     public iconHLayout iconHhightLayout;
 
-    public object adView;
+    // One view for the app, shared by every copy, so whichever copy survives a reload can show and
+    // hide it.
+    public static object adView;
 
     public virtual void Awake()
     {
@@ -81,7 +83,7 @@ public class iMobileFN : MonoBehaviour
             else if (widthMode == wLayout.Center)
                 posX = ((int) ((0.5f*Screen.width - 160)/1.5f));
             else if (widthMode == wLayout.Right)
-                posX = ((int) ((Screen.width - 160) / 1.5f));
+                posX = ((int) ((Screen.width - 320) / 1.5f));
             hLayout heightMode = hightLayout;
             if (heightMode == hLayout.None)
                 print("None");
@@ -90,7 +92,7 @@ public class iMobileFN : MonoBehaviour
             else if (heightMode == hLayout.Center)
                 posY = ((int) ((0.5f*Screen.height - 25)/1.5f));
             else if (heightMode == hLayout.Bottom)
-                posY = ((int) ((Screen.height - 25)/1.5f));
+                posY = ((int) ((Screen.height - 50)/1.5f));
             iconWLayout j = iconWidthLayout;
             if (j == iconWLayout.LEFT)
                 iconTitleGravity = "LEFT";
@@ -99,7 +101,7 @@ public class iMobileFN : MonoBehaviour
             else if (j == iconWLayout.RIGHT)
                 iconTitleGravity = "RIGHT";
             // The view is only created for Japanese locale. hideAd and showAd check the same
-            // condition before unboxing adView.
+            // condition, and that the view exists, before unboxing adView.
             if (LocaleLanguage.getLanguage() == "ja")
                 if (useIcon)
                 {
@@ -118,13 +120,13 @@ public class iMobileFN : MonoBehaviour
 
     public virtual void hideAd()
     {
-        if (LocaleLanguage.getLanguage() == "ja")
+        if (LocaleLanguage.getLanguage() == "ja" && adView != null)
             iMobile.hideIMobileAdView(RuntimeServices.UnboxInt32(adView));
     }
 
     public virtual void showAd()
     {
-        if (LocaleLanguage.getLanguage() == "ja")
+        if (LocaleLanguage.getLanguage() == "ja" && adView != null)
             iMobile.showIMobileAdView(RuntimeServices.UnboxInt32(adView));
     }
 
@@ -133,7 +135,7 @@ public class iMobileFN : MonoBehaviour
         GameObject[] delObj = null;
         delObj = GameObject.FindGameObjectsWithTag("iMobile");
         // Everything after index 0 is destroyed, so the surviving instance depends on the search
-        // order.
+        // order; the view handle is shared, so either one keeps working.
         if (delObj.Length > 1)
             for (int i = 1; i < delObj.Length; i++)
             {

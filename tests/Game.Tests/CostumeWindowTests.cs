@@ -92,6 +92,16 @@ public class CostumeWindowTests : System.IDisposable
 		Assert.True(view.position == Vector3.zero && view.localScale == Vector3.one);
 		Assert.Equal(0f, model.localEulerAngles.y);
 		Assert.True(Host.Find("supermanCloth").GetComponent<InteractiveCloth>().enabled);
+		// Two fingers down beside every button and the drag zone hold nothing.
+		RaycastHit hit;
+		Assert.False(Physics.Raycast(Play.Script<Camera>("cameraObj").ScreenPointToRay(new Vector3(2f, 2f, 0f)), out hit, Mathf.Infinity));
+		Engine.Touch(0, new Vector2(2f, 2f), TouchPhase.Began);
+		Engine.Touch(1, new Vector2(30f, 2f), TouchPhase.Began);
+		Host.Frames(2);
+		Engine.Touch(0, new Vector2(2f, 2f), TouchPhase.Ended);
+		Engine.Touch(1, new Vector2(30f, 2f), TouchPhase.Ended);
+		Host.Frames(2);
+		Assert.True(view.position == Vector3.zero && view.localScale == Vector3.one);
 	}
 
 	[Fact]

@@ -71,6 +71,9 @@ public class FacebookTests
 		Play.Run("gui login", "gui send request", "gui publish\\nStory");
 		Assert.True(Play.Printed("fbWrapper: request sent: check out my app !"));
 		Assert.True(Play.Printed("fbWrapper: story posted: War_of_Kana"));
+		Play.Run("gui newMe request");
+		Assert.Contains("id:local-test-user\n", Engine.guiLabels[1]);
+		Assert.Contains("name:Local Test User\n", Engine.guiLabels[1]);
 		Play.Run("gui logout");
 		Assert.Empty(Engine.guiLabels);
 		Assert.DoesNotContain("send request", Engine.guiSeen);

@@ -54,6 +54,7 @@ public class GameOverTests
 		Play.Run("wait 1");
 		NumbersInView();
 		FallOut(50);
+		Assert.True(Host.Find("deadMenuG").activeInHierarchy);
 		Assert.False(Host.Find("NewRecord").activeInHierarchy);
 		Assert.Equal(120, ReadWriteFile.readFileToInt("Heave_Best_Distance"));
 	}
@@ -167,7 +168,11 @@ public class GameOverTests
 	public void PauseSlidersSetVolumesAndSensitivity ()
 	{
 		RunTests.StartRun(0);
-		Play.Run("wait 1", "tap pause", "drag musicBar -80 0", "drag soundBar -40 0", "drag senBar 40 0");
+		// A tap on the touch area is no slider's tap: the area stays where it is.
+		Vector3 area = Host.Find("touchScreen").transform.position;
+		Play.Run("wait 1", "tap touchScreen");
+		Assert.Equal(area, Host.Find("touchScreen").transform.position);
+		Play.Run("tap pause", "drag musicBar -80 0", "drag soundBar -40 0", "drag senBar 40 0");
 		Assert.Equal(0.5f, ReadWriteFile.readFileToFloat("Music_Volume"), 1);
 		Assert.Equal(0.5f, Host.Find("BGMusic0").GetComponent<AudioSource>().volume, 1);
 		Assert.Equal(0.75f, ReadWriteFile.readFileToFloat("Sound_Volume"), 1);

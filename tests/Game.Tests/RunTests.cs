@@ -69,6 +69,44 @@ public class RunTests
 	}
 
 	[Fact]
+	public void GodHandSettlesAtItsKillHeightPlaysItsOtherIdlesAndSlamsFromEitherSide ()
+	{
+		StartRun(0);
+		Play.Run("wait 1");
+		GodHand hand = Play.Script<GodHand>("godHand");
+		Animation clips = hand.hand.animation;
+		// A slam clear of the player settles at the kill height set for it, and the hand rises again.
+		hand.fallPassble = 1;
+		hand.killHeigh = 0.1f;
+		hand.transform.position = new Vector3(4.5f, hand.transform.position.y, 0f);
+		hand.fall = true;
+		Play.Run("wait 2");
+		Assert.False(hand.fall);
+		hand.killHeigh = 0.3f;
+		Down.fallDistance = 400;
+		Play.Run("wait 1");
+		hand.fallPassble = 1;
+		// An other idle clip, once picked, plays on past the frame it was picked in.
+		int longest = 0;
+		for (int frame = 0, run = 0; frame < 60 * 20; frame++) {
+			Host.Frames(1);
+			run = clips.IsPlaying("idle2") || clips.IsPlaying("idleBase") ? run + 1 : 0;
+			longest = Mathf.Max(longest, run);
+		}
+		Assert.True(longest > 1);
+		// A hand turned to a negative angle slams as soon as it has turned nearly level, still on that
+		// side, as one turned the other way does.
+		hand.fallPassble = 100;
+		var starts = new System.Collections.Generic.List<float>();
+		for (int frame = 0; frame < 60 * 30; frame++) {
+			bool falling = hand.fall;
+			Host.Frames(1);
+			if (hand.fall && !falling) starts.Add(hand.transform.localEulerAngles.y);
+		}
+		Assert.Contains(starts, angle => angle > 355.5f);
+	}
+
+	[Fact]
 	public void GodHandSlamHitsWhatItMeetsAndARestingHandMarksNoPlatform ()
 	{
 		StartRun(0);

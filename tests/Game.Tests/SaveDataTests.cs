@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using Array = UnityScript.Lang.Array;
@@ -22,5 +24,28 @@ public class SaveDataTests
 		Assert.Equal(new Color(0.5f, 0.25f, 1f, 1f), ReadWriteFile.readFileToColor("Colors")[0]);
 		Assert.False(ReadWriteFile.checkFileExist("Never_Written"));
 		Assert.Null(ReadWriteFile.readFileArrary("Never_Written"));
+	}
+
+	[Fact]
+	public void FullHistoryDropsItsLowestScore ()
+	{
+		Play.Start();
+		ReadWriteFile.maxHistory = 3;
+		foreach (int score in new[] { 300, 200, 100, 250 }) ReadWriteFile.saveScore(score, "Distance");
+		Assert.Equal(new object[] { "300", "250", "200" }, ReadWriteFile.readFileArrary("Distance").Cast<object>());
+	}
+
+	[Fact]
+	public void ColorsReadBackOnADeviceThatWritesDecimalCommas ()
+	{
+		Play.Start();
+		CultureInfo was = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			ReadWriteFile.writeFileToColor(new[] { new Color(0.5f, 0.25f, 1f, 1f) }, "Colors");
+			Assert.Equal(new Color(0.5f, 0.25f, 1f, 1f), ReadWriteFile.readFileToColor("Colors")[0]);
+		} finally {
+			CultureInfo.CurrentCulture = was;
+		}
 	}
 }

@@ -86,7 +86,7 @@ public class RunTests
 		Down.fallDistance = 400;
 		Play.Run("wait 1");
 		hand.fallPassble = 1;
-		// An other idle clip, once picked, plays on past the frame it was picked in.
+		// Another idle clip, once picked, plays on past the frame it was picked in.
 		int longest = 0;
 		for (int frame = 0, run = 0; frame < 60 * 20; frame++) {
 			Host.Frames(1);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 /// <summary>
 /// Debug panel for fbWrapper: login, logout, a friend query, a "me" request, and a sample story.
 /// </summary>
@@ -69,12 +68,10 @@ public class FBControllFormC : MonoBehaviour
 			return;
 		}
 		string s = string.Empty;
-		foreach(object arr in data) {
-			IEnumerator keys = UnityRuntimeServices.GetEnumerator(arr);
-			while (keys.MoveNext()) {
-				// A row enumerates as its key/value entries.
-				DictionaryEntry key = (DictionaryEntry)keys.Current;
-				s += key.Key + ":" + key.Value + "\n";
+		foreach(object row in data) {
+			// A row enumerates as its key/value entries.
+			foreach (DictionaryEntry entry in (IEnumerable)row) {
+				s += entry.Key + ":" + entry.Value + "\n";
 			}
 		}
 		queryresult = s;

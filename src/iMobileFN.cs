@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -62,43 +61,39 @@ public class iMobileFN : MonoBehaviour
     public virtual void Awake()
     {
         DontDestroyOnLoad(transform.gameObject);
-        print(RuntimeServices.op_Addition("DontDestroyOnLoad", transform.gameObject));
+        print("DontDestroyOnLoad" + transform.gameObject);
     }
 
     public virtual void Start()
     {
         iconHeight = ((int) (iconSize));
-        GameObject[] delObj = null;
-        delObj = GameObject.FindGameObjectsWithTag("iMobile");
-        print(RuntimeServices.op_Addition("delObj.Length", delObj.Length));
+        GameObject[] delObj = GameObject.FindGameObjectsWithTag("iMobile");
+        print("delObj.Length" + delObj.Length);
         // Only a lone instance sets up the ad, so one created by reloading a scene won't create a
         // second view.
         if (delObj.Length == 1)
         {
-            wLayout widthMode = widthLayout;
-            if (widthMode == wLayout.None)
+            if (widthLayout == wLayout.None)
                 print("None");
-            else if (widthMode == wLayout.Left)
+            else if (widthLayout == wLayout.Left)
                 posX = 0;
-            else if (widthMode == wLayout.Center)
+            else if (widthLayout == wLayout.Center)
                 posX = ((int) ((0.5f*Screen.width - 160)/1.5f));
-            else if (widthMode == wLayout.Right)
+            else if (widthLayout == wLayout.Right)
                 posX = ((int) ((Screen.width - 320) / 1.5f));
-            hLayout heightMode = hightLayout;
-            if (heightMode == hLayout.None)
+            if (hightLayout == hLayout.None)
                 print("None");
-            else if (heightMode == hLayout.Top)
+            else if (hightLayout == hLayout.Top)
                 posY = 0;
-            else if (heightMode == hLayout.Center)
+            else if (hightLayout == hLayout.Center)
                 posY = ((int) ((0.5f*Screen.height - 25)/1.5f));
-            else if (heightMode == hLayout.Bottom)
+            else if (hightLayout == hLayout.Bottom)
                 posY = ((int) ((Screen.height - 50)/1.5f));
-            iconWLayout j = iconWidthLayout;
-            if (j == iconWLayout.LEFT)
+            if (iconWidthLayout == iconWLayout.LEFT)
                 iconTitleGravity = "LEFT";
-            else if (j == iconWLayout.CENTER)
+            else if (iconWidthLayout == iconWLayout.CENTER)
                 iconTitleGravity = "CENTER";
-            else if (j == iconWLayout.RIGHT)
+            else if (iconWidthLayout == iconWLayout.RIGHT)
                 iconTitleGravity = "RIGHT";
             // The view is only created for Japanese locale. hideAd and showAd check the same
             // condition, and that the view exists, before unboxing adView.
@@ -121,25 +116,24 @@ public class iMobileFN : MonoBehaviour
     public virtual void hideAd()
     {
         if (LocaleLanguage.getLanguage() == "ja" && adView != null)
-            iMobile.hideIMobileAdView(RuntimeServices.UnboxInt32(adView));
+            iMobile.hideIMobileAdView((int)adView);
     }
 
     public virtual void showAd()
     {
         if (LocaleLanguage.getLanguage() == "ja" && adView != null)
-            iMobile.showIMobileAdView(RuntimeServices.UnboxInt32(adView));
+            iMobile.showIMobileAdView((int)adView);
     }
 
     public virtual void Update()
     {
-        GameObject[] delObj = null;
-        delObj = GameObject.FindGameObjectsWithTag("iMobile");
+        GameObject[] delObj = GameObject.FindGameObjectsWithTag("iMobile");
         // Everything after index 0 is destroyed, so the surviving instance depends on the search
         // order; the view handle is shared, so either one keeps working.
         if (delObj.Length > 1)
             for (int i = 1; i < delObj.Length; i++)
             {
-                print(RuntimeServices.op_Addition("Delete:", delObj[i]));
+                print("Delete:" + delObj[i]);
                 Destroy(delObj[i]);
             }
     }

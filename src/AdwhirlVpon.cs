@@ -12,12 +12,12 @@ public class AdwhirlVpon : MonoBehaviour {
 	}
 	
 	public virtual void deleteObj (){
-		GameObject[] adwhirlVpon=GameObject.FindGameObjectsWithTag("AdwhirlVpon");
-		if(adwhirlVpon.Length>1){
+		GameObject[] bannerObjs=GameObject.FindGameObjectsWithTag("AdwhirlVpon");
+		if(bannerObjs.Length>1){
 			// Index 0 is kept and every later match is destroyed, so one banner object remains.
-			for(int i=1;i<adwhirlVpon.Length;i++){
-				MonoBehaviour.print("Delete:" + adwhirlVpon[i]);
-				Object.Destroy(adwhirlVpon[i]);
+			for(int i=1;i<bannerObjs.Length;i++){
+				MonoBehaviour.print("Delete:" + bannerObjs[i]);
+				Object.Destroy(bannerObjs[i]);
 			}
 		}
 	}
@@ -25,17 +25,17 @@ public class AdwhirlVpon : MonoBehaviour {
 	public virtual void Start () {
 		// Every copy survives scene loads, so reloading a scene adds another tagged object; only a
 		// lone instance builds the banner.
-		GameObject[] adwhirlVpon=GameObject.FindGameObjectsWithTag("AdwhirlVpon");
+		GameObject[] bannerObjs=GameObject.FindGameObjectsWithTag("AdwhirlVpon");
 		
-		if(adwhirlVpon.Length==1){
+		if(bannerObjs.Length==1){
 			// Japanese locale gets no banner unless jaShow is set; the later calls repeat this
 			// test so they never touch an unbuilt Java object.
 			if(LocaleLanguage.getLanguage()!="ja" || jaShow){
-				AdwhirlVpon.adwhirlVpon =new AndroidJavaObject ("com.android.vpon.adon.AdwhirlControl");
-				AdwhirlVpon.adwhirlVpon.Call ("setupAd", adwhirlKey);
-				AdwhirlVpon.adwhirlVpon.Call ("createAD");
+				adwhirlVpon =new AndroidJavaObject ("com.android.vpon.adon.AdwhirlControl");
+				adwhirlVpon.Call ("setupAd", adwhirlKey);
+				adwhirlVpon.Call ("createAD");
 				// Places the banner with the TOP and CENTER codes listed below.
-				AdwhirlVpon.adwhirlVpon.Call ("changePos", 48,17);
+				adwhirlVpon.Call ("changePos", 48,17);
 			}
 		}
 		else

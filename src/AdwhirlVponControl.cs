@@ -9,7 +9,7 @@ public class AdwhirlVponControl : MonoBehaviour {
 	public bool jaShow = false;
 	
 	/// <summary>
-	/// Maps the position enum to the numbers changePos passes through, as in the list above; an
+	/// Maps the position enum to the numbers changePos passes through, as listed in AdwhirlVpon; an
 	/// unmapped value gives 0.
 	/// </summary>
 	public virtual int checkPostion (adwhirlAdPosition type){

@@ -9,8 +9,7 @@ public class LocaleLanguage : MonoBehaviour {
 		if(Application.platform == RuntimePlatform.Android){
 			var pluginClass = new AndroidJavaClass("java/util/Locale");
 			var localeObject = pluginClass.CallStatic<AndroidJavaObject>("getDefault");
-			var language = localeObject.Call<string>("getLanguage");
-			defaultLanguage = language;
+			defaultLanguage = localeObject.Call<string>("getLanguage");
 		}
 		else {
 			defaultLanguage = "en";

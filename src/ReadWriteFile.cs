@@ -23,8 +23,8 @@ public class ReadWriteFile : MonoBehaviour
 	/// </summary>
 	public static bool checkFileExist(string fileName){
 		string path=Application.persistentDataPath +folderName+Encryption.randName(fileName);
-		var sr = new FileInfo (path);
-		return  sr.Exists ;
+		var file = new FileInfo (path);
+		return  file.Exists ;
 	}
 
 	/// <summary>
@@ -34,12 +34,11 @@ public class ReadWriteFile : MonoBehaviour
 	public static Array readFileArrary (string fileName){
 		string path=Application.persistentDataPath +folderName+Encryption.randName(fileName);
 		Array _result = null;
-		var sr = new FileInfo (path);
-		if (sr.Exists) {
+		var file = new FileInfo (path);
+		if (file.Exists) {
 			StreamReader reader = new StreamReader (path);
-			string text = null;
 			_result = new Array ();
-			text = reader.ReadLine ();
+			string text = reader.ReadLine ();
 			while (text != null) {
 				_result.Add (StringToValue (text));
 				text = reader.ReadLine ();
@@ -50,36 +49,32 @@ public class ReadWriteFile : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Expects each line to decode to "r,g,b,a". Components that fail to parse become 0. The num
+	/// Expects each line to decode to "r,g,b,a". Components that fail to parse become 0. The rgba
 	/// buffer is reused across lines, so a line with fewer than four parts keeps the leftover
 	/// values from the line before, and a line with more than four throws.
 	/// </summary>
 	public static Color[] readFileToColor(string fileName){
 		string path=Application.persistentDataPath +folderName+Encryption.randName(fileName);
 		Color[] _result = null;
-		var sr = new FileInfo (path);
-		if (sr.Exists) {
+		var file = new FileInfo (path);
+		if (file.Exists) {
 			StreamReader reader = new StreamReader (path);
-			string text = null;
 			Array lines = new Array ();
-			text = reader.ReadLine ();
+			string text = reader.ReadLine ();
 			while (text != null) {
 				lines.Add (StringToValue (text));
 				text = reader.ReadLine ();
 			}
 			reader.Close ();
-			string[] arr = null;
-			string data2=null;
 			
 			_result = new Color[lines.Count];
-			float[] num = new float[4];
+			float[] rgba = new float[4];
 			for (int i=0; i<lines.Count ; i++) {
-				data2= (string)lines[i];
-				arr = data2.Split (','); 
-				for (int y = 0; y < arr.Length; y++) {
-					float.TryParse(arr[y],NumberStyles.Float,CultureInfo.InvariantCulture,out num[y]);
+				string[] parts = ((string)lines[i]).Split (','); 
+				for (int y = 0; y < parts.Length; y++) {
+					float.TryParse(parts[y],NumberStyles.Float,CultureInfo.InvariantCulture,out rgba[y]);
 				}
-				_result[i]= new UnityEngine.Color(num[0],num[1],num[2],num[3]);
+				_result[i]= new UnityEngine.Color(rgba[0],rgba[1],rgba[2],rgba[3]);
 				
 			}
 		}
@@ -97,7 +92,7 @@ public class ReadWriteFile : MonoBehaviour
 			// The comma is in valueMap, so the separators survive encoding. Example: r=1, g=0.5 is
 			// written as "!+,[V?", with the other components following the same way. The numbers
 			// are written with a point whatever the device's language, so the commas stay separators.
-			writer.WriteLine (string.Empty+valueToString(string.Format(CultureInfo.InvariantCulture,"{0},{1},{2},{3}",_data[i].r,_data[i].g,_data[i].b,_data[i].a)));
+			writer.WriteLine (valueToString(string.Format(CultureInfo.InvariantCulture,"{0},{1},{2},{3}",_data[i].r,_data[i].g,_data[i].b,_data[i].a)));
 			
 		}
 		writer.Close ();
@@ -111,12 +106,11 @@ public class ReadWriteFile : MonoBehaviour
 	public static Array readFile(string fileName){
 		string path=Application.persistentDataPath +folderName+fileName;
 		Array _result = null;
-		var sr = new FileInfo (path);
-		if (sr.Exists) {
+		var file = new FileInfo (path);
+		if (file.Exists) {
 			StreamReader reader = new StreamReader (path);
-			string text = null;
 			_result = new Array ();
-			text = reader.ReadLine ();
+			string text = reader.ReadLine ();
 			while (text != null) {
 				_result.Add (StringToValue (text));
 				text = reader.ReadLine ();
@@ -143,7 +137,7 @@ public class ReadWriteFile : MonoBehaviour
 		path=path+fileName;
 		StreamWriter writer = new StreamWriter (path);
 		for(int i=0;i<_data.Count;i++){
-			writer.WriteLine (string.Empty+valueToString((string.Empty+_data[i])));
+			writer.WriteLine (valueToString(string.Empty+_data[i]));
 			
 		}
 		writer.Close ();
@@ -157,7 +151,7 @@ public class ReadWriteFile : MonoBehaviour
 		path=path+Encryption.randName(fileName);
 		StreamWriter writer = new StreamWriter (path);
 		for(int i=0;i<_data.Count;i++){
-			writer.WriteLine (string.Empty+valueToString((string.Empty+_data[i])));
+			writer.WriteLine (valueToString(string.Empty+_data[i]));
 			
 		}
 		writer.Close ();
@@ -224,18 +218,15 @@ public class ReadWriteFile : MonoBehaviour
 	public static float readFileToFloat(string fileName){
 		float _result;
 		string path=Application.persistentDataPath +folderName+Encryption.randName(fileName);
-		var sr = new FileInfo (path);
+		var file = new FileInfo (path);
 
 
-		Array result=new Array();
-		if (sr.Exists) {
-			float _number=0;
-		result=readFile(Encryption.randName(fileName));
+		if (file.Exists) {
+			Array result=readFile(Encryption.randName(fileName));
 			// A missing file, an empty file and an unparsable first line all read back as 0.
 			if(result.length>0 ){
 				
-				float.TryParse((string)result[0],out _number);
-				_result=_number;
+				float.TryParse((string)result[0],out _result);
 			}else{
 				_result=0;
 			}
@@ -246,20 +237,14 @@ public class ReadWriteFile : MonoBehaviour
 	public static int readFileToInt(string fileName){
 		int _result;
 		string path=Application.persistentDataPath +folderName+Encryption.randName(fileName);
-		var sr = new FileInfo (path);
+		var file = new FileInfo (path);
 		
 		
-		Array result=new Array();
-		if (sr.Exists) {
-			float _number=0;
-			int _numberToInt=0;
-			result=readFile(Encryption.randName(fileName));
+		if (file.Exists) {
+			Array result=readFile(Encryption.randName(fileName));
 			if(result.length>0 ){
 				
-				int.TryParse((string)result[0],out _numberToInt);
-				 // _numberToInt already holds the parsed int, so this call leaves the value as it
-				 // is.
-				 _result=UnityScript.Lang.UnityBuiltins.parseInt(_numberToInt);
+				int.TryParse((string)result[0],out _result);
 			}else{
 				_result=0;
 			}
@@ -277,24 +262,19 @@ public class ReadWriteFile : MonoBehaviour
 	public static void saveScore(int score,string fileName){
 
 		string path = Application.persistentDataPath +folderName+Encryption.randName(fileName);
-		var sr = new FileInfo (path);
+		var file = new FileInfo (path);
 		Array _return=new Array();
 		bool _added=false;
-		Array result=new Array();
-		_added = false;
-		if (sr.Exists) {
-			result = readFile(Encryption.randName(fileName));
+		if (file.Exists) {
+			Array result = readFile(Encryption.randName(fileName));
 			for(int i=0;i<result.Count;i++){        
 				// Entries at or beyond maxHistory are dropped. If maxHistory is 0, an existing
 				// file is rewritten as empty and the new score is lost.
 				if(i<maxHistory){
-					string[] _data=new string[]{};
-					string _dataString = (string)result[i];
-					_data= _dataString.Split(Convert.ToChar(":"));
-					int _dataInt=0;
-					_dataInt = int.Parse(_data[0]);
+					string[] _parts = ((string)result[i]).Split(':');
+					int _entryScore = int.Parse(_parts[0]);
 					if(_added==false){
-						if(score>_dataInt){
+						if(score>_entryScore){
 							_added=true;
 							_return.Add(score);
 							// The displaced entry moves down one place while the list is under the

@@ -18,20 +18,18 @@ public class ReadWriteFile2 : MonoBehaviour
 	public static bool checkFileExist (string fileName)
 	{
 		string path = Application.persistentDataPath + folderName + Encryption.randName (fileName);
-		var sr = new FileInfo (path);
-		return sr.Exists;
+		var file = new FileInfo (path);
+		return file.Exists;
 	}
 	public static Array readFileArrary (string fileName)
 	{
 		Array _result = null; 
 		string path = Application.persistentDataPath + folderName + Encryption.randName (fileName);
-		var sr = new FileInfo (path);
-		if (sr.Exists) {
+		var file = new FileInfo (path);
+		if (file.Exists) {
 			StreamReader reader = new StreamReader (path); 
-			string text = null; 
-			_result = null; 
 			_result = new Array (); 
-			text = reader.ReadLine (); 
+			string text = reader.ReadLine (); 
 			while (text != null) {
 				_result.Add (StringToValue (text)); 
 				text = reader.ReadLine (); 
@@ -48,14 +46,12 @@ public class ReadWriteFile2 : MonoBehaviour
 	public static Array readFile (string fileName)
 	{
 		string path = Application.persistentDataPath + folderName + fileName;
-		var sr = new FileInfo (path);
-		if (sr.Exists) {
+		var file = new FileInfo (path);
+		if (file.Exists) {
 			StreamReader reader = new StreamReader (path);
-			string text = null;
 
-			Array _result = null;
-			_result = new Array ();
-			text = reader.ReadLine ();
+			Array _result = new Array ();
+			string text = reader.ReadLine ();
 			while (text != null) {
 				_result.Add (StringToValue (text));
 				text = reader.ReadLine ();
@@ -86,7 +82,7 @@ public class ReadWriteFile2 : MonoBehaviour
 		path = path + fileName;
 		StreamWriter writer = new StreamWriter (path);
 		for (int i = 0; i < _data.Count; i++) {
-			writer.WriteLine (string.Empty + valueToStringArrary ((string.Empty + _data [i])));
+			writer.WriteLine (valueToStringArrary (string.Empty + _data [i]));
 			
 		}
 		writer.Close ();
@@ -102,7 +98,7 @@ public class ReadWriteFile2 : MonoBehaviour
 		path = path + Encryption.randName (fileName);
 		StreamWriter writer = new StreamWriter (path);
 		for (int i = 0; i < _data.Count; i++) {
-			writer.WriteLine (string.Empty + valueToStringArrary ((string.Empty + _data [i])));
+			writer.WriteLine (valueToStringArrary (string.Empty + _data [i]));
 	
 		}
 		writer.Close ();
@@ -190,17 +186,14 @@ public class ReadWriteFile2 : MonoBehaviour
 	{
 		float _result;
 		string path = Application.persistentDataPath + folderName + Encryption.randName (fileName);
-		var sr = new FileInfo (path);
+		var file = new FileInfo (path);
 
 
-		Array result = new Array ();
-		if (sr.Exists) {
-			float _number = 0;
-			result = readFile (Encryption.randName (fileName));
+		if (file.Exists) {
+			Array result = readFile (Encryption.randName (fileName));
 			// A missing file, an empty file and an unparsable first line all give 0.
 			if (result.length > 0) {
-				float.TryParse ((string)result [0], out _number);
-				_result = _number;
+				float.TryParse ((string)result [0], out _result);
 			} else {
 				_result = 0;
 			}
@@ -213,19 +206,14 @@ public class ReadWriteFile2 : MonoBehaviour
 	{
 		int _result;
 		string path = Application.persistentDataPath + folderName + Encryption.randName (fileName);
-		var sr = new FileInfo (path);
+		var file = new FileInfo (path);
 		
 		
-		Array result = new Array ();
-		if (sr.Exists) {
-			float _number = 0;
-			int _numberToInt = 0;
-			result = readFile (Encryption.randName (fileName));
+		if (file.Exists) {
+			Array result = readFile (Encryption.randName (fileName));
 			if (result.length > 0) {
 				
-				int.TryParse ((string)result [0], out _numberToInt);
-				// Has no effect on a value that is already an int.
-				_result = UnityScript.Lang.UnityBuiltins.parseInt (_numberToInt);
+				int.TryParse ((string)result [0], out _result);
 			} else {
 				_result = 0;
 			}
@@ -243,25 +231,20 @@ public class ReadWriteFile2 : MonoBehaviour
 	{
 		
 		string path = Application.persistentDataPath + folderName + Encryption.randName (fileName);
-		var sr = new FileInfo (path);
+		var file = new FileInfo (path);
 		Array _return = new Array ();
 		bool _added = false;
-		_added = false;
-		if (sr.Exists) {
-			Array result = new Array ();
-			result = readFile (Encryption.randName (fileName));
+		if (file.Exists) {
+			Array result = readFile (Encryption.randName (fileName));
 			for (int i = 0; i < result.Count; i++) {      
 				// If maxHistory is 0, an existing history is cleared and the new score is not
 				// kept.
 				if (i < maxHistory) {
 					
-					string[] _data = new string[]{};
-					string _dataString = (string)result [i];
-					_data = _dataString.Split (Convert.ToChar (":"));
-					int _dataInt = 0;
-					_dataInt = int.Parse (_data [0]);
+					string[] _parts = ((string)result [i]).Split (':');
+					int _entryScore = int.Parse (_parts [0]);
 					if (_added == false) {
-						if (score > _dataInt) {
+						if (score > _entryScore) {
 							_added = true;
 							_return.Add (score);
 							if (_return.Count < maxHistory) {

@@ -13,22 +13,21 @@ public class ReadWriteFile_old : MonoBehaviour
 	public static int maxHistory;
 	public static bool checkFileExist(string fileName){
 		string path=Application.persistentDataPath +"/History/"+fileName;
-		var sr = new FileInfo (path);
-		return  sr.Exists ;
+		var file = new FileInfo (path);
+		return  file.Exists ;
 	}
 	/// <summary>
 	/// Returns null if the file is missing. Lines are returned exactly as written.
 	/// </summary>
 	public static Array readFile(string fileName){
 		string path=Application.persistentDataPath +"/History/"+fileName;
-		Array _result = null;			var sr = new FileInfo (path);
-		if (sr.Exists) {
+		Array _result = null;
+		var file = new FileInfo (path);
+		if (file.Exists) {
 			StreamReader reader = new StreamReader (path);
-			string text = null;
 			
-			_result = null;
 			_result = new Array();
-			text = reader.ReadLine (); 
+			string text = reader.ReadLine (); 
 			while (text != null) {
 				_result.Add(text);
 				
@@ -84,13 +83,12 @@ public class ReadWriteFile_old : MonoBehaviour
 	/* readFile */
 	public static float readFileToFloat(string fileName){
 		string path=Application.persistentDataPath +"/History/"+fileName;
-		var sr = new FileInfo (path);
+		var file = new FileInfo (path);
 		
 		
-		Array result=new Array();
-		if (sr.Exists) {
+		if (file.Exists) {
 			float _number=0;
-			result=readFile(fileName);
+			Array result=readFile(fileName);
 			// A missing file, an empty file and an unparsable first line all give 0.
 			if(result.length>0 )
 			{
@@ -106,18 +104,16 @@ public class ReadWriteFile_old : MonoBehaviour
 	}
 	public static int readFileToInt(string fileName){
 		string path=Application.persistentDataPath +"/History/"+fileName;
-		var sr = new FileInfo (path);
+		var file = new FileInfo (path);
 		
 		
-		Array result=new Array();
-		if (sr.Exists) {
-			float _number=0;
-			int _numberToInt=0;
-			result=readFile(fileName);
+		if (file.Exists) {
+			int _number=0;
+			Array result=readFile(fileName);
 			if(result.length>0)
 			{
-				int.TryParse((string)result[0],out _numberToInt);
-				return UnityScript.Lang.UnityBuiltins.parseInt(_numberToInt);
+				int.TryParse((string)result[0],out _number);
+				return _number;
 			}
 			else{
 				return 0;
@@ -134,23 +130,18 @@ public class ReadWriteFile_old : MonoBehaviour
 	public static void saveScore(int score,string fileName)
 	{
 		string path = Application.persistentDataPath +"/History/"+fileName;
-		var sr = new FileInfo (path);
+		var file = new FileInfo (path);
 		Array _return=new Array();
 		bool _added=false;
-		Array result=new Array();
-		_added = false;
-		if (sr.Exists) {
-			result = readFile(fileName);
+		if (file.Exists) {
+			Array result = readFile(fileName);
 			for(int i=0;i<result.Count;i++){        
 				// Lines at index maxHistory or beyond are dropped.
 				if(i<maxHistory){
-					string[] _data=new string[]{};
-					string _dataString = (string)result[i];
-					_data= _dataString.Split(Convert.ToChar(":"));
-					int _dataInt=0;
-					_dataInt = int.Parse(_data[0]);
+					string[] _parts = ((string)result[i]).Split(':');
+					int _entryScore = int.Parse(_parts[0]);
 					if(_added==false){
-						if(score>_dataInt){
+						if(score>_entryScore){
 							_added=true;
 							_return.Add(score);
 							// The beaten entry shifts down one place; when the list is full, the

@@ -43,7 +43,7 @@ public class FBFN : MonoBehaviour
 	public virtual void Start ()
 	{
 		// publishStory writes into this array, so Start must run before any story is published.
-		psMessage = new string[2] ;
+		psMessage = new string[2];
 		if (Application.platform == RuntimePlatform.Android) {
 			fbScript = ((FBtransControl)GetComponent("FBtransControl"));
 			FBtransControl.inst.startSetting(BundleIdentifier, productID);

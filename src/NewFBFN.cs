@@ -117,10 +117,8 @@ public class NewFBFN : MonoBehaviour
 		string filters = "[\"all\",\"app_users\",\"+requestedId+\"]";
 		string data = "{}";
 		string message = string.Empty;
-		string actionType = string.Empty;
-		string objectId = string.Empty;
 		string[] exclude = null;
-		int maxRecipients = default(int);
+		int maxRecipients = 0;
 		FB.AppRequest(title, recipients, filters, exclude, maxRecipients, data, message, fbRequsetCallback);
 	}
 

@@ -4,10 +4,6 @@ using UnityEngine;
 public class MenuControl : MonoBehaviour
 {
 	
-	public MenuControl()
-	{
-	}
-	
 	public GameObject sound;
 	
 	public GameObject optionBtmInforG;
@@ -295,10 +291,9 @@ public class MenuControl : MonoBehaviour
 		// The order of the AudioSource components on the sound object matters: index 0 is the
 		// button click and index 1 is the menu music, so reordering them in the editor swaps their
 		// roles.
-		Component[] tempAudio = (Component[])sound.GetComponents(typeof(AudioSource));
-		btmPushed = (AudioSource)tempAudio[0];
-		AudioSource _outMusic = null;
-		_outMusic = (AudioSource)tempAudio[1];
+		Component[] audioSources = sound.GetComponents(typeof(AudioSource));
+		btmPushed = (AudioSource)audioSources[0];
+		AudioSource _outMusic = (AudioSource)audioSources[1];
 		_outMusic.Play();
 		startPos = player.transform.position;
 		// The Inspector values are multiplied by the player's Y scale, so they are given in
@@ -383,10 +378,8 @@ public class MenuControl : MonoBehaviour
                 // Only the very first post ever unlocks the outfit; later posts still give the
                 // coin bonus.
                 if(_postCount == 1){
-                    UnityScript.Lang.Array _headBuyedList = new UnityScript.Lang.Array();
-                    UnityScript.Lang.Array _bodyBuyedList = new UnityScript.Lang.Array();
-                    _headBuyedList = ReadWriteFile.readFileArrary("HeadBuyedList");
-                    _bodyBuyedList = ReadWriteFile.readFileArrary("BodyBuyedList");
+                    UnityScript.Lang.Array _headBuyedList = ReadWriteFile.readFileArrary("HeadBuyedList");
+                    UnityScript.Lang.Array _bodyBuyedList = ReadWriteFile.readFileArrary("BodyBuyedList");
                     // With no saved list, a default of 25 entries is built in which the first two
                     // are owned ("1") and the rest are not ("0").
                     if(_headBuyedList == null){
@@ -474,7 +467,7 @@ public class MenuControl : MonoBehaviour
 			// 10% of their full width, so the child panels close first.
 			if (!(soundObj.transform.localScale.x >= soundObjEndScale.x * 0.1f))
 				if (!(musicObj.transform.localScale.x >= musicObjEndScale.x * 0.1f))
-					optionObj.transform.localScale = new Vector3(optionObj.transform.localScale.x, Mathf.Lerp(optionObj.transform.localScale.y, (float) 0, scaleSpeed * 1.5f * Time.deltaTime), optionObj.transform.localScale.z);
+					optionObj.transform.localScale = new Vector3(optionObj.transform.localScale.x, Mathf.Lerp(optionObj.transform.localScale.y, 0, scaleSpeed * 1.5f * Time.deltaTime), optionObj.transform.localScale.z);
 		}
 		if (musicOpeded){
             // While a child panel is open its hint label is hidden by setting its alpha to 0.
@@ -484,8 +477,8 @@ public class MenuControl : MonoBehaviour
 		}
 		else
 		{
-			musicObj.transform.localScale = new Vector3(Mathf.Lerp(musicObj.transform.localScale.x, (float) 0, scaleSpeed * 2.5f * Time.deltaTime), musicObj.transform.localScale.y, musicObj.transform.localScale.z);
-			musicObj.transform.localScale = new Vector3(musicObj.transform.localScale.x, Mathf.Lerp(musicObj.transform.localScale.y, (float) 0, scaleSpeed * 2.5f * Time.deltaTime), musicObj.transform.localScale.z);
+			musicObj.transform.localScale = new Vector3(Mathf.Lerp(musicObj.transform.localScale.x, 0, scaleSpeed * 2.5f * Time.deltaTime), musicObj.transform.localScale.y, musicObj.transform.localScale.z);
+			musicObj.transform.localScale = new Vector3(musicObj.transform.localScale.x, Mathf.Lerp(musicObj.transform.localScale.y, 0, scaleSpeed * 2.5f * Time.deltaTime), musicObj.transform.localScale.z);
 		}
 		if (soundOpeded){
             soundInfor.GetComponent<UILabel>().color = new Color(soundInfor.GetComponent<UILabel>().color.r, soundInfor.GetComponent<UILabel>().color.g, soundInfor.GetComponent<UILabel>().color.b, 0);
@@ -494,8 +487,8 @@ public class MenuControl : MonoBehaviour
 		}
 		else
 		{
-			soundObj.transform.localScale = new Vector3(Mathf.Lerp(soundObj.transform.localScale.x, (float) 0, scaleSpeed * 2.5f * Time.deltaTime), soundObj.transform.localScale.y, soundObj.transform.localScale.z);
-			soundObj.transform.localScale = new Vector3(soundObj.transform.localScale.x, Mathf.Lerp(soundObj.transform.localScale.y, (float) 0, scaleSpeed * 2.5f * Time.deltaTime), soundObj.transform.localScale.z);
+			soundObj.transform.localScale = new Vector3(Mathf.Lerp(soundObj.transform.localScale.x, 0, scaleSpeed * 2.5f * Time.deltaTime), soundObj.transform.localScale.y, soundObj.transform.localScale.z);
+			soundObj.transform.localScale = new Vector3(soundObj.transform.localScale.x, Mathf.Lerp(soundObj.transform.localScale.y, 0, scaleSpeed * 2.5f * Time.deltaTime), soundObj.transform.localScale.z);
 		}
 		// Back/Escape only shows the quit dialog; the yes and no buttons handle the choice.
 		if (Input.GetKeyDown(KeyCode.Escape))
@@ -507,7 +500,7 @@ public class MenuControl : MonoBehaviour
             // toward 0.
             if(Time.time - fadeOutStartTime > fadeOutTime){
                 for(int i = 0; i < optionBtmInforG.transform.GetChildCount(); i++){
-                    ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color = new Color(((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.r, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.g, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.b, Mathf.Lerp(((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.a, (float)0, fadeOutSpeed * Time.deltaTime));
+                    ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color = new Color(((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.r, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.g, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.b, Mathf.Lerp(((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.a, 0, fadeOutSpeed * Time.deltaTime));
                 }
             }
         }
@@ -521,7 +514,7 @@ public class MenuControl : MonoBehaviour
         optionBtmInforG.active = true;
         fadeOutStartTime = Time.time;
         for(int i = 0; i < optionBtmInforG.transform.GetChildCount(); i++){
-            ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color = new Color(((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.r, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.g, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.b, (int)1);
+            ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color = new Color(((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.r, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.g, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.b, 1);
         }
 	}
 	
@@ -554,7 +547,7 @@ public class MenuControl : MonoBehaviour
             }
 		}
 		if (@object != null)
-			if (((Transform)@object).gameObject == musicBar || ((Transform)@object).gameObject == soundBar){
+			if (@object.gameObject == musicBar || @object.gameObject == soundBar){
                 if (pushCheck == false){
                     moveCheck = ray.origin.x;
                     pushCheck = true;
@@ -571,9 +564,9 @@ public class MenuControl : MonoBehaviour
 			// at press time is put back on release.
 			@object.localScale = new Vector3(scaleTemp.x * scaleSize.x, @object.localScale.y, @object.localScale.z);
 			@object.localScale = new Vector3(@object.localScale.x, scaleTemp.y * scaleSize.y, @object.localScale.z);
-			if (((Transform)@object).gameObject == touchPlayer)
+			if (@object.gameObject == touchPlayer)
                 btmActionNoUp(@object);
-			if (((Transform)@object).gameObject != musicBar && ((Transform)@object).gameObject != soundBar){
+			if (@object.gameObject != musicBar && @object.gameObject != soundBar){
 				if (Input.touchCount > 0){
 					if (Input.GetTouch(0).phase == TouchPhase.Ended){
                         btmAction(@object);
@@ -592,7 +585,7 @@ public class MenuControl : MonoBehaviour
         	if(!moved && pushCheck){
                 @object.localPosition = new Vector3(barMoveRange.x, @object.localPosition.y, @object.localPosition.z);
                 if (@object){
-                    GameObject obj = ((Transform)@object).gameObject;
+                    GameObject obj = @object.gameObject;
                     if (obj == musicBar){
                         musicVolumeObj.transform.localScale = new Vector3(musicBar.transform.localPosition.x - barMoveRange.x, musicVolumeObj.transform.localScale.y, musicVolumeObj.transform.localScale.z);
                         // The volume is the fill width divided by the track length: with ends -1
@@ -622,7 +615,7 @@ public class MenuControl : MonoBehaviour
 	{
 		Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
 		moiveCount = Time.time;
-		GameObject obj = ((Transform)@object).gameObject;
+		GameObject obj = @object.gameObject;
 		if (obj == touchPlayer)
 		{
             ((SizeAnim)touchMeIcon.GetComponent(typeof(SizeAnim))).enabled = false;
@@ -698,9 +691,8 @@ public class MenuControl : MonoBehaviour
 	/// </summary>
 	public virtual void btmAction(Transform _object)
 	{
-		Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
 		moiveCount = Time.time;
-		GameObject obj = ((Transform)@object).gameObject;
+		GameObject obj = @object.gameObject;
 		if (obj == facebookBtm)
         {
             facebookMenu.active = true;

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -89,7 +88,7 @@ public class sceneState : MonoBehaviour
     public virtual void setCharSelect(int num)
     {
         charSelect = num;
-        print(RuntimeServices.op_Addition("SetCharSelect:", charSelect));
+        print("SetCharSelect:" + charSelect);
     }
 
     public virtual int getCharSelect()
@@ -109,12 +108,11 @@ public class sceneState : MonoBehaviour
 
     public virtual void deleteObj()
     {
-        GameObject[] delObj = null;
-        delObj = GameObject.FindGameObjectsWithTag("sceneState");
+        GameObject[] delObj = GameObject.FindGameObjectsWithTag("sceneState");
         if (delObj.Length > 1)
             for (int i = 1; i < delObj.Length; i++)
             {
-                print(RuntimeServices.op_Addition("Delete:", delObj[i]));
+                print("Delete:" + delObj[i]);
                 Destroy(delObj[i]);
             }
     }

@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
 
 /// <summary>
@@ -70,11 +68,10 @@ public class Tutorial : MonoBehaviour
         var components = sound.GetComponents(typeof(AudioSource));
         warningWin.active = false;
         btmPushed = (AudioSource) components[0];
-        checkReaded = new Array();
         // A null result means the file is absent. The fallback then seeds three "0" entries, one
         // per stage index 0..2.
         checkReaded = ReadWriteFile.readFileArrary("TutorialReaded");
-        if (RuntimeServices.EqualityOperator(checkReaded, null))
+        if (checkReaded == null)
         {
             checkReaded = new Array();
             for (i = 0; i < 3; i++)
@@ -115,8 +112,8 @@ public class Tutorial : MonoBehaviour
         pageNum = 1;
         back.active = false;
         startTime = Time.time;
-        // This gives a label such as "1/4" through Boo's string concatenation.
-        pageLabel.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pageNum, "/"), maxPage);
+        // This gives a label such as "1/4".
+        pageLabel.text = pageNum + "/" + maxPage;
     }
 
     /// <summary>
@@ -201,7 +198,7 @@ public class Tutorial : MonoBehaviour
         }
         // The label is rebuilt after every button, and the last page then overwrites it with a
         // Start or Exit caption.
-        pageLabel.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pageNum, "/"), maxPage);
+        pageLabel.text = pageNum + "/" + maxPage;
         if (pageNum == 1)
         {
             back.active = false;

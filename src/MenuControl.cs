@@ -38,7 +38,7 @@ public class MenuControl : MonoBehaviour
 	
 	public float smoothTime;
 	
-	private float moveTemp;
+	private float moveVelocity;
 	
 	public bool play;
 	
@@ -58,15 +58,15 @@ public class MenuControl : MonoBehaviour
 	
 	private Vector3 viewportRU;
 	
-	private float viewportHeigh;
+	private float viewportHeight;
 	
-	private float viewportWeigh;
+	private float viewportWidth;
 	
 	private float upperLimit;
 	
 	private float lowerLimit;
 	
-	private float screenHeigh;
+	private float screenHeight;
 	
 	private bool inScreen;
 
@@ -206,7 +206,7 @@ public class MenuControl : MonoBehaviour
 	
 	private bool soundOpeded;
 	
-	private Transform @object;
+	private Transform heldObject;
 	
 	private Vector3 offSet;
 
@@ -248,7 +248,7 @@ public class MenuControl : MonoBehaviour
 	
 	private int allCoinTemp;
 	
-	private float moiveCount;
+	private float idleStartTime;
 
 	public virtual void Awake()
 	{
@@ -340,7 +340,7 @@ public class MenuControl : MonoBehaviour
         ReadWriteFile.writeFakeDate("AllCoin");
         ReadWriteFile.writeFakeDate("Score");
         ReadWriteFile.writeFakeDate("BuyedList");
-        moiveCount = Time.time;
+        idleStartTime = Time.time;
 	}
 	
 	public virtual void Update()
@@ -353,8 +353,8 @@ public class MenuControl : MonoBehaviour
         }
         
         // Idle timer: after toPlayMovieTime seconds with no button touch (both button handlers
-        // reset moiveCount), the menu starts the exit animation toward scene 8.
-        if(Time.time - moiveCount >= toPlayMovieTime){
+        // reset idleStartTime), the menu starts the exit animation toward scene 8.
+        if(Time.time - idleStartTime >= toPlayMovieTime){
             play = true;
             changeScene = 8;
         }
@@ -432,12 +432,12 @@ public class MenuControl : MonoBehaviour
 		}
 		if (play){
 			// SmoothDamp moves the player toward endPlayerY once play is set and back to its start
-			// height otherwise; both share moveTemp, so the speed carries over when the direction
+			// height otherwise; both share moveVelocity, so the speed carries over when the direction
 			// flips.
-			player.transform.position = new Vector3(player.transform.position.x, Mathf.SmoothDamp(player.transform.position.y, endPlayerY, ref moveTemp, smoothTime), player.transform.position.z);
+			player.transform.position = new Vector3(player.transform.position.x, Mathf.SmoothDamp(player.transform.position.y, endPlayerY, ref moveVelocity, smoothTime), player.transform.position.z);
 		}
 		else{
-			player.transform.position = new Vector3(player.transform.position.x, Mathf.SmoothDamp(player.transform.position.y, startPos.y, ref moveTemp, smoothTime), player.transform.position.z);
+			player.transform.position = new Vector3(player.transform.position.x, Mathf.SmoothDamp(player.transform.position.y, startPos.y, ref moveVelocity, smoothTime), player.transform.position.z);
 		}
 		touchCheck();
 		if (play)
@@ -528,26 +528,26 @@ public class MenuControl : MonoBehaviour
 		Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
         // The mouse branch needs touchCount == 0, so on devices where a touch also raises mouse
         // events the touch branch alone picks the object.
-        if((Input.GetMouseButtonDown(0)) && Input.touchCount == 0 && @object == null){
+        if((Input.GetMouseButtonDown(0)) && Input.touchCount == 0 && heldObject == null){
 			if (Physics.Raycast(ray,out hit, Mathf.Infinity)){
-                @object = hit.transform;
+                heldObject = hit.transform;
 				btmPushed.Play();
 				// The grab offset keeps the bar from jumping so that its centre sits under the
 				// finger when dragging starts.
-				offSet = @object.position - ray.origin;
-				scaleTemp = @object.localScale;
+				offSet = heldObject.position - ray.origin;
+				scaleTemp = heldObject.localScale;
             }
 		}
-		else if (Input.touchCount > 0 && @object == null){
+		else if (Input.touchCount > 0 && heldObject == null){
 			if (Physics.Raycast(ray,out hit, Mathf.Infinity)){
-                @object = hit.transform;
+                heldObject = hit.transform;
 				btmPushed.Play();
-				offSet = @object.position - ray.origin;
-				scaleTemp = @object.localScale;
+				offSet = heldObject.position - ray.origin;
+				scaleTemp = heldObject.localScale;
             }
 		}
-		if (@object != null)
-			if (@object.gameObject == musicBar || @object.gameObject == soundBar){
+		if (heldObject != null)
+			if (heldObject.gameObject == musicBar || heldObject.gameObject == soundBar){
                 if (pushCheck == false){
                     moveCheck = ray.origin.x;
                     pushCheck = true;
@@ -558,34 +558,34 @@ public class MenuControl : MonoBehaviour
                     moved = true;
                 }
             }
-		if (@object)
+		if (heldObject)
 		{
 			// While held, the object is scaled from its size at press time by scaleSize; the size
 			// at press time is put back on release.
-			@object.localScale = new Vector3(scaleTemp.x * scaleSize.x, @object.localScale.y, @object.localScale.z);
-			@object.localScale = new Vector3(@object.localScale.x, scaleTemp.y * scaleSize.y, @object.localScale.z);
-			if (@object.gameObject == touchPlayer)
-                btmActionNoUp(@object);
-			if (@object.gameObject != musicBar && @object.gameObject != soundBar){
+			heldObject.localScale = new Vector3(scaleTemp.x * scaleSize.x, heldObject.localScale.y, heldObject.localScale.z);
+			heldObject.localScale = new Vector3(heldObject.localScale.x, scaleTemp.y * scaleSize.y, heldObject.localScale.z);
+			if (heldObject.gameObject == touchPlayer)
+                btmActionNoUp(heldObject);
+			if (heldObject.gameObject != musicBar && heldObject.gameObject != soundBar){
 				if (Input.touchCount > 0){
 					if (Input.GetTouch(0).phase == TouchPhase.Ended){
-                        btmAction(@object);
+                        btmAction(heldObject);
                     }
 				}else if (Input.GetMouseButtonUp(0)){
-					btmAction(@object);
+					btmAction(heldObject);
                 }
 			}
 			else{
-				btmActionNoUp(@object);
+				btmActionNoUp(heldObject);
             }
 		}
 		if (Input.GetMouseButtonUp(0)){
         	// A tap on a slider without dragging puts the bar at the zero end, which mutes that
         	// channel.
         	if(!moved && pushCheck){
-                @object.localPosition = new Vector3(barMoveRange.x, @object.localPosition.y, @object.localPosition.z);
-                if (@object){
-                    GameObject obj = @object.gameObject;
+                heldObject.localPosition = new Vector3(barMoveRange.x, heldObject.localPosition.y, heldObject.localPosition.z);
+                if (heldObject){
+                    GameObject obj = heldObject.gameObject;
                     if (obj == musicBar){
                         musicVolumeObj.transform.localScale = new Vector3(musicBar.transform.localPosition.x - barMoveRange.x, musicVolumeObj.transform.localScale.y, musicVolumeObj.transform.localScale.z);
                         // The volume is the fill width divided by the track length: with ends -1
@@ -600,9 +600,9 @@ public class MenuControl : MonoBehaviour
                 }
         	}
 			pushCheck = false;
-			if (@object != null)
-				@object.localScale = scaleTemp;
-			@object = null;
+			if (heldObject != null)
+				heldObject.localScale = scaleTemp;
+			heldObject = null;
 			moved = false;
 		}
 	}
@@ -614,8 +614,8 @@ public class MenuControl : MonoBehaviour
 	public virtual void btmActionNoUp(Transform _object)
 	{
 		Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
-		moiveCount = Time.time;
-		GameObject obj = @object.gameObject;
+		idleStartTime = Time.time;
+		GameObject obj = heldObject.gameObject;
 		if (obj == touchPlayer)
 		{
             ((SizeAnim)touchMeIcon.GetComponent(typeof(SizeAnim))).enabled = false;
@@ -623,14 +623,14 @@ public class MenuControl : MonoBehaviour
 		else if (obj == musicBar){
             // The bar follows the pointer in world X and Z, then its local X is clamped to the
             // track, so the volume stays between 0 and 1.
-            @object.position = new Vector3(ray.origin.x + offSet.x, @object.position.y, ray.origin.z + offSet.z);
+            heldObject.position = new Vector3(ray.origin.x + offSet.x, heldObject.position.y, ray.origin.z + offSet.z);
 			musicBar.transform.localPosition = new Vector3(Mathf.Clamp(musicBar.transform.localPosition.x, barMoveRange.x, barMoveRange.y), musicBar.transform.localPosition.y, musicBar.transform.localPosition.z);
 			musicVolumeObj.transform.localScale = new Vector3(musicBar.transform.localPosition.x - barMoveRange.x, musicVolumeObj.transform.localScale.y, musicVolumeObj.transform.localScale.z);
 			musicVolume = musicVolumeObj.transform.localScale.x / (barMoveRange.y - barMoveRange.x);
 			((AudioVolumeMenu)sound.GetComponent(typeof(AudioVolumeMenu))).changeMusicVolume(musicVolume);
 		}
 		else if (obj == soundBar){
-            @object.position = new Vector3(ray.origin.x + offSet.x, @object.position.y, ray.origin.z + offSet.z);
+            heldObject.position = new Vector3(ray.origin.x + offSet.x, heldObject.position.y, ray.origin.z + offSet.z);
 			soundBar.transform.localPosition = new Vector3(Mathf.Clamp(soundBar.transform.localPosition.x, barMoveRange.x, barMoveRange.y), soundBar.transform.localPosition.y, soundBar.transform.localPosition.z);
 			soundVolumeObj.transform.localScale = new Vector3(soundBar.transform.localPosition.x - barMoveRange.x, soundVolumeObj.transform.localScale.y, soundVolumeObj.transform.localScale.z);
 			soundVolume = soundVolumeObj.transform.localScale.x / (barMoveRange.y - barMoveRange.x);
@@ -691,8 +691,8 @@ public class MenuControl : MonoBehaviour
 	/// </summary>
 	public virtual void btmAction(Transform _object)
 	{
-		moiveCount = Time.time;
-		GameObject obj = @object.gameObject;
+		idleStartTime = Time.time;
+		GameObject obj = heldObject.gameObject;
 		if (obj == facebookBtm)
         {
             facebookMenu.active = true;

@@ -39,7 +39,7 @@ public class Tutorial : MonoBehaviour
 
     public GameObject pageExit;
 
-    private Transform @object;
+    private Transform heldObject;
 
     private AudioSource btmPushed;
 
@@ -162,28 +162,26 @@ public class Tutorial : MonoBehaviour
     /// </summary>
     public virtual void btmAction(Transform _object)
     {
-        Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
-        GameObject temp = this.@object.gameObject;
-        if (temp == yes)
+        GameObject obj = heldObject.gameObject;
+        if (obj == yes)
         {
             // Quit happens first. The hide after it only matters on platforms where Quit returns.
             Application.Quit();
             warningWin.active = false;
         }
-        else if (temp == no)
+        else if (obj == no)
             warningWin.active = false;
-        else if (temp == next)
+        else if (obj == next)
             pageNum++;
-        else if (temp == back)
+        else if (obj == back)
             pageNum--;
-        else if (temp == pageExit || temp == exit)
+        else if (obj == pageExit || obj == exit)
         {
-            int n;
             // Without a sceneState object, scene 0 is loaded directly. With one, scene 3 loads and
             // loadNum tells it where to go: 2 continues to play, 0 returns.
             if (sceneStage != null)
             {
-                n = ((sceneState) sceneStage.GetComponent(typeof(sceneState))).getPrevScene();
+                int prevScene = ((sceneState) sceneStage.GetComponent(typeof(sceneState))).getPrevScene();
                 if (gotoPlay)
                     ((sceneState) sceneStage.GetComponent(typeof(sceneState))).setLoadNum(2);
                 else
@@ -243,8 +241,7 @@ public class Tutorial : MonoBehaviour
         {
             // In play mode only pages 1 and 2 change the visuals. Later pages keep page 2's
             // platform highlight.
-            int currentPage = pageNum;
-            if (currentPage == 1)
+            if (pageNum == 1)
             {
                 if (stage == 2)
                 {
@@ -259,7 +256,7 @@ public class Tutorial : MonoBehaviour
                 showPlatform(-1);
 
             }
-            else if (currentPage == 2)
+            else if (pageNum == 2)
             {
                 buff.active = false;
                 buffPirate.active = false;
@@ -304,42 +301,41 @@ public class Tutorial : MonoBehaviour
         var hit = new RaycastHit();
         Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
         // touchCount == 0 keeps emulated mouse input on touch devices from capturing twice.
-        if ((Input.GetMouseButtonDown(0) && Input.touchCount == 0) && !this.@object
+        if ((Input.GetMouseButtonDown(0) && Input.touchCount == 0) && !heldObject
             && Physics.Raycast(ray, out hit, float.PositiveInfinity))
         {
-            this.@object = hit.transform;
-            scaleTemp = this.@object.localScale;
+            heldObject = hit.transform;
+            scaleTemp = heldObject.localScale;
             btmPushed.Play();
         }
-        if (Input.touchCount > 0 && !this.@object && Physics.Raycast(ray, out hit, float.PositiveInfinity))
+        if (Input.touchCount > 0 && !heldObject && Physics.Raycast(ray, out hit, float.PositiveInfinity))
         {
-            this.@object = hit.transform;
-            scaleTemp = this.@object.localScale;
+            heldObject = hit.transform;
+            scaleTemp = heldObject.localScale;
             btmPushed.Play();
         }
         // The scale is recomputed from scaleTemp every frame, so it never compounds. For example,
         // 1 x 0.9 stays 0.9.
-        if (this.@object)
+        if (heldObject)
         {
-            float newX = scaleTemp.x*scaleSize.x;
-            this.@object.localScale = new Vector3(newX, this.@object.localScale.y, this.@object.localScale.z);
-            this.@object.localScale = new Vector3(this.@object.localScale.x, scaleTemp.y*scaleSize.y, this.@object.localScale.z);
+            heldObject.localScale = new Vector3(scaleTemp.x*scaleSize.x, heldObject.localScale.y, heldObject.localScale.z);
+            heldObject.localScale = new Vector3(heldObject.localScale.x, scaleTemp.y*scaleSize.y, heldObject.localScale.z);
             if (Input.touchCount > 0)
             {
                 if (Input.GetTouch(0).phase == TouchPhase.Ended)
-                    btmAction(this.@object);
+                    btmAction(heldObject);
             }
             else if (Input.GetMouseButtonUp(0))
-                btmAction(this.@object);
+                btmAction(heldObject);
         }
         // The restore and release happen after btmAction, so the pressed object is always reset
         // even if a scene load follows.
         if (Input.GetMouseButtonUp(0))
         {
-            if (this.@object != null)
-                this.@object.localScale = scaleTemp;
+            if (heldObject != null)
+                heldObject.localScale = scaleTemp;
 
-            this.@object = null;
+            heldObject = null;
         }
     }
 

@@ -17,7 +17,7 @@ public class StageSelect2 : MonoBehaviour
     public GameObject stageRotG;                //스테이지
     public float rotSpeed;                      //회전속도
     public float downSpeed;                     //추락속도
-    private Transform @object;                  //클릭한 객체
+    private Transform heldObject;               //클릭한 객체
     public GameObject yes;                      //yes 버튼 게임오브젝트
     public GameObject no;                       //no 버튼 게임오브젝트
     public GameObject warningWin;               //경고 윈도우 창
@@ -86,13 +86,10 @@ public class StageSelect2 : MonoBehaviour
         // position is within 0.05.
         if (!(Mathf.Abs(stageRotG.transform.localPosition.y) < 0.05f)) 
         {
-            float localPositiony= stageRotG.transform.localPosition.y;
-            float localPositionx = stageRotG.transform.localPosition.x;
-            float localPositionz = stageRotG.transform.localPosition.z;
             Vector3 localPosition = stageRotG.transform.localPosition;
-            localPosition.y = Mathf.Lerp(localPositiony, 0, Time.deltaTime * downSpeed);
-            localPosition.x = Mathf.Lerp(localPositionx, 0, Time.deltaTime * downSpeed);
-            localPosition.z = Mathf.Lerp(localPositionz, -0.5f, Time.deltaTime * downSpeed);
+            localPosition.y = Mathf.Lerp(localPosition.y, 0, Time.deltaTime * downSpeed);
+            localPosition.x = Mathf.Lerp(localPosition.x, 0, Time.deltaTime * downSpeed);
+            localPosition.z = Mathf.Lerp(localPosition.z, -0.5f, Time.deltaTime * downSpeed);
             stageRotG.transform.localPosition = localPosition;
            
         }
@@ -113,12 +110,9 @@ public class StageSelect2 : MonoBehaviour
     //잠금 체크
     public virtual void checkLock()
     {
-        int bestDis;
-        int jbBestDis;
-        int pirateBestDis;
-        bestDis = ReadWriteFile.readFileToInt("Heave_Best_Distance");
-        jbBestDis = ReadWriteFile.readFileToInt("JB_Best_Distance");
-        pirateBestDis = ReadWriteFile.readFileToInt("Pirate_Best_Distance");
+        int bestDis = ReadWriteFile.readFileToInt("Heave_Best_Distance");
+        int jbBestDis = ReadWriteFile.readFileToInt("JB_Best_Distance");
+        int pirateBestDis = ReadWriteFile.readFileToInt("Pirate_Best_Distance");
 
         // Both unlocks compare the Heave and JB bests only. The pirate best never unlocks
         // anything.
@@ -182,13 +176,12 @@ public class StageSelect2 : MonoBehaviour
     {
         // Pads the number to one character per digit object. Index 0 is the ones digit, so 42 with
         // 4 slots becomes "0042", and numberArr becomes 2,4,0,0.
-        string tempNumber  = _num.ToString().PadLeft(obj.Length, '0');         //숫자 -> 문자변환
-        int[] numberArr=null;
-        numberArr = new int[obj.Length];
+        string paddedNumber = _num.ToString().PadLeft(obj.Length, '0');        //숫자 -> 문자변환
+        int[] numberArr = new int[obj.Length];
 
         for (var count = 0; count < obj.Length; count++)                    //버튼 갯수 만큼 실행
         {
-            int.TryParse(string.Empty + tempNumber[obj.Length - 1 - count], out numberArr[count]);
+            int.TryParse(string.Empty + paddedNumber[obj.Length - 1 - count], out numberArr[count]);
             if (count != 0)                                                 //count가 0 이 아니면
                 obj[count].active = false;                                  //count번째는 숨겨라
         }
@@ -248,8 +241,7 @@ public class StageSelect2 : MonoBehaviour
     //버튼 매소드
     public virtual void btmAction(Transform _object)
     {
-        GameObject getObj;
-        getObj = _object.gameObject;
+        GameObject getObj = _object.gameObject;
 
         if (getObj == yes)                                      //yes버튼을 눌렀을 시
             Application.Quit();                                 //어플리케이션 종료
@@ -274,8 +266,7 @@ public class StageSelect2 : MonoBehaviour
     //튜토리얼 읽었나 체크(Boolean true / false)
     public virtual bool checkGoToTutorial(int _stage)        //int 0~ 3
     {
-        UnityScript.Lang.Array tutoreadArr = new UnityScript.Lang.Array();
-        tutoreadArr = ReadWriteFile.readFileArrary("TutorialReaded");
+        UnityScript.Lang.Array tutoreadArr = ReadWriteFile.readFileArrary("TutorialReaded");
 
         if (tutoreadArr == null)                                //파일이 존재 하지 않을 시
             return true;                                     
@@ -296,7 +287,7 @@ public class StageSelect2 : MonoBehaviour
 
         for (var count = 0; count < stage.Length; count++)       //stage 갯수 만큼 반복
         {
-            if (stage[count] == @object.gameObject)             //어느 stage 를 클릭했는지 알아낸다. @obj = 클릭객체
+            if (stage[count] == heldObject.gameObject)          //어느 stage 를 클릭했는지 알아낸다. heldObject = 클릭객체
             {
                 if (count != 0)                                 //스테이지가 0번이 아닐 시.
                 {
@@ -361,49 +352,49 @@ public class StageSelect2 : MonoBehaviour
         Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);      
         //카메라가 보여지는 범위를 스크린 픽셀을 통해 Ray를 배출
 
-        if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && !@object)   //터치 갯수가 0개 이고 클릭을 누르고 @object가 null 일 때.
+        if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && !heldObject)   //터치 갯수가 0개 이고 클릭을 누르고 heldObject가 null 일 때.
             if (Physics.Raycast(ray, out hit, Mathf.Infinity))                  //무한대 의 거리까지 레이 발사
             {
                 btmPushed.Play();                                               //btmpushed obj(audiosource) 변수에 사운드 재생 (버튼 touch)
-                @object = hit.transform;
+                heldObject = hit.transform;
                 startPos = ray.origin;
-                scaleTemp = @object.localScale;
+                scaleTemp = heldObject.localScale;
             }
 
         // A touch uses the first finger only. startPos still takes the mouse ray origin.
         if (Input.touchCount > 0)                                                                   //터치 카운트가 0보다 클 때 (안해줄경우 모바일에서 오류 -> 2개이상의 레이를 발사하게됨 즉 선을 긋게됨)
         {
-            Ray ray2 = cameraObj.ScreenPointToRay(Input.touches[0].position);
-            if (!@object)                                                           //@object가 null 일 때
-                if (Physics.Raycast(ray2, out hit, Mathf.Infinity))                 //무한대 의 거리까지 레이 발사
+            Ray touchRay = cameraObj.ScreenPointToRay(Input.touches[0].position);
+            if (!heldObject)                                                        //heldObject가 null 일 때
+                if (Physics.Raycast(touchRay, out hit, Mathf.Infinity))             //무한대 의 거리까지 레이 발사
                 {
                     btmPushed.Play();
-                    @object = hit.transform;                                        //레이*무한대 에 걸린 오브젝트를 @object에 대임.
+                    heldObject = hit.transform;                                     //레이*무한대 에 걸린 오브젝트를 heldObject에 대임.
                     startPos = ray.origin;
-                    scaleTemp = @object.localScale;
+                    scaleTemp = heldObject.localScale;
                 }
         }
 
-        if (@object)            //@object 에 닿았을 시
+        if (heldObject)         //heldObject 에 닿았을 시
         {
-            Vector3 localScale = @object.localScale;
+            Vector3 localScale = heldObject.localScale;
             // The held object is enlarged by scaleSize. scaleTemp keeps the original size, which
             // is restored on release.
-            localScale.x = scaleTemp.x * scaleSize.x;               //@object가 커진 상태가 되는거임. (오브젝트가 클릭)
-            @object.localScale = localScale;
-            localScale = @object.localScale;
+            localScale.x = scaleTemp.x * scaleSize.x;               //heldObject가 커진 상태가 되는거임. (오브젝트가 클릭)
+            heldObject.localScale = localScale;
+            localScale = heldObject.localScale;
             localScale.y = scaleTemp.y * scaleSize.y;               //누른상태로 계속유지.
-            @object.localScale = localScale;
+            heldObject.localScale = localScale;
 
-            if (@object.gameObject == menuObj || @object.gameObject == yes || @object.gameObject == no) //선택한 객체가 menuObj or yes or no 일 시
+            if (heldObject.gameObject == menuObj || heldObject.gameObject == yes || heldObject.gameObject == no) //선택한 객체가 menuObj or yes or no 일 시
             {
                 if (Input.touchCount > 0)                               //터치 입력일 때
                 {
                     if (Input.GetTouch(0).phase == TouchPhase.Ended)        //터치가 끝났을 시(터칭이 손에서 땜)
-                        btmAction(@object);                                 //@객체에 btmAction 메소드 발생
+                        btmAction(heldObject);                              //heldObject에 btmAction 메소드 발생
                 }
                 else if (Input.GetMouseButtonUp(0))                     //마우스에서 손땠을 때
-                    btmAction(@object);                                     //@객체에 btmAction 메소드 발생
+                    btmAction(heldObject);                                  //heldObject에 btmAction 메소드 발생
             } 
             else if (Mathf.Abs(ray.origin.y - startPos.y) > sens)       //레이캐스팅 원점좌표랑.... 움직인거 sens(가도 민감도)크면 
             {
@@ -438,10 +429,10 @@ public class StageSelect2 : MonoBehaviour
 
             moved = false;                                                          //초기값 설정
 
-            if (@object != null)                                                //@obj(선택된 객체)가 null 값이 아닐시
-                 @object.localScale = scaleTemp;                                    // 선택객체 localscale은 선택 전 지정된 크기로 환원
+            if (heldObject != null)                                             //heldObject(선택된 객체)가 null 값이 아닐시
+                 heldObject.localScale = scaleTemp;                                 // 선택객체 localscale은 선택 전 지정된 크기로 환원
 
-             @object = null;                                                    //선택객체 초기화
+             heldObject = null;                                                 //선택객체 초기화
 
             // Snaps to the nearest 120 degrees in the drag direction, giving one slot for each of
             // the three stages.
@@ -455,7 +446,7 @@ public class StageSelect2 : MonoBehaviour
 
         // While nothing is held, the angle eases toward its target and becomes the base for the
         // next drag.
-        if (@object == null)
+        if (heldObject == null)
         {
             rotationStage(rotationAngle);                       //계산된 각으로 stage들을 회전
             rotOffset = rotationAngle;                          //회전각 초기화

@@ -52,12 +52,9 @@ public class StageSelect : MonoBehaviour {
 
     public virtual void checkLock()
     {
-        int bestDis;
-        int jbBestDis;
-        int pirateBestDis;
-        bestDis = ReadWriteFile.readFileToInt("Heave_Best_Distance");
-        jbBestDis = ReadWriteFile.readFileToInt("JB_Best_Distance");
-        pirateBestDis = ReadWriteFile.readFileToInt("Pirate_Best_Distance");
+        int bestDis = ReadWriteFile.readFileToInt("Heave_Best_Distance");
+        int jbBestDis = ReadWriteFile.readFileToInt("JB_Best_Distance");
+        int pirateBestDis = ReadWriteFile.readFileToInt("Pirate_Best_Distance");
 
         // In this selector JB unlocks only from the Heave best, while pirate also counts the JB
         // best.
@@ -92,8 +89,7 @@ public class StageSelect : MonoBehaviour {
 
     public virtual void numberDisplay(int _num,GameObject[] obj,GameObject objG)
     {
-        int []numberArr=null;
-        numberArr = new int[obj.Length];
+        int[] numberArr = new int[obj.Length];
 
 
         for (var count = 0; count < obj.Length; count++)
@@ -134,9 +130,9 @@ public class StageSelect : MonoBehaviour {
 
         if (Input.touchCount > 0)
         {
-            Ray ray2 = cameraObj.ScreenPointToRay(Input.touches[0].position);
+            Ray touchRay = cameraObj.ScreenPointToRay(Input.touches[0].position);
             if (!obj)
-                if (Physics.Raycast(ray2, out hit, Mathf.Infinity))
+                if (Physics.Raycast(touchRay, out hit, Mathf.Infinity))
                     obj = hit.transform;
         }
         // The mouse release clears the hold in the same frame, so a click acts on press. Touches

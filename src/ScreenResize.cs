@@ -9,8 +9,8 @@ public class ScreenResize : MonoBehaviour {
 	
 	private Vector3 viewportLD;
 	private Vector3 viewportRU;
-	private float viewportHeigh;
-	private float viewportWeigh;
+	private float viewportHeight;
+	private float viewportWidth;
 	
 	[HideInInspector]
 	public float upperLimit;
@@ -22,8 +22,8 @@ public class ScreenResize : MonoBehaviour {
 	[HideInInspector]
 	public float leftLimit;
 	
-	private float defaultHeigh;
-	private float defaultWeight;
+	private float defaultHeight;
+	private float defaultWidth;
 	
 	private Vector2 reSizeRatio;
 	
@@ -32,26 +32,26 @@ public class ScreenResize : MonoBehaviour {
 	}
 	
 	public void reSize() {
-		defaultHeigh = 40.0f / (20/cameraObj.orthographicSize);
-		defaultWeight = 26.68629f / (20/cameraObj.orthographicSize);
+		defaultHeight = 40.0f / (20/cameraObj.orthographicSize);
+		defaultWidth = 26.68629f / (20/cameraObj.orthographicSize);
 		
 		viewportLD = cameraObj.ViewportToWorldPoint(new Vector3(0, 0, cameraObj.nearClipPlane));
 		viewportRU = cameraObj.ViewportToWorldPoint(new Vector3(1, 1, cameraObj.nearClipPlane));
 		
-		viewportHeigh = Mathf.Abs(viewportRU.y - viewportLD.y);
-		viewportWeigh= Mathf.Abs(viewportRU.x - viewportLD.x);
+		viewportHeight = Mathf.Abs(viewportRU.y - viewportLD.y);
+		viewportWidth= Mathf.Abs(viewportRU.x - viewportLD.x);
 		
 		upperLimit = viewportRU.y;
 		lowerLimit = viewportLD.y;
 		
-		if(viewportHeigh < defaultHeigh || viewportWeigh < defaultWeight) {
+		if(viewportHeight < defaultHeight || viewportWidth < defaultWidth) {
 			
-			if(((defaultHeigh*1.0f) / (viewportHeigh*1.0f)) > ((defaultWeight*1.0f) / (viewportWeigh*1.0f))) {
+			if(((defaultHeight*1.0f) / (viewportHeight*1.0f)) > ((defaultWidth*1.0f) / (viewportWidth*1.0f))) {
 				
-				reSizeRatio = new Vector2(viewportHeigh/defaultHeigh, viewportHeigh/defaultHeigh);
+				reSizeRatio = new Vector2(viewportHeight/defaultHeight, viewportHeight/defaultHeight);
 				
 			}else {
-				reSizeRatio = new Vector2(viewportWeigh/defaultWeight, viewportWeigh/defaultWeight);	
+				reSizeRatio = new Vector2(viewportWidth/defaultWidth, viewportWidth/defaultWidth);	
 			}
 			
 			for(var i = 0; i < reSizeObj.Length; i++) { 

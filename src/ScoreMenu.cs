@@ -63,11 +63,11 @@ public class ScoreMenu : MonoBehaviour {
 	}
 	
 	public void numberDisplay (int _num, GameObject[] obj, GameObject objG) {
-		string allCoinStr = _num.ToString().PadLeft(obj.Length, '0');
-		var allCoinNumber = new int[obj.Length];
+		string paddedNumber = _num.ToString().PadLeft(obj.Length, '0');
+		var digits = new int[obj.Length];
 		
 		for(int i = 0; i < obj.Length; i++) {
-			int.TryParse("" + allCoinStr[obj.Length-1-i], out allCoinNumber[i]);
+			int.TryParse("" + paddedNumber[obj.Length-1-i], out digits[i]);
 			
 			if(i != 0) {
 				obj[i].active = false;	
@@ -76,7 +76,7 @@ public class ScoreMenu : MonoBehaviour {
 		
 		for(int i = obj.Length-1; i >= 1; i--) {
 			
-			if(allCoinNumber[i] > 0) {
+			if(digits[i] > 0) {
 				var wordDis = obj[0].transform.position.x - obj[1].transform.position.x;
 				Vector3 groupPos = objG.transform.position;
 				groupPos.x = i*wordDis;
@@ -92,7 +92,7 @@ public class ScoreMenu : MonoBehaviour {
 		
 		for(int i = 0; i < obj.Length; i++) {
 			if(obj[i].active == true) {
-				obj[i].renderer.material.mainTexture = (disTextureObj.GetComponent(typeof(TextureSize)) as TextureSize).texture[allCoinNumber[i]];
+				obj[i].renderer.material.mainTexture = (disTextureObj.GetComponent(typeof(TextureSize)) as TextureSize).texture[digits[i]];
 			}
 		}
 	}

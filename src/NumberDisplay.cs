@@ -19,13 +19,11 @@ public class NumberDisplay : MonoBehaviour {
 	}
 
 	public virtual void numberDisplay(int _num, GameObject[] obj, GameObject objG){
-		int[] num = null; // number count
-
-		num = new int[obj.Length];
+		int[] digits = new int[obj.Length];
 
 		for(int i = 0; i < obj.Length; i++){
 			// Takes digit i; for 5008 and i 3, 5008 % 10000 / 1000 gives 5.
-			num[i] = (int)(_num % Mathf.Pow(10, i+1) / Mathf.Pow(10, i));
+			digits[i] = (int)(_num % Mathf.Pow(10, i+1) / Mathf.Pow(10, i));
 			if(i != 0)
 				obj[i].active = false;
 		}
@@ -33,10 +31,10 @@ public class NumberDisplay : MonoBehaviour {
 		// Finds the highest non-zero digit (the ones digit at least), centres the group on that
 		// width and turns on every digit below it.
 		for(int i = obj.Length - 1; i >= 0; i--){
-			if(num[i] > 0 || i == 0){
+			if(digits[i] > 0 || i == 0){
 				// NumberObject of Parent Transform.localPosition.x is ex)numberObject[1] - numberObject[2] / 2 * countDigit
-				float a = i * ((obj[0].transform.localPosition.x - obj[1].transform.localPosition.x)/2);
-				objG.transform.localPosition = new Vector3(a, objG.transform.localPosition.y, objG.transform.localPosition.z);
+				float groupX = i * ((obj[0].transform.localPosition.x - obj[1].transform.localPosition.x)/2);
+				objG.transform.localPosition = new Vector3(groupX, objG.transform.localPosition.y, objG.transform.localPosition.z);
 				
 				// next digit Active true!
 				for(int j = i; j >= 1; j--)
@@ -47,7 +45,7 @@ public class NumberDisplay : MonoBehaviour {
 		
 		for(int i = 0; i < obj.Length; i++){
 			if(obj[i].active)
-				obj[i].renderer.material.mainTexture = texture[num[i]];
+				obj[i].renderer.material.mainTexture = texture[digits[i]];
 		}
 	}
 }

@@ -67,9 +67,7 @@ public class NumDisplay : MonoBehaviour {
 			
 			if(allCoinNumber[i] > 0) {
 				//stage 0:left align; stage 1:center
-				var showType = alignType;
-				
-				if(showType == align.Left) {
+				if(alignType == align.Left) {
 					
 					if(useLocate) {
 						Vector3 localPos = objG.transform.localPosition;
@@ -80,7 +78,7 @@ public class NumDisplay : MonoBehaviour {
 						worldPos.x = i*wordDis + coinNumGOffset;
 						objG.transform.position = worldPos;
 					}
-				}else if(showType == align.Center) {
+				}else if(alignType == align.Center) {
 					
 					if(useLocate) {
 						Vector3 localPos = objG.transform.localPosition;

@@ -18,13 +18,13 @@ public class AudioVolumeMenu : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		var c = GetComponents(typeof(AudioSource));
-		allSound = new AudioSource[c.Length];
-		soundDefVolume = new float[c.Length];
+		var sources = GetComponents(typeof(AudioSource));
+		allSound = new AudioSource[sources.Length];
+		soundDefVolume = new float[sources.Length];
 		
 		for (var i =  0 ; i < allSound.Length; i ++)
 		{
-			allSound[i] = (AudioSource)c[i];
+			allSound[i] = (AudioSource)sources[i];
 			// Default volumes are captured before any saved volume is applied, so the saved value
 			// multiplies the inspector volume rather than compounding.
 			soundDefVolume[i] = allSound[i].volume;

@@ -12,9 +12,9 @@ public class OpeningControl : MonoBehaviour {
 	}
 	
 	public virtual void opEnd (){
-		var _gm = GameObject.Find("sceneState");
-		if(_gm != null){
-			(_gm.GetComponent<sceneState>()).setLoadNum(0);
+		var sceneStateObj = GameObject.Find("sceneState");
+		if(sceneStateObj != null){
+			(sceneStateObj.GetComponent<sceneState>()).setLoadNum(0);
 		}
 		Application.LoadLevel(3);
 	}

@@ -4,10 +4,6 @@ using UnityEngine;
 public class MenuControl : MonoBehaviour
 {
 	
-	public MenuControl()
-	{
-	}
-	
 	public GameObject sound;
 	
 	public GameObject optionBtmInforG;
@@ -42,7 +38,7 @@ public class MenuControl : MonoBehaviour
 	
 	public float smoothTime;
 	
-	private float moveTemp;
+	private float moveVelocity;
 	
 	public bool play;
 	
@@ -62,15 +58,15 @@ public class MenuControl : MonoBehaviour
 	
 	private Vector3 viewportRU;
 	
-	private float viewportHeigh;
+	private float viewportHeight;
 	
-	private float viewportWeigh;
+	private float viewportWidth;
 	
 	private float upperLimit;
 	
 	private float lowerLimit;
 	
-	private float screenHeigh;
+	private float screenHeight;
 	
 	private bool inScreen;
 
@@ -210,7 +206,7 @@ public class MenuControl : MonoBehaviour
 	
 	private bool soundOpeded;
 	
-	private Transform @object;
+	private Transform heldObject;
 	
 	private Vector3 offSet;
 
@@ -252,7 +248,7 @@ public class MenuControl : MonoBehaviour
 	
 	private int allCoinTemp;
 	
-	private float moiveCount;
+	private float idleStartTime;
 
 	public virtual void Awake()
 	{
@@ -295,10 +291,9 @@ public class MenuControl : MonoBehaviour
 		// The order of the AudioSource components on the sound object matters: index 0 is the
 		// button click and index 1 is the menu music, so reordering them in the editor swaps their
 		// roles.
-		Component[] tempAudio = (Component[])sound.GetComponents(typeof(AudioSource));
-		btmPushed = (AudioSource)tempAudio[0];
-		AudioSource _outMusic = null;
-		_outMusic = (AudioSource)tempAudio[1];
+		Component[] audioSources = sound.GetComponents(typeof(AudioSource));
+		btmPushed = (AudioSource)audioSources[0];
+		AudioSource _outMusic = (AudioSource)audioSources[1];
 		_outMusic.Play();
 		startPos = player.transform.position;
 		// The Inspector values are multiplied by the player's Y scale, so they are given in
@@ -345,7 +340,7 @@ public class MenuControl : MonoBehaviour
         ReadWriteFile.writeFakeDate("AllCoin");
         ReadWriteFile.writeFakeDate("Score");
         ReadWriteFile.writeFakeDate("BuyedList");
-        moiveCount = Time.time;
+        idleStartTime = Time.time;
 	}
 	
 	public virtual void Update()
@@ -358,8 +353,8 @@ public class MenuControl : MonoBehaviour
         }
         
         // Idle timer: after toPlayMovieTime seconds with no button touch (both button handlers
-        // reset moiveCount), the menu starts the exit animation toward scene 8.
-        if(Time.time - moiveCount >= toPlayMovieTime){
+        // reset idleStartTime), the menu starts the exit animation toward scene 8.
+        if(Time.time - idleStartTime >= toPlayMovieTime){
             play = true;
             changeScene = 8;
         }
@@ -383,10 +378,8 @@ public class MenuControl : MonoBehaviour
                 // Only the very first post ever unlocks the outfit; later posts still give the
                 // coin bonus.
                 if(_postCount == 1){
-                    UnityScript.Lang.Array _headBuyedList = new UnityScript.Lang.Array();
-                    UnityScript.Lang.Array _bodyBuyedList = new UnityScript.Lang.Array();
-                    _headBuyedList = ReadWriteFile.readFileArrary("HeadBuyedList");
-                    _bodyBuyedList = ReadWriteFile.readFileArrary("BodyBuyedList");
+                    UnityScript.Lang.Array _headBuyedList = ReadWriteFile.readFileArrary("HeadBuyedList");
+                    UnityScript.Lang.Array _bodyBuyedList = ReadWriteFile.readFileArrary("BodyBuyedList");
                     // With no saved list, a default of 25 entries is built in which the first two
                     // are owned ("1") and the rest are not ("0").
                     if(_headBuyedList == null){
@@ -439,12 +432,12 @@ public class MenuControl : MonoBehaviour
 		}
 		if (play){
 			// SmoothDamp moves the player toward endPlayerY once play is set and back to its start
-			// height otherwise; both share moveTemp, so the speed carries over when the direction
+			// height otherwise; both share moveVelocity, so the speed carries over when the direction
 			// flips.
-			player.transform.position = new Vector3(player.transform.position.x, Mathf.SmoothDamp(player.transform.position.y, endPlayerY, ref moveTemp, smoothTime), player.transform.position.z);
+			player.transform.position = new Vector3(player.transform.position.x, Mathf.SmoothDamp(player.transform.position.y, endPlayerY, ref moveVelocity, smoothTime), player.transform.position.z);
 		}
 		else{
-			player.transform.position = new Vector3(player.transform.position.x, Mathf.SmoothDamp(player.transform.position.y, startPos.y, ref moveTemp, smoothTime), player.transform.position.z);
+			player.transform.position = new Vector3(player.transform.position.x, Mathf.SmoothDamp(player.transform.position.y, startPos.y, ref moveVelocity, smoothTime), player.transform.position.z);
 		}
 		touchCheck();
 		if (play)
@@ -474,7 +467,7 @@ public class MenuControl : MonoBehaviour
 			// 10% of their full width, so the child panels close first.
 			if (!(soundObj.transform.localScale.x >= soundObjEndScale.x * 0.1f))
 				if (!(musicObj.transform.localScale.x >= musicObjEndScale.x * 0.1f))
-					optionObj.transform.localScale = new Vector3(optionObj.transform.localScale.x, Mathf.Lerp(optionObj.transform.localScale.y, (float) 0, scaleSpeed * 1.5f * Time.deltaTime), optionObj.transform.localScale.z);
+					optionObj.transform.localScale = new Vector3(optionObj.transform.localScale.x, Mathf.Lerp(optionObj.transform.localScale.y, 0, scaleSpeed * 1.5f * Time.deltaTime), optionObj.transform.localScale.z);
 		}
 		if (musicOpeded){
             // While a child panel is open its hint label is hidden by setting its alpha to 0.
@@ -484,8 +477,8 @@ public class MenuControl : MonoBehaviour
 		}
 		else
 		{
-			musicObj.transform.localScale = new Vector3(Mathf.Lerp(musicObj.transform.localScale.x, (float) 0, scaleSpeed * 2.5f * Time.deltaTime), musicObj.transform.localScale.y, musicObj.transform.localScale.z);
-			musicObj.transform.localScale = new Vector3(musicObj.transform.localScale.x, Mathf.Lerp(musicObj.transform.localScale.y, (float) 0, scaleSpeed * 2.5f * Time.deltaTime), musicObj.transform.localScale.z);
+			musicObj.transform.localScale = new Vector3(Mathf.Lerp(musicObj.transform.localScale.x, 0, scaleSpeed * 2.5f * Time.deltaTime), musicObj.transform.localScale.y, musicObj.transform.localScale.z);
+			musicObj.transform.localScale = new Vector3(musicObj.transform.localScale.x, Mathf.Lerp(musicObj.transform.localScale.y, 0, scaleSpeed * 2.5f * Time.deltaTime), musicObj.transform.localScale.z);
 		}
 		if (soundOpeded){
             soundInfor.GetComponent<UILabel>().color = new Color(soundInfor.GetComponent<UILabel>().color.r, soundInfor.GetComponent<UILabel>().color.g, soundInfor.GetComponent<UILabel>().color.b, 0);
@@ -494,8 +487,8 @@ public class MenuControl : MonoBehaviour
 		}
 		else
 		{
-			soundObj.transform.localScale = new Vector3(Mathf.Lerp(soundObj.transform.localScale.x, (float) 0, scaleSpeed * 2.5f * Time.deltaTime), soundObj.transform.localScale.y, soundObj.transform.localScale.z);
-			soundObj.transform.localScale = new Vector3(soundObj.transform.localScale.x, Mathf.Lerp(soundObj.transform.localScale.y, (float) 0, scaleSpeed * 2.5f * Time.deltaTime), soundObj.transform.localScale.z);
+			soundObj.transform.localScale = new Vector3(Mathf.Lerp(soundObj.transform.localScale.x, 0, scaleSpeed * 2.5f * Time.deltaTime), soundObj.transform.localScale.y, soundObj.transform.localScale.z);
+			soundObj.transform.localScale = new Vector3(soundObj.transform.localScale.x, Mathf.Lerp(soundObj.transform.localScale.y, 0, scaleSpeed * 2.5f * Time.deltaTime), soundObj.transform.localScale.z);
 		}
 		// Back/Escape only shows the quit dialog; the yes and no buttons handle the choice.
 		if (Input.GetKeyDown(KeyCode.Escape))
@@ -507,7 +500,7 @@ public class MenuControl : MonoBehaviour
             // toward 0.
             if(Time.time - fadeOutStartTime > fadeOutTime){
                 for(int i = 0; i < optionBtmInforG.transform.GetChildCount(); i++){
-                    ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color = new Color(((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.r, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.g, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.b, Mathf.Lerp(((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.a, (float)0, fadeOutSpeed * Time.deltaTime));
+                    ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color = new Color(((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.r, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.g, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.b, Mathf.Lerp(((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.a, 0, fadeOutSpeed * Time.deltaTime));
                 }
             }
         }
@@ -521,7 +514,7 @@ public class MenuControl : MonoBehaviour
         optionBtmInforG.active = true;
         fadeOutStartTime = Time.time;
         for(int i = 0; i < optionBtmInforG.transform.GetChildCount(); i++){
-            ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color = new Color(((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.r, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.g, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.b, (int)1);
+            ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color = new Color(((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.r, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.g, ((UILabel)optionBtmInforG.transform.GetChild(i).GetComponent(typeof(UILabel))).color.b, 1);
         }
 	}
 	
@@ -535,26 +528,26 @@ public class MenuControl : MonoBehaviour
 		Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
         // The mouse branch needs touchCount == 0, so on devices where a touch also raises mouse
         // events the touch branch alone picks the object.
-        if((Input.GetMouseButtonDown(0)) && Input.touchCount == 0 && @object == null){
+        if((Input.GetMouseButtonDown(0)) && Input.touchCount == 0 && heldObject == null){
 			if (Physics.Raycast(ray,out hit, Mathf.Infinity)){
-                @object = hit.transform;
+                heldObject = hit.transform;
 				btmPushed.Play();
 				// The grab offset keeps the bar from jumping so that its centre sits under the
 				// finger when dragging starts.
-				offSet = @object.position - ray.origin;
-				scaleTemp = @object.localScale;
+				offSet = heldObject.position - ray.origin;
+				scaleTemp = heldObject.localScale;
             }
 		}
-		else if (Input.touchCount > 0 && @object == null){
+		else if (Input.touchCount > 0 && heldObject == null){
 			if (Physics.Raycast(ray,out hit, Mathf.Infinity)){
-                @object = hit.transform;
+                heldObject = hit.transform;
 				btmPushed.Play();
-				offSet = @object.position - ray.origin;
-				scaleTemp = @object.localScale;
+				offSet = heldObject.position - ray.origin;
+				scaleTemp = heldObject.localScale;
             }
 		}
-		if (@object != null)
-			if (((Transform)@object).gameObject == musicBar || ((Transform)@object).gameObject == soundBar){
+		if (heldObject != null)
+			if (heldObject.gameObject == musicBar || heldObject.gameObject == soundBar){
                 if (pushCheck == false){
                     moveCheck = ray.origin.x;
                     pushCheck = true;
@@ -565,34 +558,34 @@ public class MenuControl : MonoBehaviour
                     moved = true;
                 }
             }
-		if (@object)
+		if (heldObject)
 		{
 			// While held, the object is scaled from its size at press time by scaleSize; the size
 			// at press time is put back on release.
-			@object.localScale = new Vector3(scaleTemp.x * scaleSize.x, @object.localScale.y, @object.localScale.z);
-			@object.localScale = new Vector3(@object.localScale.x, scaleTemp.y * scaleSize.y, @object.localScale.z);
-			if (((Transform)@object).gameObject == touchPlayer)
-                btmActionNoUp(@object);
-			if (((Transform)@object).gameObject != musicBar && ((Transform)@object).gameObject != soundBar){
+			heldObject.localScale = new Vector3(scaleTemp.x * scaleSize.x, heldObject.localScale.y, heldObject.localScale.z);
+			heldObject.localScale = new Vector3(heldObject.localScale.x, scaleTemp.y * scaleSize.y, heldObject.localScale.z);
+			if (heldObject.gameObject == touchPlayer)
+                btmActionNoUp(heldObject);
+			if (heldObject.gameObject != musicBar && heldObject.gameObject != soundBar){
 				if (Input.touchCount > 0){
 					if (Input.GetTouch(0).phase == TouchPhase.Ended){
-                        btmAction(@object);
+                        btmAction(heldObject);
                     }
 				}else if (Input.GetMouseButtonUp(0)){
-					btmAction(@object);
+					btmAction(heldObject);
                 }
 			}
 			else{
-				btmActionNoUp(@object);
+				btmActionNoUp(heldObject);
             }
 		}
 		if (Input.GetMouseButtonUp(0)){
         	// A tap on a slider without dragging puts the bar at the zero end, which mutes that
         	// channel.
         	if(!moved && pushCheck){
-                @object.localPosition = new Vector3(barMoveRange.x, @object.localPosition.y, @object.localPosition.z);
-                if (@object){
-                    GameObject obj = ((Transform)@object).gameObject;
+                heldObject.localPosition = new Vector3(barMoveRange.x, heldObject.localPosition.y, heldObject.localPosition.z);
+                if (heldObject){
+                    GameObject obj = heldObject.gameObject;
                     if (obj == musicBar){
                         musicVolumeObj.transform.localScale = new Vector3(musicBar.transform.localPosition.x - barMoveRange.x, musicVolumeObj.transform.localScale.y, musicVolumeObj.transform.localScale.z);
                         // The volume is the fill width divided by the track length: with ends -1
@@ -607,9 +600,9 @@ public class MenuControl : MonoBehaviour
                 }
         	}
 			pushCheck = false;
-			if (@object != null)
-				@object.localScale = scaleTemp;
-			@object = null;
+			if (heldObject != null)
+				heldObject.localScale = scaleTemp;
+			heldObject = null;
 			moved = false;
 		}
 	}
@@ -621,8 +614,8 @@ public class MenuControl : MonoBehaviour
 	public virtual void btmActionNoUp(Transform _object)
 	{
 		Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
-		moiveCount = Time.time;
-		GameObject obj = ((Transform)@object).gameObject;
+		idleStartTime = Time.time;
+		GameObject obj = heldObject.gameObject;
 		if (obj == touchPlayer)
 		{
             ((SizeAnim)touchMeIcon.GetComponent(typeof(SizeAnim))).enabled = false;
@@ -630,14 +623,14 @@ public class MenuControl : MonoBehaviour
 		else if (obj == musicBar){
             // The bar follows the pointer in world X and Z, then its local X is clamped to the
             // track, so the volume stays between 0 and 1.
-            @object.position = new Vector3(ray.origin.x + offSet.x, @object.position.y, ray.origin.z + offSet.z);
+            heldObject.position = new Vector3(ray.origin.x + offSet.x, heldObject.position.y, ray.origin.z + offSet.z);
 			musicBar.transform.localPosition = new Vector3(Mathf.Clamp(musicBar.transform.localPosition.x, barMoveRange.x, barMoveRange.y), musicBar.transform.localPosition.y, musicBar.transform.localPosition.z);
 			musicVolumeObj.transform.localScale = new Vector3(musicBar.transform.localPosition.x - barMoveRange.x, musicVolumeObj.transform.localScale.y, musicVolumeObj.transform.localScale.z);
 			musicVolume = musicVolumeObj.transform.localScale.x / (barMoveRange.y - barMoveRange.x);
 			((AudioVolumeMenu)sound.GetComponent(typeof(AudioVolumeMenu))).changeMusicVolume(musicVolume);
 		}
 		else if (obj == soundBar){
-            @object.position = new Vector3(ray.origin.x + offSet.x, @object.position.y, ray.origin.z + offSet.z);
+            heldObject.position = new Vector3(ray.origin.x + offSet.x, heldObject.position.y, ray.origin.z + offSet.z);
 			soundBar.transform.localPosition = new Vector3(Mathf.Clamp(soundBar.transform.localPosition.x, barMoveRange.x, barMoveRange.y), soundBar.transform.localPosition.y, soundBar.transform.localPosition.z);
 			soundVolumeObj.transform.localScale = new Vector3(soundBar.transform.localPosition.x - barMoveRange.x, soundVolumeObj.transform.localScale.y, soundVolumeObj.transform.localScale.z);
 			soundVolume = soundVolumeObj.transform.localScale.x / (barMoveRange.y - barMoveRange.x);
@@ -698,9 +691,8 @@ public class MenuControl : MonoBehaviour
 	/// </summary>
 	public virtual void btmAction(Transform _object)
 	{
-		Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
-		moiveCount = Time.time;
-		GameObject obj = ((Transform)@object).gameObject;
+		idleStartTime = Time.time;
+		GameObject obj = heldObject.gameObject;
 		if (obj == facebookBtm)
         {
             facebookMenu.active = true;

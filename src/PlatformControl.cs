@@ -310,18 +310,12 @@ public class PlatformControl : MonoBehaviour
 		num -= ((PlatformControl)platformBef.GetComponent(typeof(PlatformControl))).platform.transform.localScale.y * ((BoxCollider)((PlatformControl)platformBef.GetComponent(typeof(PlatformControl))).platform.GetComponent(typeof(BoxCollider))).center.y;
 		// Platforms are chained downward: each is placed below platformBef, which must already
 		// have been positioned.
-		float num2 = platformBef.transform.position.y - num;
-		Vector3 vector = transform.position;
-		float y;
-		vector.y = y = num2;
-		Vector3 vector2;
-		transform.position = vector2 = vector;
-		float num3 = UnityEngine.Random.Range(leftLimit, rightLimit);
-		Vector3 vector3 = transform.position;
-		float x;
-		vector3.x = x = num3;
-		Vector3 vector4;
-		transform.position = vector4 = vector3;
+		Vector3 position = transform.position;
+		position.y = platformBef.transform.position.y - num;
+		transform.position = position;
+		position = transform.position;
+		position.x = UnityEngine.Random.Range(leftLimit, rightLimit);
+		transform.position = position;
 		// Early in the run, fixPlatformX pushes this platform sideways from the previous one so
 		// consecutive platforms do not stack.
 		if (nowScore() < fixXdisMax)
@@ -370,21 +364,15 @@ public class PlatformControl : MonoBehaviour
 		// of 0, right otherwise. The result is not clamped to leftLimit/rightLimit.
 		if (!(platformBef.transform.position.x <= 0f))
 		{
-			float num2 = platformBef.transform.position.x - platformWidth * UnityEngine.Random.Range(num, num + 1f);
-			Vector3 vector = transform.position;
-			float x;
-			vector.x = x = num2;
-			Vector3 vector2;
-			transform.position = vector2 = vector;
+			Vector3 position = transform.position;
+			position.x = platformBef.transform.position.x - platformWidth * UnityEngine.Random.Range(num, num + 1f);
+			transform.position = position;
 		}
 		else
 		{
-			float num3 = platformBef.transform.position.x + platformWidth * UnityEngine.Random.Range(num, num + 1f);
-			Vector3 vector3 = transform.position;
-			float x2;
-			vector3.x = x2 = num3;
-			Vector3 vector4;
-			transform.position = vector4 = vector3;
+			Vector3 position = transform.position;
+			position.x = platformBef.transform.position.x + platformWidth * UnityEngine.Random.Range(num, num + 1f);
+			transform.position = position;
 		}
 	}
 
@@ -421,21 +409,15 @@ public class PlatformControl : MonoBehaviour
 				{
 					if (((Costume_Control)CostumeScript.GetComponent(typeof(Costume_Control))).defaultHeadCostumeType == 10 && ((Costume_Control)CostumeScript.GetComponent(typeof(Costume_Control))).defaultBodyCostumeType == 10)
 					{
-						float num2 = platformEff.renderer.material.mainTextureOffset.y - 2f * Time.deltaTime;
-						Vector2 vector = platformEff.renderer.material.mainTextureOffset;
-						float y;
-						vector.y = y = num2;
-						Vector2 vector2;
-						platformEff.renderer.material.mainTextureOffset = vector2 = vector;
+						Vector2 textureOffset = platformEff.renderer.material.mainTextureOffset;
+						textureOffset.y = platformEff.renderer.material.mainTextureOffset.y - 2f * Time.deltaTime;
+						platformEff.renderer.material.mainTextureOffset = textureOffset;
 					}
 					else
 					{
-						float num3 = platformEff.renderer.material.mainTextureOffset.y - 1f * Time.deltaTime;
-						Vector2 vector3 = platformEff.renderer.material.mainTextureOffset;
-						float y2;
-						vector3.y = y2 = num3;
-						Vector2 vector4;
-						platformEff.renderer.material.mainTextureOffset = vector4 = vector3;
+						Vector2 textureOffset = platformEff.renderer.material.mainTextureOffset;
+						textureOffset.y = platformEff.renderer.material.mainTextureOffset.y - 1f * Time.deltaTime;
+						platformEff.renderer.material.mainTextureOffset = textureOffset;
 					}
 				}
 				if (((CharacterControl)player.GetComponent(typeof(CharacterControl))).playerState.inWater)
@@ -453,25 +435,16 @@ public class PlatformControl : MonoBehaviour
 				// recycle or reset.
 				delObj.Add(gameObject);
 				gameObject.transform.parent = bloodParticle.transform.parent;
-				int num4 = -1;
-				Vector3 vector5 = gameObject.transform.localPosition;
-				float z;
+				Vector3 localPosition = gameObject.transform.localPosition;
 				// Local z of -1 keeps the particles in front of the platform.
-				vector5.z = z = num4;
-				Vector3 vector6;
-				gameObject.transform.localPosition = vector6 = vector5;
-				float y3 = playerLeg.transform.position.y;
-				Vector3 vector7 = gameObject.transform.position;
-				float y4;
-				vector7.y = y4 = y3;
-				Vector3 vector8;
-				gameObject.transform.position = vector8 = vector7;
-				float x = playerLeg.transform.position.x;
-				Vector3 vector9 = gameObject.transform.position;
-				float x2;
-				vector9.x = x2 = x;
-				Vector3 vector10;
-				gameObject.transform.position = vector10 = vector9;
+				localPosition.z = -1f;
+				gameObject.transform.localPosition = localPosition;
+				Vector3 position = gameObject.transform.position;
+				position.y = playerLeg.transform.position.y;
+				gameObject.transform.position = position;
+				position = gameObject.transform.position;
+				position.x = playerLeg.transform.position.x;
+				gameObject.transform.position = position;
 				((ParticleSystem)gameObject.GetComponent(typeof(ParticleSystem))).startSpeed = UnityEngine.Random.Range((float)(10 - playerSpeed), (float)(15 - playerSpeed));
 				gameObject.active = true;
 				((CharacterControl)player.GetComponent(typeof(CharacterControl))).inWater();
@@ -503,24 +476,15 @@ public class PlatformControl : MonoBehaviour
 					GameObject gameObject2 = (GameObject)Instantiate(bloodParticle, transform.position, bloodParticle.transform.rotation);
 					delObj.Add(gameObject2);
 					gameObject2.transform.parent = bloodParticle.transform.parent;
-					int num5 = -1;
-					Vector3 vector11 = gameObject2.transform.localPosition;
-					float z2;
-					vector11.z = z2 = num5;
-					Vector3 vector12;
-					gameObject2.transform.localPosition = vector12 = vector11;
-					float y5 = playerLeg.transform.position.y;
-					Vector3 vector13 = gameObject2.transform.position;
-					float y6;
-					vector13.y = y6 = y5;
-					Vector3 vector14;
-					gameObject2.transform.position = vector14 = vector13;
-					float x3 = playerLeg.transform.position.x;
-					Vector3 vector15 = gameObject2.transform.position;
-					float x4;
-					vector15.x = x4 = x3;
-					Vector3 vector16;
-					gameObject2.transform.position = vector16 = vector15;
+					Vector3 localPosition = gameObject2.transform.localPosition;
+					localPosition.z = -1f;
+					gameObject2.transform.localPosition = localPosition;
+					Vector3 position = gameObject2.transform.position;
+					position.y = playerLeg.transform.position.y;
+					gameObject2.transform.position = position;
+					position = gameObject2.transform.position;
+					position.x = playerLeg.transform.position.x;
+					gameObject2.transform.position = position;
 					bloodCount++;
 					gameObject2.active = true;
 				}
@@ -576,12 +540,9 @@ public class PlatformControl : MonoBehaviour
 		{
 			if (((CharacterControl)player.GetComponent(typeof(CharacterControl))).isGrounded && collided)
 			{
-				float num7 = 1f * ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureSize[type + stage * platformTypeMax].y / textReSize.y / 2f;
-				Vector3 vector17 = platform.transform.localScale;
-				float y7;
-				vector17.y = y7 = num7;
-				Vector3 vector18;
-				platform.transform.localScale = vector18 = vector17;
+				Vector3 localScale = platform.transform.localScale;
+				localScale.y = 1f * ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureSize[type + stage * platformTypeMax].y / textReSize.y / 2f;
+				platform.transform.localScale = localScale;
 				((CharacterControl)player.GetComponent(typeof(CharacterControl))).jump();
 				// Clearing collided makes the bounce fire once per landing; the squash to half
 				// height also happens only once.
@@ -590,23 +551,17 @@ public class PlatformControl : MonoBehaviour
 			else
 			{
 				// Eases the height back to full texture height over about 0.05 s after the squash.
-				float num8 = Mathf.SmoothDamp(platform.transform.localScale.y, 1f * ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureSize[type + stage * platformTypeMax].y / textReSize.y, ref jumpDeformer, 0.05f);
-				Vector3 vector19 = platform.transform.localScale;
-				float y8;
-				vector19.y = y8 = num8;
-				Vector3 vector20;
-				platform.transform.localScale = vector20 = vector19;
+				Vector3 localScale = platform.transform.localScale;
+				localScale.y = Mathf.SmoothDamp(platform.transform.localScale.y, 1f * ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureSize[type + stage * platformTypeMax].y / textReSize.y, ref jumpDeformer, 0.05f);
+				platform.transform.localScale = localScale;
 			}
 			// A scale of exactly 1 means no texture height was applied yet, so it is snapped to
 			// the texture height.
 			if (!(platform.transform.localScale.y != 1f))
 			{
-				float num9 = 1f * ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureSize[type + stage * platformTypeMax].y / textReSize.y;
-				Vector3 vector21 = platform.transform.localScale;
-				float y9;
-				vector21.y = y9 = num9;
-				Vector3 vector22;
-				platform.transform.localScale = vector22 = vector21;
+				Vector3 localScale = platform.transform.localScale;
+				localScale.y = 1f * ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureSize[type + stage * platformTypeMax].y / textReSize.y;
+				platform.transform.localScale = localScale;
 			}
 		}
 		else if (num == 6)
@@ -625,21 +580,15 @@ public class PlatformControl : MonoBehaviour
 					// draw is at or below lightningRatio, so it works as a percent.
 					if (!(UnityEngine.Random.Range(0, 100) <= lightningRatio))
 					{
-						int num10 = 0;
-						Vector2 vector23 = platformEff.renderer.material.mainTextureOffset;
-						float y10;
-						vector23.y = y10 = num10;
-						Vector2 vector24;
-						platformEff.renderer.material.mainTextureOffset = vector24 = vector23;
+						Vector2 textureOffset = platformEff.renderer.material.mainTextureOffset;
+						textureOffset.y = 0f;
+						platformEff.renderer.material.mainTextureOffset = textureOffset;
 					}
 					else
 					{
-						int num11 = 2;
-						Vector2 vector25 = platformEff.renderer.material.mainTextureOffset;
-						float y11;
-						vector25.y = y11 = num11;
-						Vector2 vector26;
-						platformEff.renderer.material.mainTextureOffset = vector26 = vector25;
+						Vector2 textureOffset = platformEff.renderer.material.mainTextureOffset;
+						textureOffset.y = 2f;
+						platformEff.renderer.material.mainTextureOffset = textureOffset;
 					}
 				}
 				if (((CharacterControl)player.GetComponent(typeof(CharacterControl))).isGrounded && collided)
@@ -692,24 +641,15 @@ public class PlatformControl : MonoBehaviour
 									gameObject3 = (GameObject)Instantiate(bloodParticle, transform.position, bloodParticle.transform.rotation);
 									delObj.Add(gameObject3);
 									gameObject3.transform.parent = bloodParticle.transform.parent;
-									int num12 = -1;
-									Vector3 vector27 = gameObject3.transform.localPosition;
-									float z3;
-									vector27.z = z3 = num12;
-									Vector3 vector28;
-									gameObject3.transform.localPosition = vector28 = vector27;
-									float y12 = playerLeg.transform.position.y;
-									Vector3 vector29 = gameObject3.transform.position;
-									float y13;
-									vector29.y = y13 = y12;
-									Vector3 vector30;
-									gameObject3.transform.position = vector30 = vector29;
-									float x5 = playerLeg.transform.position.x;
-									Vector3 vector31 = gameObject3.transform.position;
-									float x6;
-									vector31.x = x6 = x5;
-									Vector3 vector32;
-									gameObject3.transform.position = vector32 = vector31;
+									Vector3 localPosition = gameObject3.transform.localPosition;
+									localPosition.z = -1f;
+									gameObject3.transform.localPosition = localPosition;
+									Vector3 position = gameObject3.transform.position;
+									position.y = playerLeg.transform.position.y;
+									gameObject3.transform.position = position;
+									position = gameObject3.transform.position;
+									position.x = playerLeg.transform.position.x;
+									gameObject3.transform.position = position;
 									((ParticleSystem)gameObject3.GetComponent(typeof(ParticleSystem))).startSpeed = UnityEngine.Random.Range((float)(10 - playerSpeed), (float)(15 - playerSpeed));
 									gameObject3.active = true;
 								}
@@ -744,24 +684,15 @@ public class PlatformControl : MonoBehaviour
 					GameObject gameObject4 = (GameObject)Instantiate(bloodParticle, transform.position, bloodParticle.transform.rotation);
 					delObj.Add(gameObject4);
 					gameObject4.transform.parent = bloodParticle.transform.parent;
-					int num13 = -1;
-					Vector3 vector33 = gameObject4.transform.localPosition;
-					float z4;
-					vector33.z = z4 = num13;
-					Vector3 vector34;
-					gameObject4.transform.localPosition = vector34 = vector33;
-					float y14 = playerLeg.transform.position.y;
-					Vector3 vector35 = gameObject4.transform.position;
-					float y15;
-					vector35.y = y15 = y14;
-					Vector3 vector36;
-					gameObject4.transform.position = vector36 = vector35;
-					float x7 = playerLeg.transform.position.x;
-					Vector3 vector37 = gameObject4.transform.position;
-					float x8;
-					vector37.x = x8 = x7;
-					Vector3 vector38;
-					gameObject4.transform.position = vector38 = vector37;
+					Vector3 localPosition = gameObject4.transform.localPosition;
+					localPosition.z = -1f;
+					gameObject4.transform.localPosition = localPosition;
+					Vector3 position = gameObject4.transform.position;
+					position.y = playerLeg.transform.position.y;
+					gameObject4.transform.position = position;
+					position = gameObject4.transform.position;
+					position.x = playerLeg.transform.position.x;
+					gameObject4.transform.position = position;
 					gameObject4.active = true;
 					bloodCount++;
 				}
@@ -786,19 +717,13 @@ public class PlatformControl : MonoBehaviour
 		{
 			_speed = platformRotSpeed * Time.deltaTime;
 		}
-		float num = platformRotUpper.renderer.material.mainTextureOffset.x + _speed;
-		Vector2 vector = platformRotUpper.renderer.material.mainTextureOffset;
-		float x;
-		vector.x = x = num;
-		Vector2 vector2;
-		platformRotUpper.renderer.material.mainTextureOffset = vector2 = vector;
+		Vector2 upperOffset = platformRotUpper.renderer.material.mainTextureOffset;
+		upperOffset.x = platformRotUpper.renderer.material.mainTextureOffset.x + _speed;
+		platformRotUpper.renderer.material.mainTextureOffset = upperOffset;
 		// The lower belt scrolls opposite to the upper belt, like a loop.
-		float num2 = platformRotLower.renderer.material.mainTextureOffset.x + -1f * _speed;
-		Vector2 vector3 = platformRotLower.renderer.material.mainTextureOffset;
-		float x2;
-		vector3.x = x2 = num2;
-		Vector2 vector4;
-		platformRotLower.renderer.material.mainTextureOffset = vector4 = vector3;
+		Vector2 lowerOffset = platformRotLower.renderer.material.mainTextureOffset;
+		lowerOffset.x = platformRotLower.renderer.material.mainTextureOffset.x + -1f * _speed;
+		platformRotLower.renderer.material.mainTextureOffset = lowerOffset;
 		// The belt offset is in texture units. Multiplying by platformWidth turns it into world
 		// distance moved per frame, which is passed to the player as drift.
 		_speed *= platformWidth;
@@ -812,20 +737,14 @@ public class PlatformControl : MonoBehaviour
 		}
 		// Rolls the left wheel by the belt distance. 114.59156 is 2 × 180/π, treating localScale.y
 		// as the wheel diameter: angle in radians = distance / (diameter/2).
-		float num3 = platformRotRotL.transform.eulerAngles.z + 114.59156f * _speed / platformRotRotL.transform.localScale.y;
-		Vector3 vector5 = platformRotRotL.transform.eulerAngles;
-		float z;
-		vector5.z = z = num3;
-		Vector3 vector6;
-		platformRotRotL.transform.eulerAngles = vector6 = vector5;
+		Vector3 leftWheelAngles = platformRotRotL.transform.eulerAngles;
+		leftWheelAngles.z = platformRotRotL.transform.eulerAngles.z + 114.59156f * _speed / platformRotRotL.transform.localScale.y;
+		platformRotRotL.transform.eulerAngles = leftWheelAngles;
 		// The right wheel copies the left wheel's angle with a fixed 30° offset instead of
 		// integrating its own.
-		float num4 = platformRotRotL.transform.localEulerAngles.z + 30f;
-		Vector3 vector7 = platformRotRotR.transform.localEulerAngles;
-		float z2;
-		vector7.z = z2 = num4;
-		Vector3 vector8;
-		platformRotRotR.transform.localEulerAngles = vector8 = vector7;
+		Vector3 rightWheelAngles = platformRotRotR.transform.localEulerAngles;
+		rightWheelAngles.z = platformRotRotL.transform.localEulerAngles.z + 30f;
+		platformRotRotR.transform.localEulerAngles = rightWheelAngles;
 	}
 
 	public virtual void move()
@@ -842,21 +761,15 @@ public class PlatformControl : MonoBehaviour
 		}
 		if (rightMove)
 		{
-			float num = transform.position.x + platformMoveSpeed * platform.transform.localScale.x * Time.deltaTime;
-			Vector3 vector = transform.position;
-			float x;
-			vector.x = x = num;
-			Vector3 vector2;
-			transform.position = vector2 = vector;
+			Vector3 position = transform.position;
+			position.x = transform.position.x + platformMoveSpeed * platform.transform.localScale.x * Time.deltaTime;
+			transform.position = position;
 		}
 		else
 		{
-			float num2 = transform.position.x - platformMoveSpeed * platform.transform.localScale.x * Time.deltaTime;
-			Vector3 vector3 = transform.position;
-			float x2;
-			vector3.x = x2 = num2;
-			Vector3 vector4;
-			transform.position = vector4 = vector3;
+			Vector3 position = transform.position;
+			position.x = transform.position.x - platformMoveSpeed * platform.transform.localScale.x * Time.deltaTime;
+			transform.position = position;
 		}
 		// Distance moved this frame. A landed player is given it as drift so they ride along.
 		moveDis = transform.position.x - oldPos;
@@ -1035,12 +948,9 @@ public class PlatformControl : MonoBehaviour
 		brokened = false;
 		steped = false;
 		startPos = transform.position.y;
-		int num = 0;
-		Vector3 vector = PlatformBrokenG.transform.localEulerAngles;
-		float z;
-		vector.z = z = num;
-		Vector3 vector2;
-		PlatformBrokenG.transform.localEulerAngles = vector2 = vector;
+		Vector3 brokenAngles = PlatformBrokenG.transform.localEulerAngles;
+		brokenAngles.z = 0f;
+		PlatformBrokenG.transform.localEulerAngles = brokenAngles;
 		((PlatformLiquid)platformLiquid.GetComponent(typeof(PlatformLiquid))).hide();
 		((PlatformBroken)platformBroken.GetComponent(typeof(PlatformBroken))).hide();
 		((PlatformBroken)platformBombBroken.GetComponent(typeof(PlatformBroken))).hide();
@@ -1060,20 +970,14 @@ public class PlatformControl : MonoBehaviour
 		// smaller size.
 		platformRotSpeed = platformDefRotSpeed / platformScale;
 		minPlatformWidth = PlatformWidthMin * ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureSize[platformType + stage * platformTypeMax].x / textReSize.x;
-		float x = 1f * ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureSize[platformType + stage * platformTypeMax].x / textReSize.x;
-		Vector3 vector3 = platform.transform.localScale;
-		float x2;
-		vector3.x = x2 = x;
-		Vector3 vector4;
-		platform.transform.localScale = vector4 = vector3;
+		Vector3 scale = platform.transform.localScale;
+		scale.x = 1f * ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureSize[platformType + stage * platformTypeMax].x / textReSize.x;
+		platform.transform.localScale = scale;
 		if (platformType == 3 && stage == 0)
 		{
-			float num2 = ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureOffset[platformType + stage * platformTypeMax];
-			Vector3 vector5 = coinParticle.transform.localPosition;
-			float y;
-			vector5.y = y = num2;
-			Vector3 vector6;
-			coinParticle.transform.localPosition = vector6 = vector5;
+			Vector3 position = coinParticle.transform.localPosition;
+			position.y = ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureOffset[platformType + stage * platformTypeMax];
+			coinParticle.transform.localPosition = position;
 		}
 		if (platformType == 10)
 		{
@@ -1084,107 +988,62 @@ public class PlatformControl : MonoBehaviour
 			platformRotLower.active = true;
 			platformRotRotL.active = true;
 			platformRotRotR.active = true;
-			float x3 = 1f * ((TextureSize)texturePlatformRotRot.GetComponent(typeof(TextureSize))).textureSize[stage].x / textReSize.x;
-			Vector3 vector7 = platformRotRotL.transform.localScale;
-			float x4;
-			vector7.x = x4 = x3;
-			Vector3 vector8;
-			platformRotRotL.transform.localScale = vector8 = vector7;
-			float y2 = 1f * ((TextureSize)texturePlatformRotRot.GetComponent(typeof(TextureSize))).textureSize[stage].y / textReSize.y;
-			Vector3 vector9 = platformRotRotL.transform.localScale;
-			float y3;
-			vector9.y = y3 = y2;
-			Vector3 vector10;
-			platformRotRotL.transform.localScale = vector10 = vector9;
-			float x5 = 1f * ((TextureSize)texturePlatformRotRot.GetComponent(typeof(TextureSize))).textureSize[stage].x / textReSize.x;
-			Vector3 vector11 = platformRotRotR.transform.localScale;
-			float x6;
-			vector11.x = x6 = x5;
-			Vector3 vector12;
-			platformRotRotR.transform.localScale = vector12 = vector11;
-			float y4 = 1f * ((TextureSize)texturePlatformRotRot.GetComponent(typeof(TextureSize))).textureSize[stage].y / textReSize.y;
-			Vector3 vector13 = platformRotRotR.transform.localScale;
-			float y5;
-			vector13.y = y5 = y4;
-			Vector3 vector14;
-			platformRotRotR.transform.localScale = vector14 = vector13;
-			float x7 = 1f * ((TextureSize)texturePlatformRotUpper.GetComponent(typeof(TextureSize))).textureSize[stage].x / textReSize.x;
-			Vector3 vector15 = platformRotUpper.transform.localScale;
-			float x8;
-			vector15.x = x8 = x7;
-			Vector3 vector16;
-			platformRotUpper.transform.localScale = vector16 = vector15;
-			float y6 = 1f * ((TextureSize)texturePlatformRotUpper.GetComponent(typeof(TextureSize))).textureSize[stage].y / textReSize.y;
-			Vector3 vector17 = platformRotUpper.transform.localScale;
-			float y7;
-			vector17.y = y7 = y6;
-			Vector3 vector18;
-			platformRotUpper.transform.localScale = vector18 = vector17;
-			float x9 = 1f * ((TextureSize)texturePlatformRotLower.GetComponent(typeof(TextureSize))).textureSize[stage].x / textReSize.x;
-			Vector3 vector19 = platformRotLower.transform.localScale;
-			float x10;
-			vector19.x = x10 = x9;
-			Vector3 vector20;
-			platformRotLower.transform.localScale = vector20 = vector19;
-			float y8 = 1f * ((TextureSize)texturePlatformRotLower.GetComponent(typeof(TextureSize))).textureSize[stage].y / textReSize.y;
-			Vector3 vector21 = platformRotLower.transform.localScale;
-			float y9;
-			vector21.y = y9 = y8;
-			Vector3 vector22;
-			platformRotLower.transform.localScale = vector22 = vector21;
+			scale = platformRotRotL.transform.localScale;
+			scale.x = 1f * ((TextureSize)texturePlatformRotRot.GetComponent(typeof(TextureSize))).textureSize[stage].x / textReSize.x;
+			platformRotRotL.transform.localScale = scale;
+			scale = platformRotRotL.transform.localScale;
+			scale.y = 1f * ((TextureSize)texturePlatformRotRot.GetComponent(typeof(TextureSize))).textureSize[stage].y / textReSize.y;
+			platformRotRotL.transform.localScale = scale;
+			scale = platformRotRotR.transform.localScale;
+			scale.x = 1f * ((TextureSize)texturePlatformRotRot.GetComponent(typeof(TextureSize))).textureSize[stage].x / textReSize.x;
+			platformRotRotR.transform.localScale = scale;
+			scale = platformRotRotR.transform.localScale;
+			scale.y = 1f * ((TextureSize)texturePlatformRotRot.GetComponent(typeof(TextureSize))).textureSize[stage].y / textReSize.y;
+			platformRotRotR.transform.localScale = scale;
+			scale = platformRotUpper.transform.localScale;
+			scale.x = 1f * ((TextureSize)texturePlatformRotUpper.GetComponent(typeof(TextureSize))).textureSize[stage].x / textReSize.x;
+			platformRotUpper.transform.localScale = scale;
+			scale = platformRotUpper.transform.localScale;
+			scale.y = 1f * ((TextureSize)texturePlatformRotUpper.GetComponent(typeof(TextureSize))).textureSize[stage].y / textReSize.y;
+			platformRotUpper.transform.localScale = scale;
+			scale = platformRotLower.transform.localScale;
+			scale.x = 1f * ((TextureSize)texturePlatformRotLower.GetComponent(typeof(TextureSize))).textureSize[stage].x / textReSize.x;
+			platformRotLower.transform.localScale = scale;
+			scale = platformRotLower.transform.localScale;
+			scale.y = 1f * ((TextureSize)texturePlatformRotLower.GetComponent(typeof(TextureSize))).textureSize[stage].y / textReSize.y;
+			platformRotLower.transform.localScale = scale;
 			if (!(platform.transform.localScale.x <= minPlatformWidth))
 			{
-				float x11 = platformRotUpper.transform.localScale.x * platformScale;
-				Vector3 vector23 = platformRotUpper.transform.localScale;
-				float x12;
-				vector23.x = x12 = x11;
-				Vector3 vector24;
-				platformRotUpper.transform.localScale = vector24 = vector23;
-				float x13 = platformRotLower.transform.localScale.x * platformScale;
-				Vector3 vector25 = platformRotLower.transform.localScale;
-				float x14;
-				vector25.x = x14 = x13;
-				Vector3 vector26;
-				platformRotLower.transform.localScale = vector26 = vector25;
+				scale = platformRotUpper.transform.localScale;
+				scale.x = platformRotUpper.transform.localScale.x * platformScale;
+				platformRotUpper.transform.localScale = scale;
+				scale = platformRotLower.transform.localScale;
+				scale.x = platformRotLower.transform.localScale.x * platformScale;
+				platformRotLower.transform.localScale = scale;
 			}
 			// The rotating platform's width is one end wheel plus the belt. The hidden main
 			// platform is stretched to match so collider and limits follow.
 			platformWidth = platformRotRotL.transform.localScale.x + platformRotUpper.transform.localScale.x;
-			float x15 = platformWidth;
-			Vector3 vector27 = platform.transform.localScale;
-			float x16;
-			vector27.x = x16 = x15;
-			Vector3 vector28;
-			platform.transform.localScale = vector28 = vector27;
+			scale = platform.transform.localScale;
+			scale.x = platformWidth;
+			platform.transform.localScale = scale;
 			// The limits keep the whole platform on screen, so they must be recomputed whenever
 			// platformWidth changes.
 			rightLimit = viewportRU.x - platformWidth / 2;
 			leftLimit = viewportLD.x + platformWidth / 2;
 			// The wheels sit at the belt ends, half the belt width either side of centre.
-			float x17 = -0.5f * platformRotUpper.transform.localScale.x;
-			Vector3 vector29 = platformRotRotL.transform.localPosition;
-			float x18;
-			vector29.x = x18 = x17;
-			Vector3 vector30;
-			platformRotRotL.transform.localPosition = vector30 = vector29;
-			float x19 = 0.5f * platformRotUpper.transform.localScale.x;
-			Vector3 vector31 = platformRotRotR.transform.localPosition;
-			float x20;
-			vector31.x = x20 = x19;
-			Vector3 vector32;
-			platformRotRotR.transform.localPosition = vector32 = vector31;
-			float num3 = 0.5f * platformRotUpper.transform.localScale.y + ((TextureSize)texturePlatformRotUpper.GetComponent(typeof(TextureSize))).textureOffset[stage];
-			Vector3 vector33 = platformRotUpper.transform.localPosition;
-			float y10;
-			vector33.y = y10 = num3;
-			Vector3 vector34;
-			platformRotUpper.transform.localPosition = vector34 = vector33;
-			float num4 = -0.5f * platformRotUpper.transform.localScale.y + ((TextureSize)texturePlatformRotLower.GetComponent(typeof(TextureSize))).textureOffset[stage];
-			Vector3 vector35 = platformRotLower.transform.localPosition;
-			float y11;
-			vector35.y = y11 = num4;
-			Vector3 vector36;
-			platformRotLower.transform.localPosition = vector36 = vector35;
+			Vector3 position = platformRotRotL.transform.localPosition;
+			position.x = -0.5f * platformRotUpper.transform.localScale.x;
+			platformRotRotL.transform.localPosition = position;
+			position = platformRotRotR.transform.localPosition;
+			position.x = 0.5f * platformRotUpper.transform.localScale.x;
+			platformRotRotR.transform.localPosition = position;
+			position = platformRotUpper.transform.localPosition;
+			position.y = 0.5f * platformRotUpper.transform.localScale.y + ((TextureSize)texturePlatformRotUpper.GetComponent(typeof(TextureSize))).textureOffset[stage];
+			platformRotUpper.transform.localPosition = position;
+			position = platformRotLower.transform.localPosition;
+			position.y = -0.5f * platformRotUpper.transform.localScale.y + ((TextureSize)texturePlatformRotLower.GetComponent(typeof(TextureSize))).textureOffset[stage];
+			platformRotLower.transform.localPosition = position;
 		}
 		else
 		{
@@ -1196,12 +1055,9 @@ public class PlatformControl : MonoBehaviour
 			// Scaling applies only while the raw texture width is above minPlatformWidth.
 			if (!(platform.transform.localScale.x <= minPlatformWidth))
 			{
-				float x21 = platform.transform.localScale.x * platformScale;
-				Vector3 vector37 = platform.transform.localScale;
-				float x22;
-				vector37.x = x22 = x21;
-				Vector3 vector38;
-				platform.transform.localScale = vector38 = vector37;
+				scale = platform.transform.localScale;
+				scale.x = platform.transform.localScale.x * platformScale;
+				platform.transform.localScale = scale;
 			}
 			platformWidth = platform.transform.localScale.x;
 			rightLimit = viewportRU.x - platformWidth / 2;
@@ -1216,25 +1072,16 @@ public class PlatformControl : MonoBehaviour
 		}
 		// Height, texture, collider height and collider centre all index the same [type + stage *
 		// platformTypeMax] slot, so every stage needs platformTypeMax entries in each table.
-		float num5 = 1f * ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureSize[platformType + stage * platformTypeMax].y / textReSize.y;
-		Vector3 vector39 = platform.transform.localScale;
-		float y12;
-		vector39.y = y12 = num5;
-		Vector3 vector40;
-		platform.transform.localScale = vector40 = vector39;
+		scale = platform.transform.localScale;
+		scale.y = 1f * ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureSize[platformType + stage * platformTypeMax].y / textReSize.y;
+		platform.transform.localScale = scale;
 		platform.renderer.material.mainTexture = ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).texture[platformType + stage * platformTypeMax];
-		float num6 = ((PlatformColideHeight)textureObj.GetComponent(typeof(PlatformColideHeight))).platformColideHeigh[platformType + stage * platformTypeMax];
-		Vector3 vector41 = ((BoxCollider)platform.GetComponent(typeof(BoxCollider))).size;
-		float y13;
-		vector41.y = y13 = num6;
-		Vector3 vector42;
-		((BoxCollider)platform.GetComponent(typeof(BoxCollider))).size = vector42 = vector41;
-		float num7 = ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureOffset[platformType + stage * platformTypeMax];
-		Vector3 vector43 = ((BoxCollider)platform.GetComponent(typeof(BoxCollider))).center;
-		float y14;
-		vector43.y = y14 = num7;
-		Vector3 vector44;
-		((BoxCollider)platform.GetComponent(typeof(BoxCollider))).center = vector44 = vector43;
+		Vector3 size = ((BoxCollider)platform.GetComponent(typeof(BoxCollider))).size;
+		size.y = ((PlatformColideHeight)textureObj.GetComponent(typeof(PlatformColideHeight))).platformColideHeigh[platformType + stage * platformTypeMax];
+		((BoxCollider)platform.GetComponent(typeof(BoxCollider))).size = size;
+		Vector3 center = ((BoxCollider)platform.GetComponent(typeof(BoxCollider))).center;
+		center.y = ((TextureSize)textureObj.GetComponent(typeof(TextureSize))).textureOffset[platformType + stage * platformTypeMax];
+		((BoxCollider)platform.GetComponent(typeof(BoxCollider))).center = center;
 		((PlatformBack)platformBack.GetComponent(typeof(PlatformBack))).show(platformType);
 		// changeplatformType can run twice in one recycle (coin buff). The flag keeps the buff
 		// ball from being replaced twice; platformRepalce and reset clear it first.
@@ -1287,52 +1134,37 @@ public class PlatformControl : MonoBehaviour
 		randPlatform();
 		// The initial stack is spaced one playerHeigh apart by platformNum, below a fixed -3
 		// offset, with this collider's centre offset subtracted.
-		float num = -3f - playerHeigh * (float)platformNum - platform.transform.localScale.y * ((BoxCollider)platform.GetComponent(typeof(BoxCollider))).center.y;
-		Vector3 vector = transform.position;
-		float y;
-		vector.y = y = num;
-		Vector3 vector2;
-		transform.position = vector2 = vector;
+		Vector3 position = transform.position;
+		position.y = -3f - playerHeigh * (float)platformNum - platform.transform.localScale.y * ((BoxCollider)platform.GetComponent(typeof(BoxCollider))).center.y;
+		transform.position = position;
 		// The first platform goes under the player, clamped to the limits. The others are random
 		// and then spread by fixPlatformX.
 		if (platformNum == 0)
 		{
 			if (!(player.transform.position.x >= leftLimit))
 			{
-				float num2 = leftLimit;
-				Vector3 vector3 = transform.position;
-				float x;
-				vector3.x = x = num2;
-				Vector3 vector4;
-				transform.position = vector4 = vector3;
+				position = transform.position;
+				position.x = leftLimit;
+				transform.position = position;
 			}
 			else if (!(player.transform.position.x <= rightLimit))
 			{
-				float num3 = rightLimit;
-				Vector3 vector5 = transform.position;
-				float x2;
-				vector5.x = x2 = num3;
-				Vector3 vector6;
-				transform.position = vector6 = vector5;
+				position = transform.position;
+				position.x = rightLimit;
+				transform.position = position;
 			}
 			else
 			{
-				float x3 = player.transform.position.x;
-				Vector3 vector7 = transform.position;
-				float x4;
-				vector7.x = x4 = x3;
-				Vector3 vector8;
-				transform.position = vector8 = vector7;
+				position = transform.position;
+				position.x = player.transform.position.x;
+				transform.position = position;
 			}
 		}
 		else
 		{
-			float num4 = UnityEngine.Random.Range(leftLimit, rightLimit);
-			Vector3 vector9 = transform.position;
-			float x5;
-			vector9.x = x5 = num4;
-			Vector3 vector10;
-			transform.position = vector10 = vector9;
+			position = transform.position;
+			position.x = UnityEngine.Random.Range(leftLimit, rightLimit);
+			transform.position = position;
 			fixPlatformX();
 		}
 	}

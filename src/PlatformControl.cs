@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -293,25 +291,24 @@ public class PlatformControl : MonoBehaviour
 		{
 			return;
 		}
-		float num = default(float);
 		buffBallReplaced = false;
 		randPlatform();
 		// The gap grows by 20% of playerHeigh for each further 70 units of fallDistance, and is
 		// capped at platformMaxDis. For example, fallDistance 140 gives 1.4 × playerHeigh.
-		num = playerHeigh * (1f + 0.2f * Mathf.Ceil((float)(((CameraDown)cameraObj.GetComponent(typeof(CameraDown))).fallDistance / 70)));
-		if (!(platformMaxDis >= num))
+		float gap = playerHeigh * (1f + 0.2f * Mathf.Ceil((float)(((CameraDown)cameraObj.GetComponent(typeof(CameraDown))).fallDistance / 70)));
+		if (!(platformMaxDis >= gap))
 		{
-			num = platformMaxDis;
+			gap = platformMaxDis;
 		}
 		// Adds this collider's centre offset and subtracts the previous one's. This measures the
 		// gap between collider centres rather than between transforms, so differently offset
 		// textures keep the same spacing.
-		num += platform.transform.localScale.y * ((BoxCollider)platform.GetComponent(typeof(BoxCollider))).center.y;
-		num -= ((PlatformControl)platformBef.GetComponent(typeof(PlatformControl))).platform.transform.localScale.y * ((BoxCollider)((PlatformControl)platformBef.GetComponent(typeof(PlatformControl))).platform.GetComponent(typeof(BoxCollider))).center.y;
+		gap += platform.transform.localScale.y * ((BoxCollider)platform.GetComponent(typeof(BoxCollider))).center.y;
+		gap -= ((PlatformControl)platformBef.GetComponent(typeof(PlatformControl))).platform.transform.localScale.y * ((BoxCollider)((PlatformControl)platformBef.GetComponent(typeof(PlatformControl))).platform.GetComponent(typeof(BoxCollider))).center.y;
 		// Platforms are chained downward: each is placed below platformBef, which must already
 		// have been positioned.
 		Vector3 position = transform.position;
-		position.y = platformBef.transform.position.y - num;
+		position.y = platformBef.transform.position.y - gap;
 		transform.position = position;
 		position = transform.position;
 		position.x = UnityEngine.Random.Range(leftLimit, rightLimit);
@@ -326,17 +323,9 @@ public class PlatformControl : MonoBehaviour
 		// cleared.
 		if (delObj.length > 0)
 		{
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(delObj);
-			while (enumerator.MoveNext())
+			foreach (GameObject gObj in delObj)
 			{
-				object current = enumerator.Current;
-				if (!(current is GameObject))
-				{
-					current = RuntimeServices.Coerce(current, typeof(GameObject));
-				}
-				GameObject gObj = (GameObject)current;
 				Destroy(gObj);
-				UnityRuntimeServices.Update(enumerator, gObj);
 			}
 			delObj = new UnityScript.Lang.Array();
 		}
@@ -353,7 +342,7 @@ public class PlatformControl : MonoBehaviour
 		// Shift factor from 1 down to 0 as the score nears fixXdisMax. For example, with
 		// fixXdisMax 100 and score 25 the factor is 0.75, so the shift is 0.75..1.75 platform
 		// widths. It is only called with score below fixXdisMax, so the factor stays positive.
-		float num = 1f * (float)(fixXdisMax - nowScore()) / (float)fixXdisMax;
+		float shiftFactor = 1f * (float)(fixXdisMax - nowScore()) / (float)fixXdisMax;
 		// Already at least one width away from the previous platform horizontally, so no shift is
 		// needed.
 		if (Mathf.Abs(transform.position.x - platformBef.transform.position.x) >= platformWidth)
@@ -365,13 +354,13 @@ public class PlatformControl : MonoBehaviour
 		if (!(platformBef.transform.position.x <= 0f))
 		{
 			Vector3 position = transform.position;
-			position.x = platformBef.transform.position.x - platformWidth * UnityEngine.Random.Range(num, num + 1f);
+			position.x = platformBef.transform.position.x - platformWidth * UnityEngine.Random.Range(shiftFactor, shiftFactor + 1f);
 			transform.position = position;
 		}
 		else
 		{
 			Vector3 position = transform.position;
-			position.x = platformBef.transform.position.x + platformWidth * UnityEngine.Random.Range(num, num + 1f);
+			position.x = platformBef.transform.position.x + platformWidth * UnityEngine.Random.Range(shiftFactor, shiftFactor + 1f);
 			transform.position = position;
 		}
 	}
@@ -382,8 +371,7 @@ public class PlatformControl : MonoBehaviour
 		{
 			steped = true;
 		}
-		int num = type;
-		if (num == 1)
+		if (type == 1)
 		{
 			if (((CharacterControl)player.GetComponent(typeof(CharacterControl))).playerState.dead)
 			{
@@ -424,29 +412,28 @@ public class PlatformControl : MonoBehaviour
 				{
 					return;
 				}
-				GameObject gameObject = null;
 				bloodParticle.renderer.material.mainTexture = ((TextureSize)bloodParticleTextureObj[0].GetComponent(typeof(TextureSize))).texture[0];
 				for (int i = 0; i < bloodParticle.transform.GetChildCount(); i++)
 				{
 					bloodParticle.transform.GetChild(i).renderer.material.mainTexture = ((TextureSize)bloodParticleTextureObj[i + 1].GetComponent(typeof(TextureSize))).texture[0];
 				}
-				gameObject = (GameObject)Instantiate(bloodParticle, transform.position, bloodParticle.transform.rotation);
+				GameObject blood = (GameObject)Instantiate(bloodParticle, transform.position, bloodParticle.transform.rotation);
 				// Spawned particles are tracked in delObj so they are destroyed on the next
 				// recycle or reset.
-				delObj.Add(gameObject);
-				gameObject.transform.parent = bloodParticle.transform.parent;
-				Vector3 localPosition = gameObject.transform.localPosition;
+				delObj.Add(blood);
+				blood.transform.parent = bloodParticle.transform.parent;
+				Vector3 localPosition = blood.transform.localPosition;
 				// Local z of -1 keeps the particles in front of the platform.
 				localPosition.z = -1f;
-				gameObject.transform.localPosition = localPosition;
-				Vector3 position = gameObject.transform.position;
+				blood.transform.localPosition = localPosition;
+				Vector3 position = blood.transform.position;
 				position.y = playerLeg.transform.position.y;
-				gameObject.transform.position = position;
-				position = gameObject.transform.position;
+				blood.transform.position = position;
+				position = blood.transform.position;
 				position.x = playerLeg.transform.position.x;
-				gameObject.transform.position = position;
-				((ParticleSystem)gameObject.GetComponent(typeof(ParticleSystem))).startSpeed = UnityEngine.Random.Range((float)(10 - playerSpeed), (float)(15 - playerSpeed));
-				gameObject.active = true;
+				blood.transform.position = position;
+				((ParticleSystem)blood.GetComponent(typeof(ParticleSystem))).startSpeed = UnityEngine.Random.Range(10 - playerSpeed, 15 - playerSpeed);
+				blood.active = true;
 				((CharacterControl)player.GetComponent(typeof(CharacterControl))).inWater();
 			}
 			else
@@ -460,7 +447,7 @@ public class PlatformControl : MonoBehaviour
 				((PlatformEff)platformEff.GetComponent(typeof(PlatformEff))).hide();
 			}
 		}
-		else if (num == 2)
+		else if (type == 2)
 		{
 			if (collided)
 			{
@@ -473,20 +460,20 @@ public class PlatformControl : MonoBehaviour
 					{
 						bloodParticle.transform.GetChild(j).renderer.material.mainTexture = ((TextureSize)bloodParticleTextureObj[j + 1].GetComponent(typeof(TextureSize))).texture[0];
 					}
-					GameObject gameObject2 = (GameObject)Instantiate(bloodParticle, transform.position, bloodParticle.transform.rotation);
-					delObj.Add(gameObject2);
-					gameObject2.transform.parent = bloodParticle.transform.parent;
-					Vector3 localPosition = gameObject2.transform.localPosition;
+					GameObject blood = (GameObject)Instantiate(bloodParticle, transform.position, bloodParticle.transform.rotation);
+					delObj.Add(blood);
+					blood.transform.parent = bloodParticle.transform.parent;
+					Vector3 localPosition = blood.transform.localPosition;
 					localPosition.z = -1f;
-					gameObject2.transform.localPosition = localPosition;
-					Vector3 position = gameObject2.transform.position;
+					blood.transform.localPosition = localPosition;
+					Vector3 position = blood.transform.position;
 					position.y = playerLeg.transform.position.y;
-					gameObject2.transform.position = position;
-					position = gameObject2.transform.position;
+					blood.transform.position = position;
+					position = blood.transform.position;
 					position.x = playerLeg.transform.position.x;
-					gameObject2.transform.position = position;
+					blood.transform.position = position;
 					bloodCount++;
-					gameObject2.active = true;
+					blood.active = true;
 				}
 			}
 			else
@@ -498,20 +485,20 @@ public class PlatformControl : MonoBehaviour
 				((PlatformEff)platformEff.GetComponent(typeof(PlatformEff))).hide();
 			}
 		}
-		else if (num == 3)
+		else if (type == 3)
 		{
 			if (((CharacterControl)player.GetComponent(typeof(CharacterControl))).isGrounded && collided)
 			{
-				float num6 = ((CharacterControl)player.GetComponent(typeof(CharacterControl))).getCoinTime;
-				num6 /= Time.timeScale;
+				float collectTime = ((CharacterControl)player.GetComponent(typeof(CharacterControl))).getCoinTime;
+				collectTime /= Time.timeScale;
 				coinParticle.emissionRate = coinParRate;
 				// Rescales the coin burst by the collect time t: lifetime 1/t, speed × t, gravity
 				// × t². This keeps the arc's shape while speeding it up. For example, t = 2 gives
 				// lifetime 0.5, double speed and four times the gravity. Dividing by timeScale
 				// keeps this in real time.
-				coinParticle.startLifetime = 1f / num6;
-				coinParticle.startSpeed = coinParDefSpeed * num6;
-				coinParticle.gravityModifier = coinParDefGravity * num6 * num6;
+				coinParticle.startLifetime = 1f / collectTime;
+				coinParticle.startSpeed = coinParDefSpeed * collectTime;
+				coinParticle.gravityModifier = coinParDefGravity * collectTime * collectTime;
 				// maxParticles caps the burst to the number of coins awarded.
 				coinParticle.maxParticles = ((CharacterControl)player.GetComponent(typeof(CharacterControl))).addCoin;
 				((CharacterControl)player.GetComponent(typeof(CharacterControl))).getCoin();
@@ -521,7 +508,7 @@ public class PlatformControl : MonoBehaviour
 				coinParticle.emissionRate = 0f;
 			}
 		}
-		else if (num == 4)
+		else if (type == 4)
 		{
 			if (collided)
 			{
@@ -536,7 +523,7 @@ public class PlatformControl : MonoBehaviour
 				((CharacterControl)player.GetComponent(typeof(CharacterControl))).playerState.broken = true;
 			}
 		}
-		else if (num == 5)
+		else if (type == 5)
 		{
 			if (((CharacterControl)player.GetComponent(typeof(CharacterControl))).isGrounded && collided)
 			{
@@ -564,11 +551,11 @@ public class PlatformControl : MonoBehaviour
 				platform.transform.localScale = localScale;
 			}
 		}
-		else if (num == 6)
+		else if (type == 6)
 		{
 			move();
 		}
-		else if (num == 7)
+		else if (type == 7)
 		{
 			// Ignores the first 0.05 s after contact.
 			if (!(Time.time - collideTimeDelay <= 0.05f))
@@ -598,7 +585,7 @@ public class PlatformControl : MonoBehaviour
 				}
 			}
 		}
-		else if (num == 8)
+		else if (type == 8)
 		{
 			if (((CharacterControl)player.GetComponent(typeof(CharacterControl))).isGrounded && collided)
 			{
@@ -608,9 +595,9 @@ public class PlatformControl : MonoBehaviour
 		}
 		else
 		{
-			if (num != 9)
+			if (type != 9)
 			{
-				if (num == 10)
+				if (type == 10)
 				{
 					rotation();
 				}
@@ -626,7 +613,6 @@ public class PlatformControl : MonoBehaviour
 						{
 							if (!((CharacterControl)player.GetComponent(typeof(CharacterControl))).playerState.superman)
 							{
-								GameObject gameObject3 = null;
 								if (((CharacterControl)player.GetComponent(typeof(CharacterControl))).playerState.cover)
 								{
 									((CharacterControl)player.GetComponent(typeof(CharacterControl))).playerState.coverNow = true;
@@ -638,20 +624,20 @@ public class PlatformControl : MonoBehaviour
 									{
 										bloodParticle.transform.GetChild(k).renderer.material.mainTexture = ((TextureSize)bloodParticleTextureObj[k + 1].GetComponent(typeof(TextureSize))).texture[1];
 									}
-									gameObject3 = (GameObject)Instantiate(bloodParticle, transform.position, bloodParticle.transform.rotation);
-									delObj.Add(gameObject3);
-									gameObject3.transform.parent = bloodParticle.transform.parent;
-									Vector3 localPosition = gameObject3.transform.localPosition;
+									GameObject blood = (GameObject)Instantiate(bloodParticle, transform.position, bloodParticle.transform.rotation);
+									delObj.Add(blood);
+									blood.transform.parent = bloodParticle.transform.parent;
+									Vector3 localPosition = blood.transform.localPosition;
 									localPosition.z = -1f;
-									gameObject3.transform.localPosition = localPosition;
-									Vector3 position = gameObject3.transform.position;
+									blood.transform.localPosition = localPosition;
+									Vector3 position = blood.transform.position;
 									position.y = playerLeg.transform.position.y;
-									gameObject3.transform.position = position;
-									position = gameObject3.transform.position;
+									blood.transform.position = position;
+									position = blood.transform.position;
 									position.x = playerLeg.transform.position.x;
-									gameObject3.transform.position = position;
-									((ParticleSystem)gameObject3.GetComponent(typeof(ParticleSystem))).startSpeed = UnityEngine.Random.Range((float)(10 - playerSpeed), (float)(15 - playerSpeed));
-									gameObject3.active = true;
+									blood.transform.position = position;
+									((ParticleSystem)blood.GetComponent(typeof(ParticleSystem))).startSpeed = UnityEngine.Random.Range(10 - playerSpeed, 15 - playerSpeed);
+									blood.active = true;
 								}
 								((CharacterControl)player.GetComponent(typeof(CharacterControl))).thorn();
 								if (!((CharacterControl)player.GetComponent(typeof(CharacterControl))).playerState.coverNow)
@@ -681,19 +667,19 @@ public class PlatformControl : MonoBehaviour
 					{
 						bloodParticle.transform.GetChild(l).renderer.material.mainTexture = ((TextureSize)bloodParticleTextureObj[l + 1].GetComponent(typeof(TextureSize))).texture[1];
 					}
-					GameObject gameObject4 = (GameObject)Instantiate(bloodParticle, transform.position, bloodParticle.transform.rotation);
-					delObj.Add(gameObject4);
-					gameObject4.transform.parent = bloodParticle.transform.parent;
-					Vector3 localPosition = gameObject4.transform.localPosition;
+					GameObject blood = (GameObject)Instantiate(bloodParticle, transform.position, bloodParticle.transform.rotation);
+					delObj.Add(blood);
+					blood.transform.parent = bloodParticle.transform.parent;
+					Vector3 localPosition = blood.transform.localPosition;
 					localPosition.z = -1f;
-					gameObject4.transform.localPosition = localPosition;
-					Vector3 position = gameObject4.transform.position;
+					blood.transform.localPosition = localPosition;
+					Vector3 position = blood.transform.position;
 					position.y = playerLeg.transform.position.y;
-					gameObject4.transform.position = position;
-					position = gameObject4.transform.position;
+					blood.transform.position = position;
+					position = blood.transform.position;
 					position.x = playerLeg.transform.position.x;
-					gameObject4.transform.position = position;
-					gameObject4.active = true;
+					blood.transform.position = position;
+					blood.active = true;
 					bloodCount++;
 				}
 				if (!pfSound.thorn.isPlaying)
@@ -815,12 +801,11 @@ public class PlatformControl : MonoBehaviour
 
 	public virtual int randPlatformAct()
 	{
-		int type = default(int);
 		// Random.Range with int arguments excludes the upper bound, so this draws
 		// 0..platformTypeMax. The top value is folded onto platformTypeMax - 1, which makes the
 		// last type twice as likely. For example, with platformTypeMax 11, the draws 10 and 11
 		// both give type 10, a 2-in-12 chance.
-		type = UnityEngine.Random.Range(0, platformTypeMax + 1);
+		int type = UnityEngine.Random.Range(0, platformTypeMax + 1);
 		bombParticle = false;
 		if (type >= platformTypeMax)
 		{
@@ -883,22 +868,22 @@ public class PlatformControl : MonoBehaviour
 		}
 		else if (700 > ((CameraDown)cameraObj.GetComponent(typeof(CameraDown))).fallDistance)
 		{
-			int num = UnityEngine.Random.Range(0, 10);
+			int draw = UnityEngine.Random.Range(0, 10);
 			if (type == 0)
 			{
 				type = 9;
 			}
-			// In this band, one shared draw decides all three swaps: num > 1 is 8 in 10, and num >
-			// 2 is 7 in 10.
-			if (type == 1 && num > 1)
+			// In this band, one shared draw decides all three swaps: draw > 1 is 8 in 10, and
+			// draw > 2 is 7 in 10.
+			if (type == 1 && draw > 1)
 			{
 				type = 7;
 			}
-			if (type == 2 && num > 2)
+			if (type == 2 && draw > 2)
 			{
 				type = 6;
 			}
-			if (type == 3 && num > 2)
+			if (type == 3 && draw > 2)
 			{
 				type = 6;
 			}
@@ -908,23 +893,22 @@ public class PlatformControl : MonoBehaviour
 
 	public virtual void randPlatform()
 	{
-		int num = default(int);
-		num = randPlatformAct();
-		defaultType = num;
+		int type = randPlatformAct();
+		defaultType = type;
 		// Rerolls only once on a repeat of the previous platform's type, so two equal neighbours
 		// remain possible.
 		if (((PlatformControl)platformBef.GetComponent(typeof(PlatformControl))).defaultType == defaultType)
 		{
-			num = randPlatformAct();
-			defaultType = num;
+			type = randPlatformAct();
+			defaultType = type;
 		}
-		changeplatformType(num);
+		changeplatformType(type);
 		// The coin buff overrides the look after the normal setup. defaultType still holds the
 		// rolled type, so platformFlash(false) can restore it.
 		if (((CharacterControl)player.GetComponent(typeof(CharacterControl))).playerState.coinBuff)
 		{
-			num = 3;
-			changeplatformType(num);
+			type = 3;
+			changeplatformType(type);
 		}
 	}
 
@@ -1105,19 +1089,11 @@ public class PlatformControl : MonoBehaviour
 		lowerLimit = viewportLD.y;
 		rightLimit = viewportRU.x - platformWidth / 2;
 		leftLimit = viewportLD.x + platformWidth / 2;
-		if (!RuntimeServices.EqualityOperator(delObj, null) && delObj.length > 0)
+		if (delObj != null && delObj.length > 0)
 		{
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(delObj);
-			while (enumerator.MoveNext())
+			foreach (GameObject gObj in delObj)
 			{
-				object current = enumerator.Current;
-				if (!(current is GameObject))
-				{
-					current = RuntimeServices.Coerce(current, typeof(GameObject));
-				}
-				GameObject gObj = (GameObject)current;
 				Destroy(gObj);
-				UnityRuntimeServices.Update(enumerator, gObj);
 			}
 			delObj = new UnityScript.Lang.Array();
 		}

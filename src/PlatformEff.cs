@@ -62,30 +62,26 @@ public class PlatformEff : MonoBehaviour
         {
             // Texture pixel size divided by the parent's textReSize gives world scale; e.g. width
             // 256 over 128 gives x scale 2, before platformScale is applied.
-            float num = 1f*
-                        (textureObj.GetComponent<TextureSize>() as TextureSize).textureSize[type + stage*platformTypeMax].x
-                        /
-                        (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.x;
             Vector3 localScale = transform.localScale;
-            float num2 = localScale.x = num;
-            Vector3 vector = transform.localScale = localScale;
-            num = 1f*
-                  (textureObj.GetComponent<TextureSize>() as TextureSize).textureSize[type + stage*platformTypeMax].y/
-                  (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.y;
-            Vector3 localScale2 = transform.localScale;
-            float num3 = localScale2.y = num;
-            Vector3 vector2 = transform.localScale = localScale2;
-            num = transform.localScale.x*(platformParent.GetComponent<PlatformControl>() as PlatformControl).platformScale;
-            Vector3 localScale3 = transform.localScale;
-            float num4 = localScale3.x = num;
-            Vector3 vector3 = transform.localScale = localScale3;
+            localScale.x = 1f*
+                           (textureObj.GetComponent<TextureSize>() as TextureSize).textureSize[type + stage*platformTypeMax].x
+                           /
+                           (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.x;
+            transform.localScale = localScale;
+            localScale = transform.localScale;
+            localScale.y = 1f*
+                           (textureObj.GetComponent<TextureSize>() as TextureSize).textureSize[type + stage*platformTypeMax].y/
+                           (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.y;
+            transform.localScale = localScale;
+            localScale = transform.localScale;
+            localScale.x = transform.localScale.x*(platformParent.GetComponent<PlatformControl>() as PlatformControl).platformScale;
+            transform.localScale = localScale;
             // Sits the overlay on top of the platform: half its own height plus half the
             // platform's, plus a per-entry offset.
-            num = transform.localScale.y/2f + platform.transform.localScale.y/2f +
-                  (textureObj.GetComponent<TextureSize>() as TextureSize).textureOffset[type + stage*platformTypeMax];
             Vector3 localPosition = transform.localPosition;
-            float num5 = localPosition.y = num;
-            Vector3 vector4 = transform.localPosition = localPosition;
+            localPosition.y = transform.localScale.y/2f + platform.transform.localScale.y/2f +
+                              (textureObj.GetComponent<TextureSize>() as TextureSize).textureOffset[type + stage*platformTypeMax];
+            transform.localPosition = localPosition;
             renderer.enabled = true;
             renderer.material.mainTexture =
                 (textureObj.GetComponent<TextureSize>() as TextureSize).texture[type + stage*platformTypeMax];

@@ -38,24 +38,21 @@ public class PlatformFront : MonoBehaviour
         // Sets GameObject activity through the Unity 4 property.
         active = true;
         renderer.material.mainTexture = platformTexture[type];
-        float num = 1f*textureSize[type].x/
-                    (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.x;
         Vector3 localScale = transform.localScale;
-        float num2 = localScale.x = num;
-        Vector3 vector = transform.localScale = localScale;
-        num = transform.localScale.x*(platformParent.GetComponent<PlatformControl>() as PlatformControl).platformScale;
-        Vector3 localScale2 = transform.localScale;
-        float num3 = localScale2.x = num;
-        Vector3 vector2 = transform.localScale = localScale2;
+        localScale.x = 1f*textureSize[type].x/
+                       (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.x;
+        transform.localScale = localScale;
+        localScale = transform.localScale;
+        localScale.x = transform.localScale.x*(platformParent.GetComponent<PlatformControl>() as PlatformControl).platformScale;
+        transform.localScale = localScale;
         defaultSizeY = 1f*textureSize[type].y/(platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.y;
         // Growth pauses while the player is in superman state or flCount is not zero.
         if (!(player.GetComponent<CharacterControl>() as CharacterControl).playerState.superman &&
             ((player.GetComponent<CharacterControl>() as CharacterControl).flCount == 0))
         {
-            num = Mathf.SmoothDamp(transform.localScale.y, defaultSizeY, ref size, speed);
-            Vector3 localScale3 = transform.localScale;
-            float num4 = localScale3.y = num;
-            Vector3 vector3 = transform.localScale = localScale3;
+            localScale = transform.localScale;
+            localScale.y = Mathf.SmoothDamp(transform.localScale.y, defaultSizeY, ref size, speed);
+            transform.localScale = localScale;
         }
         // Reaching 90% of full height triggers superman on the player and starts shrinking; below
         // 10% the piece hides. For defaultSizeY 2, these thresholds are 1.8 and 0.2.
@@ -67,10 +64,9 @@ public class PlatformFront : MonoBehaviour
         }
         if (down)
         {
-            num = Mathf.SmoothDamp(transform.localScale.y, 0, ref size, speed);
-            Vector3 localScale4 = transform.localScale;
-            float num5 = localScale4.y = num;
-            Vector3 vector4 = transform.localScale = localScale4;
+            localScale = transform.localScale;
+            localScale.y = Mathf.SmoothDamp(transform.localScale.y, 0, ref size, speed);
+            transform.localScale = localScale;
             if (transform.localScale.y < defaultSizeY*0.1f)
             {
                 hide();
@@ -83,9 +79,8 @@ public class PlatformFront : MonoBehaviour
         active = false;
         // Clearing down lets the next show grow it again from zero height.
         down = false;
-        int num = 0;
         Vector3 localScale = transform.localScale;
-        float num2 = localScale.y = num;
-        Vector3 localScale2 = transform.localScale = localScale;
+        localScale.y = 0f;
+        transform.localScale = localScale;
     }
 }

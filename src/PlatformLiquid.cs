@@ -40,43 +40,38 @@ public class PlatformLiquid : MonoBehaviour
             renderer.enabled = true;
             renderer.material.mainTexture =
                 (textureObj.GetComponent<TextureSize>() as TextureSize).texture[type + stage*platformTypeMax];
-            float num = 1f*
-                        (textureObj.GetComponent<TextureSize>() as TextureSize).textureSize[type + stage*platformTypeMax].x
-                        /
-                        (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.x;
             Vector3 localScale = transform.localScale;
-            float num2 = localScale.x = num;
-            Vector3 vector = transform.localScale = localScale;
-            num = transform.localScale.x*(platformParent.GetComponent<PlatformControl>() as PlatformControl).platformScale;
-            Vector3 localScale2 = transform.localScale;
-            float num3 = localScale2.x = num;
-            Vector3 vector2 = transform.localScale = localScale2;
+            localScale.x = 1f*
+                           (textureObj.GetComponent<TextureSize>() as TextureSize).textureSize[type + stage*platformTypeMax].x
+                           /
+                           (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.x;
+            transform.localScale = localScale;
+            localScale = transform.localScale;
+            localScale.x = transform.localScale.x*(platformParent.GetComponent<PlatformControl>() as PlatformControl).platformScale;
+            transform.localScale = localScale;
             defaultSizeY = 1f*
                            (textureObj.GetComponent<TextureSize>() as TextureSize).textureSize[type + stage*platformTypeMax]
                                .y/
                            (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.y;
             // Here the offset scales the full height instead of being added to it, unlike
             // PlatformEff.
-            num = defaultSizeY*
-                  (textureObj.GetComponent<TextureSize>() as TextureSize).textureOffset[type + stage*platformTypeMax];
             Vector3 localPosition = transform.localPosition;
-            float num4 = localPosition.y = num;
-            Vector3 vector3 = transform.localPosition = localPosition;
+            localPosition.y = defaultSizeY*
+                              (textureObj.GetComponent<TextureSize>() as TextureSize).textureOffset[type + stage*platformTypeMax];
+            transform.localPosition = localPosition;
             // One smoothing step per call, so show has to be called repeatedly to reach
             // defaultSizeY.
-            num = Mathf.SmoothDamp(transform.localScale.y, defaultSizeY, ref size, speed);
-            Vector3 localScale3 = transform.localScale;
-            float num5 = localScale3.y = num;
-            Vector3 vector4 = transform.localScale = localScale3;
+            localScale = transform.localScale;
+            localScale.y = Mathf.SmoothDamp(transform.localScale.y, defaultSizeY, ref size, speed);
+            transform.localScale = localScale;
         }
     }
 
     public virtual void hide()
     {
         renderer.enabled = false;
-        int num = 0;
         Vector3 localScale = transform.localScale;
-        float num2 = localScale.y = num;
-        Vector3 localScale2 = transform.localScale = localScale;
+        localScale.y = 0f;
+        transform.localScale = localScale;
     }
 }

@@ -72,63 +72,54 @@ public class PlatformType : MonoBehaviour
         // Type 5 handles its own height below, so the shared height reset would cancel its squash.
         if (type != 5)
         {
-            float num = platformTextture[type].height/textReSize;
             Vector3 localScale = transform.localScale;
-            float num2 = localScale.y = num;
-            Vector3 localScale2 = transform.localScale = localScale;
+            localScale.y = platformTextture[type].height/textReSize;
+            transform.localScale = localScale;
         }
-        float num3 = platformTextture[type].width/textReSize;
-        Vector3 localScale3 = transform.localScale;
-        float num17 = localScale3.x = num3;
-        Vector3 vector = transform.localScale = localScale3;
+        Vector3 scale = transform.localScale;
+        scale.x = platformTextture[type].width/textReSize;
+        transform.localScale = scale;
         renderer.material.mainTexture = platformTextture[type];
-        int num4 = type;
         // Bounce type: on contact, height drops to half and the player jumps. While height is at
         // least half it eases back to full; anything lower snaps straight to full.
-        if (num4 == 5)
+        if (type == 5)
         {
-            float num5 = -0.3f;
             Vector3 center = (GetComponent(typeof (BoxCollider)) as BoxCollider).center;
-            float num6 = center.y = num5;
-            Vector3 vector2 = (GetComponent(typeof (BoxCollider)) as BoxCollider).center = center;
+            center.y = -0.3f;
+            (GetComponent(typeof (BoxCollider)) as BoxCollider).center = center;
             if (collided)
             {
-                float num7 = platformTextture[type].height/textReSize/2;
-                Vector3 localScale4 = transform.localScale;
-                float num18 = localScale4.y = num7;
-                Vector3 vector3 = transform.localScale = localScale4;
+                Vector3 localScale = transform.localScale;
+                localScale.y = platformTextture[type].height/textReSize/2;
+                transform.localScale = localScale;
                 (player.GetComponent(typeof (CharacterControl)) as CharacterControl).jump();
                 collided = false;
             }
             if (transform.localScale.y >= platformTextture[type].height/textReSize/2)
             {
-                num3 = Mathf.SmoothDamp(transform.localScale.y, platformTextture[type].height/textReSize, ref jumpDeformer, 0.05f);
-                Vector3 localScale5 = transform.localScale;
-                float num19 = localScale5.y = num3;
-                Vector3 vector4 = transform.localScale = localScale5;
+                Vector3 localScale = transform.localScale;
+                localScale.y = Mathf.SmoothDamp(transform.localScale.y, platformTextture[type].height/textReSize, ref jumpDeformer, 0.05f);
+                transform.localScale = localScale;
             }
             else
             {
-                float num8 = platformTextture[type].height/textReSize;
-                Vector3 localScale6 = transform.localScale;
-                float num20 = localScale6.y = num8;
-                Vector3 vector5 = transform.localScale = localScale6;
+                Vector3 localScale = transform.localScale;
+                localScale.y = platformTextture[type].height/textReSize;
+                transform.localScale = localScale;
             }
         }
-        else if (num4 == 6)
+        else if (type == 6)
         {
-            float num9 = -0.2f;
-            Vector3 center2 = (GetComponent(typeof (BoxCollider)) as BoxCollider).center;
-            float num10 = center2.y = num9;
-            Vector3 vector6 = (GetComponent(typeof (BoxCollider)) as BoxCollider).center = center2;
+            Vector3 center = (GetComponent(typeof (BoxCollider)) as BoxCollider).center;
+            center.y = -0.2f;
+            (GetComponent(typeof (BoxCollider)) as BoxCollider).center = center;
             platformMove();
         }
-        else if (num4 == 8)
+        else if (type == 8)
         {
-            float num11 = -0.1f;
-            Vector3 center3 = (GetComponent(typeof (BoxCollider)) as BoxCollider).center;
-            float num12 = center3.y = num11;
-            Vector3 vector7 = (GetComponent(typeof (BoxCollider)) as BoxCollider).center = center3;
+            Vector3 center = (GetComponent(typeof (BoxCollider)) as BoxCollider).center;
+            center.y = -0.1f;
+            (GetComponent(typeof (BoxCollider)) as BoxCollider).center = center;
             // Slow type: while touching, the player's speed is moveDefSpeed / slowSpeed, so
             // slowSpeed must be nonzero. Leaving restores the default speed (OnCollisionExit), so
             // a slow platform the player is not on leaves the speed alone.
@@ -138,21 +129,19 @@ public class PlatformType : MonoBehaviour
                     (player.GetComponent(typeof (CharacterControl)) as CharacterControl).moveDefSpeed/slowSpeed;
             }
         }
-        else if (num4 == 9)
+        else if (type == 9)
         {
             // Types 5, 6, 8 and 9 each use their own collider centre y; every other type uses
             // -0.1.
-            float num13 = -0.6f;
-            Vector3 center4 = (GetComponent(typeof (BoxCollider)) as BoxCollider).center;
-            float num14 = center4.y = num13;
-            Vector3 vector8 = (GetComponent(typeof (BoxCollider)) as BoxCollider).center = center4;
+            Vector3 center = (GetComponent(typeof (BoxCollider)) as BoxCollider).center;
+            center.y = -0.6f;
+            (GetComponent(typeof (BoxCollider)) as BoxCollider).center = center;
         }
         else
         {
-            float num15 = -0.1f;
-            Vector3 center5 = (GetComponent(typeof (BoxCollider)) as BoxCollider).center;
-            float num16 = center5.y = num15;
-            Vector3 vector9 = (GetComponent(typeof (BoxCollider)) as BoxCollider).center = center5;
+            Vector3 center = (GetComponent(typeof (BoxCollider)) as BoxCollider).center;
+            center.y = -0.1f;
+            (GetComponent(typeof (BoxCollider)) as BoxCollider).center = center;
         }
     }
 
@@ -162,7 +151,6 @@ public class PlatformType : MonoBehaviour
     /// </summary>
     public virtual void platformMove()
     {
-        float num = default(float);
         if ((transform.position.x > rightLimit - offset))
         {
             rightMove = false;
@@ -173,25 +161,23 @@ public class PlatformType : MonoBehaviour
         }
         if (rightMove)
         {
-            num = Mathf.SmoothDamp(transform.position.x, rightLimit, ref xMove, platformMoveSpeed);
             Vector3 position = transform.position;
-            float num2 = position.x = num;
-            Vector3 vector = transform.position = position;
+            position.x = Mathf.SmoothDamp(transform.position.x, rightLimit, ref xMove, platformMoveSpeed);
+            transform.position = position;
         }
         else
         {
-            num = Mathf.SmoothDamp(transform.position.x, leftLimit, ref xMove, platformMoveSpeed);
-            Vector3 position2 = transform.position;
-            float num3 = position2.x = num;
-            Vector3 vector2 = transform.position = position2;
+            Vector3 position = transform.position;
+            position.x = Mathf.SmoothDamp(transform.position.x, leftLimit, ref xMove, platformMoveSpeed);
+            transform.position = position;
         }
         // The per-frame x delta is passed to the player while touching, so the player rides along.
         // oldPos is reset to 0 on a type change, so the first delta after that is the whole x
         // position.
-        num = transform.position.x - oldPos;
+        float moveDis = transform.position.x - oldPos;
         if (collided)
         {
-            (player.GetComponent(typeof (CharacterControl)) as CharacterControl).platformEff = num;
+            (player.GetComponent(typeof (CharacterControl)) as CharacterControl).platformEff = moveDis;
         }
         oldPos = transform.position.x;
     }

@@ -40,15 +40,15 @@ public class PlatformFront : MonoBehaviour
         renderer.material.mainTexture = platformTexture[type];
         Vector3 localScale = transform.localScale;
         localScale.x = 1f*textureSize[type].x/
-                       (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.x;
+                       platformParent.GetComponent<PlatformControl>().textReSize.x;
         transform.localScale = localScale;
         localScale = transform.localScale;
-        localScale.x = transform.localScale.x*(platformParent.GetComponent<PlatformControl>() as PlatformControl).platformScale;
+        localScale.x = transform.localScale.x*platformParent.GetComponent<PlatformControl>().platformScale;
         transform.localScale = localScale;
-        defaultSizeY = 1f*textureSize[type].y/(platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.y;
+        defaultSizeY = 1f*textureSize[type].y/platformParent.GetComponent<PlatformControl>().textReSize.y;
         // Growth pauses while the player is in superman state or flCount is not zero.
-        if (!(player.GetComponent<CharacterControl>() as CharacterControl).playerState.superman &&
-            ((player.GetComponent<CharacterControl>() as CharacterControl).flCount == 0))
+        if (!player.GetComponent<CharacterControl>().playerState.superman &&
+            (player.GetComponent<CharacterControl>().flCount == 0))
         {
             localScale = transform.localScale;
             localScale.y = Mathf.SmoothDamp(transform.localScale.y, defaultSizeY, ref size, speed);
@@ -58,8 +58,8 @@ public class PlatformFront : MonoBehaviour
         // 10% the piece hides. For defaultSizeY 2, these thresholds are 1.8 and 0.2.
         if (transform.localScale.y > defaultSizeY*0.9f)
         {
-            (player.GetComponent<CharacterControl>() as CharacterControl).superman();
-            (player.GetComponent<CharacterControl>() as CharacterControl).flCount = 0;
+            player.GetComponent<CharacterControl>().superman();
+            player.GetComponent<CharacterControl>().flCount = 0;
             down = true;
         }
         if (down)

@@ -28,36 +28,36 @@ public class PlatformLiquid : MonoBehaviour
 
     public virtual void Start()
     {
-        platformTypeMax = (platformParent.GetComponent<PlatformControl>() as PlatformControl).platformTypeMax;
-        stage = (platformParent.GetComponent<PlatformControl>() as PlatformControl).stage;
+        platformTypeMax = platformParent.GetComponent<PlatformControl>().platformTypeMax;
+        stage = platformParent.GetComponent<PlatformControl>().stage;
         hide();
     }
 
     public virtual void show(int type)
     {
-        if ((textureObj.GetComponent<TextureSize>() as TextureSize).texture[type + stage*platformTypeMax] != null)
+        if (textureObj.GetComponent<TextureSize>().texture[type + stage*platformTypeMax] != null)
         {
             renderer.enabled = true;
             renderer.material.mainTexture =
-                (textureObj.GetComponent<TextureSize>() as TextureSize).texture[type + stage*platformTypeMax];
+                textureObj.GetComponent<TextureSize>().texture[type + stage*platformTypeMax];
             Vector3 localScale = transform.localScale;
             localScale.x = 1f*
-                           (textureObj.GetComponent<TextureSize>() as TextureSize).textureSize[type + stage*platformTypeMax].x
+                           textureObj.GetComponent<TextureSize>().textureSize[type + stage*platformTypeMax].x
                            /
-                           (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.x;
+                           platformParent.GetComponent<PlatformControl>().textReSize.x;
             transform.localScale = localScale;
             localScale = transform.localScale;
-            localScale.x = transform.localScale.x*(platformParent.GetComponent<PlatformControl>() as PlatformControl).platformScale;
+            localScale.x = transform.localScale.x*platformParent.GetComponent<PlatformControl>().platformScale;
             transform.localScale = localScale;
             defaultSizeY = 1f*
-                           (textureObj.GetComponent<TextureSize>() as TextureSize).textureSize[type + stage*platformTypeMax]
+                           textureObj.GetComponent<TextureSize>().textureSize[type + stage*platformTypeMax]
                                .y/
-                           (platformParent.GetComponent<PlatformControl>() as PlatformControl).textReSize.y;
+                           platformParent.GetComponent<PlatformControl>().textReSize.y;
             // Here the offset scales the full height instead of being added to it, unlike
             // PlatformEff.
             Vector3 localPosition = transform.localPosition;
             localPosition.y = defaultSizeY*
-                              (textureObj.GetComponent<TextureSize>() as TextureSize).textureOffset[type + stage*platformTypeMax];
+                              textureObj.GetComponent<TextureSize>().textureOffset[type + stage*platformTypeMax];
             transform.localPosition = localPosition;
             // One smoothing step per call, so show has to be called repeatedly to reach
             // defaultSizeY.

@@ -24,10 +24,10 @@ public virtual void Update (){
 }
 
 /// <summary>
-/// tmp marks a hit from one of the balls.
+/// ballHit marks a hit from one of the balls.
 /// </summary>
 public virtual void  OnCollisionEnter ( Collision   collision  ){
-bool tmp = false;
+bool ballHit = false;
 for(int i = 0; i < ball.Length; i++){
 if(collision.gameObject == ball[i]){
 // Type 6 gives the hitting ball or bean the platform's moveDis; type 10 gives the negated _speed.
@@ -37,7 +37,7 @@ if(((PlatformControl)platformParent.GetComponent(typeof(PlatformControl))).platf
 if(((PlatformControl)platformParent.GetComponent(typeof(PlatformControl))).platformType == 10){
 ((BoatBall)ball[i].GetComponent(typeof(BoatBall))).platformEff = -1 * ((PlatformControl)platformParent.GetComponent(typeof(PlatformControl)))._speed;
 }
-tmp = true;
+ballHit = true;
 }
 }
 if(collision.gameObject == bean){
@@ -53,7 +53,7 @@ foreach (var contact in collision.contacts)
 // Only contacts whose normal points nearly straight down (y <= -0.9) count as landing on the
 // platform; the god hand, bean and balls never set collided here.
 if(contact.normal.y <= -0.9f){
-if(collision.gameObject != godHand && collision.gameObject != bean && tmp == false){
+if(collision.gameObject != godHand && collision.gameObject != bean && ballHit == false){
 ((PlatformControl)platformParent.GetComponent(typeof(PlatformControl))).collided = true;
 ((PlatformControl)platformParent.GetComponent(typeof(PlatformControl))).collideTimeDelay = Time.time;
 }
@@ -66,15 +66,15 @@ if(((PlatformControl)platformParent.GetComponent(typeof(PlatformControl))).platf
 }
 
 public virtual void  OnCollisionExit ( Collision   collision  ){
-bool tmp = false;
+bool ballHit = false;
 for(int i = 0; i < ball.Length; i++){
 if(collision.gameObject == ball[i]){
-tmp = true;
+ballHit = true;
 }
 }
 // Any object other than the god hand, bean or balls leaving clears collided, even when it never
 // set it.
-if(collision.gameObject != godHand && collision.gameObject != bean && tmp == false){
+if(collision.gameObject != godHand && collision.gameObject != bean && ballHit == false){
 ((PlatformControl)platformParent.GetComponent(typeof(PlatformControl))).collided = false;
 }
 }

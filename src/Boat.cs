@@ -52,20 +52,20 @@ public class Boat : MonoBehaviour
 	{
 		// Boats exist only in stage 2. Elsewhere each boat destroys its own balls and itself;
 		// ball[i] is paired with gun[i], so ball needs at least as many entries as gun.
-		if ((((CameraDown)this.cameraObj.GetComponent(typeof(CameraDown)))).stage != 2)
+		if (((CameraDown)this.cameraObj.GetComponent(typeof(CameraDown))).stage != 2)
 		{
 			for (var i = 0; i < this.gun.Length; i++)
 			{
 				UnityEngine.Object.Destroy(this.ball[i]);
 			}
 
-			UnityEngine.Object.Destroy((((Component)(((Component)this).transform))).gameObject);
+			UnityEngine.Object.Destroy(this.transform.gameObject);
 		}
 
 		// Screen edges in world units, taken from the GUI camera's near plane at viewport corners
 		// (0,0) and (1,1).
-		this.viewportLD = this.GuiCameraObj.ViewportToWorldPoint(new Vector3(((float)(0)), ((float)(0)), (this.GuiCameraObj).nearClipPlane));
-		this.viewportRU = this.GuiCameraObj.ViewportToWorldPoint(new Vector3(((float)(1)), ((float)(1)), (this.GuiCameraObj).nearClipPlane));
+		this.viewportLD = this.GuiCameraObj.ViewportToWorldPoint(new Vector3(0f, 0f, this.GuiCameraObj.nearClipPlane));
+		this.viewportRU = this.GuiCameraObj.ViewportToWorldPoint(new Vector3(1f, 1f, this.GuiCameraObj.nearClipPlane));
 		this.viewportHeigh = this.viewportRU.y - this.viewportLD.y;
 		this.upperLimit = this.viewportRU.y;
 		this.lowerLimit = this.viewportLD.y;
@@ -74,27 +74,26 @@ public class Boat : MonoBehaviour
 		this.rightLimit = this.viewportRU.x - this.boatWidth / 2;
 		this.leftLimit = this.viewportLD.x + this.boatWidth / 2;
 		this.randomGoal = UnityEngine.Random.Range(this.leftLimit, this.rightLimit);
-		this.defLightIns = (((Light[])this.fireLight)[0]).intensity;
-		this.boatStartPos = ((Component)(((Component)this).transform)).transform.localPosition;
-		var _sounds = (((GameObject)this.sound)).GetComponents(typeof(AudioSource));
+		this.defLightIns = this.fireLight[0].intensity;
+		this.boatStartPos = this.transform.localPosition;
+		var _sounds = this.sound.GetComponents(typeof(AudioSource));
 		// Index 21 on the shared sound object is the fire clip. It depends on the order of
 		// AudioSource components there.
-		this.fireSound = (((AudioSource)(_sounds[21])));
+		this.fireSound = (AudioSource)_sounds[21];
 		this.gunStartPos = new Vector3[this.gun.Length];
 		this.fireStartTime = new float[this.gun.Length];
 		this.fireRandTime = new float[this.gun.Length];
 		this.fireRand = new int[this.gun.Length];
 		this.offest = new Vector3[this.gun.Length];
 		this.randRot = new Vector3[this.gun.Length];
-		this.fireRand = new int[this.gun.Length];
 		// Per-gun setup: the editor rotation is kept as the aim offset, each gun gets its own fire
 		// roll, and smoke and light start off.
 		for (var i = 0; i < this.gun.Length; i++)
 		{
 			this.offest[i] = this.gun[i].transform.localEulerAngles;
-			(((int[])this.fireRand)[i]) = UnityEngine.Random.Range(0, 100);
-			(((((ParticleSystem[])this.smokeParticle)[i]))).active = false;
-			((Light[])this.fireLight)[i].active = false;
+			this.fireRand[i] = UnityEngine.Random.Range(0, 100);
+			this.smokeParticle[i].active = false;
+			this.fireLight[i].active = false;
 			this.gunStartPos[i] = this.gun[i].transform.localPosition;
 		}
 	}
@@ -102,7 +101,7 @@ public class Boat : MonoBehaviour
 	public virtual void Update()
 	{
 		// A firePassble of 0 freezes the boat entirely. So does the player's death.
-		if (this.firePassble != 0 && !(((CharacterControl)this.player.GetComponent(typeof(CharacterControl)))).playerState.dead)
+		if (this.firePassble != 0 && !((CharacterControl)this.player.GetComponent(typeof(CharacterControl))).playerState.dead)
 		{
 			// Limits are refreshed from the player every fifth frame rather than every frame.
 			if (UnityEngine.Time.frameCount % 5 == 0)
@@ -125,37 +124,37 @@ public class Boat : MonoBehaviour
 				rotation(i);
 				// Smoke is active only while a shot is in progress. During that time the gun
 				// recoils back to its start z and the muzzle light fades out.
-				if ((((((ParticleSystem[])this.smokeParticle)[i]))).active)
+				if (this.smokeParticle[i].active)
 				{
 					var _pos = this.gun[i].transform.localPosition;
 					_pos.z = UnityEngine.Mathf.Lerp(this.gun[i].transform.localPosition.z, this.gunStartPos[i].z, UnityEngine.Time.deltaTime * this.gunReturnSpeed);
 					this.gun[i].transform.localPosition = _pos;
 					// The shot ends once twice the smoke start lifetime has passed.
-					if (!(UnityEngine.Time.time - ((float[])this.fireStartTime)[i] < (((ParticleSystem[])this.smokeParticle)[i]).startLifetime * 2))
+					if (!(UnityEngine.Time.time - this.fireStartTime[i] < this.smokeParticle[i].startLifetime * 2))
 					{
-						(((((ParticleSystem[])this.smokeParticle)[i]))).active = false;
+						this.smokeParticle[i].active = false;
 					}
 
-					(((Light[])this.fireLight)[i]).active = true;
-					((Light[])this.fireLight)[i].intensity = ((float)(((Light[])this.fireLight)[i].intensity - UnityEngine.Time.deltaTime * this.lightChangeSpeed));
-					if (!(((Light[])this.fireLight)[i].intensity > 0))
+					this.fireLight[i].active = true;
+					this.fireLight[i].intensity = this.fireLight[i].intensity - UnityEngine.Time.deltaTime * this.lightChangeSpeed;
+					if (!(this.fireLight[i].intensity > 0))
 					{
-						(((Light[])this.fireLight)[i]).active = false;
+						this.fireLight[i].active = false;
 					}
 				}
-				else if (!(((BoatBall)this.ball[i].GetComponent(typeof(BoatBall)))).fire)
+				else if (!((BoatBall)this.ball[i].GetComponent(typeof(BoatBall))).fire)
 				{
 					// The fire roll (0..99) is redrawn every callRandTime seconds. The gun fires
 					// while the roll is below firePassble, so firePassble acts as a percent chance
 					// per period.
-					if (!(UnityEngine.Time.time - ((float[])this.fireRandTime)[i] <= this.callRandTime))
+					if (!(UnityEngine.Time.time - this.fireRandTime[i] <= this.callRandTime))
 					{
-						(((float[])this.fireRandTime)[i]) = ((float)(UnityEngine.Time.time));
-						(((int[])this.fireRand)[i]) = UnityEngine.Random.Range(0, 100);
+						this.fireRandTime[i] = UnityEngine.Time.time;
+						this.fireRand[i] = UnityEngine.Random.Range(0, 100);
 					}
 
 					// A gun fires again only after its ball has cleared its fire flag.
-					if (((int[])this.fireRand)[i] < this.firePassble)
+					if (this.fireRand[i] < this.firePassble)
 					{
 						fire(i);
 					}
@@ -172,7 +171,7 @@ public class Boat : MonoBehaviour
 			}
 			else
 			{
-				this.randomGoal = ((float)(UnityEngine.Random.Range(this.leftLimit, this.rightLimit)));
+				this.randomGoal = UnityEngine.Random.Range(this.leftLimit, this.rightLimit);
 			}
 		}
 	}
@@ -183,22 +182,22 @@ public class Boat : MonoBehaviour
 	/// </summary>
 	public virtual void fire(int id)
 	{
-		var _pos = ((Vector3)(this.gun[id].transform.localPosition));
+		var _pos = this.gun[id].transform.localPosition;
 		_pos.z = this.gun[id].transform.localPosition.z + this.fireBackDis;
-		(((GameObject[])this.gun)[id].transform.localPosition) = _pos;
-		(((((ParticleSystem[])this.smokeParticle)[id]))).active = true;
-		(((float[])this.fireStartTime)[id]) = ((float)(UnityEngine.Time.time));
+		this.gun[id].transform.localPosition = _pos;
+		this.smokeParticle[id].active = true;
+		this.fireStartTime[id] = UnityEngine.Time.time;
 		this.fireSound.Play();
 		// The light is reset to full intensity here. Update turns it on and fades it.
 		lightReset(id);
-		(((BoatBall)this.ball[id].GetComponent(typeof(BoatBall)))).replace();
-		(((BoatBall)this.ball[id].GetComponent(typeof(BoatBall)))).fire = true;
+		((BoatBall)this.ball[id].GetComponent(typeof(BoatBall))).replace();
+		((BoatBall)this.ball[id].GetComponent(typeof(BoatBall))).fire = true;
 	}
 
 	public virtual void lightReset(int id)
 	{
-		(((Light[])this.fireLight)[id]).active = false;
-		((Light[])this.fireLight)[id].intensity = ((float)(((float)this.defLightIns)));
+		this.fireLight[id].active = false;
+		this.fireLight[id].intensity = this.defLightIns;
 	}
 
 	/// <summary>
@@ -207,7 +206,7 @@ public class Boat : MonoBehaviour
 	/// </summary>
 	public virtual void rotation(int id)
 	{
-		if (!(((Vector3[])this.randRot)[id].x * 0.9F > ((GameObject[])this.gun)[id].transform.localEulerAngles.x + ((Vector3[])this.offest)[id].x))
+		if (!(this.randRot[id].x * 0.9F > this.gun[id].transform.localEulerAngles.x + this.offest[id].x))
 		{
 			this.randRot[id] = new Vector3(UnityEngine.Random.Range(this.rotRangeX.x, this.rotRangeX.y), UnityEngine.Random.Range(this.rotRangeY.x, this.rotRangeY.y), UnityEngine.Random.Range(this.rotRangeZ.x, this.rotRangeZ.y));
 		}
@@ -218,8 +217,8 @@ public class Boat : MonoBehaviour
 
 	public virtual void screenSize()
 	{
-		this.upperLimit = (((CharacterControl)(((CharacterControl)this.player.GetComponent(typeof(CharacterControl)))))).viewportRU.y;
-		this.lowerLimit = (((CharacterControl)(((CharacterControl)this.player.GetComponent(typeof(CharacterControl)))))).viewportLD.y;
+		this.upperLimit = ((CharacterControl)this.player.GetComponent(typeof(CharacterControl))).viewportRU.y;
+		this.lowerLimit = ((CharacterControl)this.player.GetComponent(typeof(CharacterControl))).viewportLD.y;
 	}
 
 	/// <summary>
@@ -229,13 +228,13 @@ public class Boat : MonoBehaviour
 	public virtual void reset()
 	{
 		var _pos = this.transform.localPosition;
-		_pos.y = ((float)(this.boatStartPos.y));
+		_pos.y = this.boatStartPos.y;
 		this.transform.localPosition = _pos;
 		for (var i = 0; i < this.gun.Length; i++)
 		{
 			this.gun[i].transform.localPosition = this.gunStartPos[i];
 			((BoatBall)this.ball[i].GetComponent(typeof(BoatBall))).reset();
-			(((((ParticleSystem[])this.smokeParticle)[i]))).active = false;
+			this.smokeParticle[i].active = false;
 			lightReset(i);
 		}
 	}

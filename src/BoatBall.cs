@@ -34,25 +34,25 @@ public class BoatBall : MonoBehaviour
 
 	public virtual void Start()
 	{
-		this.viewportLD = this.GuiCameraObj.ViewportToWorldPoint(new Vector3(((float)(0)), ((float)(0)), (this.GuiCameraObj).nearClipPlane));
-		this.viewportRU = this.GuiCameraObj.ViewportToWorldPoint(new Vector3(((float)(1)), ((float)(1)), (this.GuiCameraObj).nearClipPlane));
+		this.viewportLD = this.GuiCameraObj.ViewportToWorldPoint(new Vector3(0f, 0f, this.GuiCameraObj.nearClipPlane));
+		this.viewportRU = this.GuiCameraObj.ViewportToWorldPoint(new Vector3(1f, 1f, this.GuiCameraObj.nearClipPlane));
 		this.upperLimit = this.viewportRU.y;
 		this.lowerLimit = this.viewportLD.y;
 		this.rightLimit = this.viewportRU.x - this.ballSize.x;
 		this.leftLimit = this.viewportLD.x + this.ballSize.x;
-		((Warning)((Warning)((Component)(((Component)this).transform)).GetComponent(typeof(Warning)))).hide();
+		((Warning)this.transform.GetComponent(typeof(Warning))).hide();
 		// The ball exists only in stage 2, matching Boat.
-		if ((((CameraDown)this.cameraObj.GetComponent(typeof(CameraDown)))).stage != 2)
+		if (((CameraDown)this.cameraObj.GetComponent(typeof(CameraDown))).stage != 2)
 		{
-			UnityEngine.Object.Destroy((((Component)(((Component)this).transform))).gameObject);
+			UnityEngine.Object.Destroy(this.transform.gameObject);
 		}
 
-		var _sounds = (((GameObject)this.sound)).GetComponents(typeof(AudioSource));
+		var _sounds = this.sound.GetComponents(typeof(AudioSource));
 		// Sound indices 18, 19 and 20 are player hit, platform hit and falling. They depend on
 		// component order on the sound object.
-		this.hitPlayer = (((AudioSource)(_sounds[18])));
-		this.hitPlatform = (((AudioSource)(_sounds[19])));
-		this.ballFall = (((AudioSource)(_sounds[20])));
+		this.hitPlayer = (AudioSource)_sounds[18];
+		this.hitPlatform = (AudioSource)_sounds[19];
+		this.ballFall = (AudioSource)_sounds[20];
 		this.rightLimit = this.viewportRU.x - this.ballSize.x;
 		this.leftLimit = this.viewportLD.x + this.ballSize.x;
 		this.fire = false;
@@ -73,7 +73,7 @@ public class BoatBall : MonoBehaviour
 	{
 		if (!(this.transform.position.y >= this.upperLimit))
 		{
-			((Warning)((Warning)((Component)(((Component)this).transform)).GetComponent(typeof(Warning)))).hide();
+			((Warning)this.transform.GetComponent(typeof(Warning))).hide();
 		}
 
 		// While resting on a platform, the ball is carried sideways by platformEff each frame.
@@ -87,23 +87,23 @@ public class BoatBall : MonoBehaviour
 		{
 			// The vertical speed, divided by 6, is kept for the impact particle speed in
 			// collideAct.
-			this.fallSpeed = ((Component)(((Component)this).transform)).rigidbody.velocity.y / 6;
+			this.fallSpeed = this.transform.rigidbody.velocity.y / 6;
 		}
 
 		// Downward speed is capped at maxfallSpeed plus the camera's fall speed, so the ball keeps
 		// pace with the scrolling view.
-		if (!(-(this.maxfallSpeed + (((CameraDown)this.cameraObj.GetComponent(typeof(CameraDown)))).fallSpeed) <= this.rigidbody.velocity.y))
+		if (!(-(this.maxfallSpeed + ((CameraDown)this.cameraObj.GetComponent(typeof(CameraDown))).fallSpeed) <= this.rigidbody.velocity.y))
 		{
 			var _velocity = this.rigidbody.velocity;
-			_velocity.y = -(this.maxfallSpeed + (((CameraDown)this.cameraObj.GetComponent(typeof(CameraDown)))).fallSpeed);
+			_velocity.y = -(this.maxfallSpeed + ((CameraDown)this.cameraObj.GetComponent(typeof(CameraDown))).fallSpeed);
 			this.rigidbody.velocity = _velocity;
 		}
 
-		if (!(((CharacterControl)this.player.GetComponent(typeof(CharacterControl)))).playerState.dead)
+		if (!((CharacterControl)this.player.GetComponent(typeof(CharacterControl))).playerState.dead)
 		{
 			var _pos = this.transform.position;
 			// The ball is pinned to the z = 0 play plane.
-			_pos.z = ((float)(0));
+			_pos.z = 0f;
 			this.transform.position = _pos;
 			if (UnityEngine.Time.frameCount % 5 == 0)
 			{
@@ -164,8 +164,8 @@ public class BoatBall : MonoBehaviour
 
 	public virtual void screenSize()
 	{
-		this.upperLimit = (((CharacterControl)(((CharacterControl)this.player.GetComponent(typeof(CharacterControl)))))).viewportRU.y;
-		this.lowerLimit = (((CharacterControl)(((CharacterControl)this.player.GetComponent(typeof(CharacterControl)))))).viewportLD.y;
+		this.upperLimit = ((CharacterControl)this.player.GetComponent(typeof(CharacterControl))).viewportRU.y;
+		this.lowerLimit = ((CharacterControl)this.player.GetComponent(typeof(CharacterControl))).viewportLD.y;
 	}
 
 	public virtual bool checkInScreen()
@@ -189,13 +189,12 @@ public class BoatBall : MonoBehaviour
 	public virtual void reset()
 	{
 		var _pos = this.transform.position;
-		_pos.y = ((float)(lowerLimit - (upperLimit - lowerLimit)));
+		_pos.y = lowerLimit - (upperLimit - lowerLimit);
 		this.transform.position = _pos;
 		if (this.delObj.length > 0)
 		{
-			foreach (object item in (System.Collections.IEnumerable)this.delObj)
+			foreach (GameObject go in this.delObj)
 			{
-				GameObject go = ((GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(item, typeof(GameObject)));
 				if (go != null)
 				{
 					UnityEngine.Object.Destroy(go);
@@ -209,20 +208,20 @@ public class BoatBall : MonoBehaviour
 	public virtual void replace()
 	{
 		var _pos = this.transform.position;
-		_pos.x = ((float)(UnityEngine.Random.Range(this.leftLimit, this.rightLimit)));
+		_pos.x = UnityEngine.Random.Range(this.leftLimit, this.rightLimit);
 		this.transform.position = _pos;
 		_pos = this.transform.position;
 		// The ball respawns one screen height above the top edge, at a random in-bounds x, at
 		// rest, with a random spin.
-		_pos.y = ((float)(upperLimit + (upperLimit - lowerLimit)));
+		_pos.y = upperLimit + (upperLimit - lowerLimit);
 		this.transform.position = _pos;
 		_pos = this.transform.position;
-		_pos.z = ((float)(0));
+		_pos.z = 0f;
 		this.transform.position = _pos;
-		(((Component)(((Component)this).transform))).transform.rigidbody.velocity = new Vector3(((float)(0)), ((float)(0)), ((float)(0)));
-		(((Component)(((Component)this).transform))).transform.localEulerAngles = new Vector3(((float)(UnityEngine.Random.Range(0, 360))), ((float)(UnityEngine.Random.Range(0, 360))), ((float)(UnityEngine.Random.Range(0, 360))));
+		this.transform.rigidbody.velocity = new Vector3(0f, 0f, 0f);
+		this.transform.localEulerAngles = new Vector3(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360));
 		this.ballAttach = false;
-		((Warning)((Warning)((Component)(((Component)this).transform)).GetComponent(typeof(Warning)))).show();
+		((Warning)this.transform.GetComponent(typeof(Warning))).show();
 	}
 
 	public virtual void collideAct()
@@ -230,28 +229,27 @@ public class BoatBall : MonoBehaviour
 		// Particles appear 1.4 units below the closest point of the collider. Their start speed is
 		// 10 to 15 minus the stored fall speed; that value is negative while falling, so a faster
 		// fall gives faster particles.
-		this.particleObj.transform.position = this.collider.ClosestPointOnBounds(this.transform.position) - new Vector3(((float)(0)), 1.4F, ((float)(0)));
-		GameObject hit = (null);
-		hit = ((GameObject)UnityEngine.Object.Instantiate(this.particleObj, particleObj.transform.position, particleObj.transform.rotation));
+		this.particleObj.transform.position = this.collider.ClosestPointOnBounds(this.transform.position) - new Vector3(0f, 1.4F, 0f);
+		GameObject hit = (GameObject)UnityEngine.Object.Instantiate(this.particleObj, particleObj.transform.position, particleObj.transform.rotation);
 		// Each spawned particle is tracked so that reset can destroy it.
-		this.delObj.Add(((object)(hit)));
+		this.delObj.Add(hit);
 		hit.transform.parent = this.particleObj.transform.parent;
-		((GameObject)(hit)).particleSystem.startSpeed = ((float)(UnityEngine.Random.Range(10 - this.fallSpeed, 15 - this.fallSpeed)));
-		(((GameObject)(hit))).active = true;
+		hit.particleSystem.startSpeed = UnityEngine.Random.Range(10 - this.fallSpeed, 15 - this.fallSpeed);
+		hit.active = true;
 	}
 
 	public virtual void OnCollisionEnter(UnityEngine.Collision collision)
 	{
 		this.ballFall.Stop();
 		this.collide = true;
-		GameObject go = (null);
+		GameObject go = null;
 		{
 			// The object hit is taken as the collider's parent, because the player is matched
 			// through its parent object.
-			var _1 = collision.collider.transform.parent;
-			if (System.Object.ReferenceEquals(_1, null) == false)
+			var parent = collision.collider.transform.parent;
+			if (System.Object.ReferenceEquals(parent, null) == false)
 			{
-				go = _1.gameObject;
+				go = parent.gameObject;
 			}
 			else
 			{
@@ -268,7 +266,7 @@ public class BoatBall : MonoBehaviour
 		else if (this.fire && !this.hitPlatform.isPlaying)
 		{
 			MonoBehaviour.print("hitPlatform.Play()");
-			((AudioSource)(this.hitPlatform)).Play();
+			this.hitPlatform.Play();
 		}
 
 		if (this.fire)
@@ -279,7 +277,7 @@ public class BoatBall : MonoBehaviour
 		// Any contact ends the shot and parks the ball far below the screen.
 		this.fire = false;
 		var _pos = this.transform.position;
-		_pos.y = ((float)(this.lowerLimit - (this.upperLimit - this.lowerLimit) * 5));
+		_pos.y = this.lowerLimit - (this.upperLimit - this.lowerLimit) * 5;
 		this.transform.position = _pos;
 	}
 

@@ -71,32 +71,32 @@ public class BoatOld : MonoBehaviour
 	{
 		this.defLightIns = this.fireLight.intensity;
 		this.rand = UnityEngine.Random.Range(0, 100);
-		(((ParticleSystem)this.smokeParticle)).active = false;
-		(((Light)this.fireLight)).active = false;
-		this.gunStartPos = ((Component)(((GameObject)this.gun)).transform).transform.localPosition;
-		var _sounds = (((GameObject)this.sound)).GetComponents(typeof(AudioSource));
-		this.fireSound = (((AudioSource)(_sounds[21])));
+		this.smokeParticle.active = false;
+		this.fireLight.active = false;
+		this.gunStartPos = this.gun.transform.localPosition;
+		var _sounds = this.sound.GetComponents(typeof(AudioSource));
+		this.fireSound = (AudioSource)_sounds[21];
 		this.offest = this.gun.transform.localEulerAngles;
 	}
 
 	public virtual void Update()
 	{
 		rotation();
-		if ((((ParticleSystem)this.smokeParticle)).active)
+		if (this.smokeParticle.active)
 		{
 			var _pos = this.gun.transform.localPosition;
 			_pos.z = Mathf.Lerp(this.gun.transform.localPosition.z, this.gunStartPos.z, Time.deltaTime * this.gunReturnSpeed);
 			this.gun.transform.localPosition = _pos;
-			if (!(Time.time - this.fireStartTime < (((ParticleSystem)this.smokeParticle)).startLifetime * 2))
+			if (!(Time.time - this.fireStartTime < this.smokeParticle.startLifetime * 2))
 			{
-				(((ParticleSystem)this.smokeParticle)).active = false;
+				this.smokeParticle.active = false;
 			}
 
-			(((Light)this.fireLight)).active = true;
-			this.fireLight.intensity = ((float)(this.fireLight.intensity - Time.deltaTime * this.lightChangeSpeed));
+			this.fireLight.active = true;
+			this.fireLight.intensity = this.fireLight.intensity - Time.deltaTime * this.lightChangeSpeed;
 			if (!(this.fireLight.intensity > 0))
 			{
-				(((Light)this.fireLight)).active = false;
+				this.fireLight.active = false;
 			}
 		}
 		else
@@ -109,7 +109,7 @@ public class BoatOld : MonoBehaviour
 				this.rand = UnityEngine.Random.Range(0, 100);
 			}
 
-			if ((((int)this.rand)) < this.firePassble)
+			if (this.rand < this.firePassble)
 			{
 				fire();
 			}
@@ -118,10 +118,10 @@ public class BoatOld : MonoBehaviour
 
 	public virtual void fire()
 	{
-		var _pos = ((Vector3)(this.gun.transform.localPosition));
+		var _pos = this.gun.transform.localPosition;
 		_pos.z = this.gun.transform.localPosition.z + this.fireBackDis;
-		(((GameObject)this.gun)).transform.localPosition = _pos;
-		(((ParticleSystem)this.smokeParticle)).active = true;
+		this.gun.transform.localPosition = _pos;
+		this.smokeParticle.active = true;
 		this.fireStartTime = Time.time;
 		this.fireSound.Play();
 		lightReset();
@@ -151,8 +151,8 @@ public class BoatOld : MonoBehaviour
 		{
 			this.fall = false;
 			this.fallPrep = false;
-			(((GameObject)this.handCollide)).transform.localPosition = this.handCollideSartPos;
-			(((GameObject)this.handCollide)).active = true;
+			this.handCollide.transform.localPosition = this.handCollideSartPos;
+			this.handCollide.active = true;
 			// Setting rand above firePassble stops firing until the next roll.
 			this.rand = this.firePassble + 1;
 		}
@@ -175,25 +175,25 @@ public class BoatOld : MonoBehaviour
 
 	public virtual void lightReset()
 	{
-		(((Light)this.fireLight)).active = false;
-		((Light)this.fireLight).intensity = ((float)(((float)this.defLightIns)));
+		this.fireLight.active = false;
+		this.fireLight.intensity = this.defLightIns;
 	}
 
 	public virtual void reset()
 	{
-		(((GameObject)this.gun)).transform.localPosition = (((Vector3)(this.gunStartPos)));
+		this.gun.transform.localPosition = this.gunStartPos;
 		lightReset();
-		(((ParticleSystem)this.smokeParticle)).active = false;
+		this.smokeParticle.active = false;
 	}
 
 	public virtual void OnCollisionEnter(UnityEngine.Collision collision)
 	{
-		GameObject go = (null);
+		GameObject go = null;
 		{
-			var _1 = collision.collider.transform.parent;
-			if (System.Object.ReferenceEquals(_1, null) == false)
+			var parent = collision.collider.transform.parent;
+			if (System.Object.ReferenceEquals(parent, null) == false)
 			{
-				go = _1.gameObject;
+				go = parent.gameObject;
 			}
 			else
 			{
@@ -203,12 +203,12 @@ public class BoatOld : MonoBehaviour
 
 		if (go == this.player)
 		{
-			(((GameObject)this.collideHead)).active = false;
+			this.collideHead.active = false;
 			this.collide = true;
 			this.fall = false;
 			this.fallPrep = false;
-			(((GameObject)this.handCollide)).transform.localPosition = this.handCollideSartPos;
-			(((GameObject)this.handCollide)).active = true;
+			this.handCollide.transform.localPosition = this.handCollideSartPos;
+			this.handCollide.active = true;
 			foreach (ContactPoint contact in collision.contacts)
 			{
 				// A contact with an upward normal (y at or above 0.9) crushes the player and

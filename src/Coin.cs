@@ -169,10 +169,9 @@ public class Coin : MonoBehaviour
 		// New y lies below the view by two coin sizes plus a random fraction of view height, so
 		// the coin rises into view.
 		float y 		= lowerLimit - (coinWeight * 2) - (upperLimit - lowerLimit) * Random.Range(randRange.x, randRange.y);
-		float x;
 		transform.position 	= new Vector3(transform.position.x, y, transform.position.z);
 		// Arguments are reversed, but Random.Range still returns a value between the two limits.
-		x  					= Random.Range(rightLimit, leftLimit);
+		float x				= Random.Range(rightLimit, leftLimit);
 		transform.position 	= new Vector3(x, transform.position.y, transform.position.z);
 	}
 	

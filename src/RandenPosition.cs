@@ -29,9 +29,8 @@ public class RandenPosition : MonoBehaviour {
 			cloneObject[a] = (GameObject)Instantiate(BaseObject, BaseObject.transform.position, BaseObject.transform.rotation);
 			cloneObject[a].renderer.material.mainTexture = objectTexture[Random.Range(0, objectTexture.Length)];
 			cloneObject[a].transform.parent = BaseObject.transform.parent;
-			int rand = Random.Range(0, 360);
 			Vector3 euler = cloneObject[a].transform.localEulerAngles;
-			euler.z = rand;
+			euler.z = Random.Range(0, 360);
 			cloneObject[a].transform.localEulerAngles = euler;
 			// The clone's SizeAnim has already scaled sizeRange by its own localScale in Awake, so
 			// dividing by startSize makes the pulse range relative to the base scale again.

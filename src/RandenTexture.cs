@@ -13,9 +13,8 @@ public class RandenTexture : MonoBehaviour {
 	/// </summary>
 	public virtual void Start (){
 
-		int rand = 0;
 		if(randText.Length>0){
-			rand = Random.Range(0, randText.Length);
+			int rand = Random.Range(0, randText.Length);
 			renderer.material.mainTexture = randText[rand];
 			Vector3 newScale = transform.localScale;
 			// Only x and y are set, so z keeps its scale. Example: size (2,1) with reSize

@@ -159,7 +159,7 @@ public class RankTrapControl : MonoBehaviour
         if (scoreGeted || testMode)
             if (nowScore() > appearScore)
             {
-                int thisScore = default(int);
+                int thisScore;
                 // appearCount steps back from the last entry; e.g. with 5 entries, traps use
                 // entries 4, 3, 2 and so on. Once below 0, no more traps spawn.
                 appearId = playerScore.Length - 1 - appearCount;
@@ -186,9 +186,7 @@ public class RankTrapControl : MonoBehaviour
     /// </summary>
     public virtual void createTrapFN()
     {
-        GameObject createdTrap = null;
-
-        createdTrap = Instantiate(trapBase, trapBase.transform.position, trapBase.transform.rotation) as GameObject;
+        GameObject createdTrap = Instantiate(trapBase, trapBase.transform.position, trapBase.transform.rotation) as GameObject;
         createdTrap.transform.parent = trapBase.transform.parent;
         (createdTrap.GetComponent(typeof (RankTrapMovement)) as RankTrapMovement)
             .create(UnityEngine.Random.Range(moveSpeed.x, moveSpeed.y));

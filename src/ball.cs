@@ -124,15 +124,13 @@ public class Ball : MonoBehaviour {
 		renderer.material.mainTexture = buffTexture.GetComponent<TextureSize>().texture[(int)ballType];
 		// Spawns below the view, a random fraction of one screen height lower, e.g. limits 0 and
 		// 10 with range 0.5–1 give y between -10 and -15 minus two widths.
-		float randY = lowerLimit - ballWeight*2 - (upperLimit-lowerLimit) * Random.Range(randRange.x,randRange.y);
 		Vector3 pos = transform.position;
-		pos.y = randY;
+		pos.y = lowerLimit - ballWeight*2 - (upperLimit-lowerLimit) * Random.Range(randRange.x,randRange.y);
 		transform.position = pos;
 		// Arguments are right then left; Random.Range returns a value between them in either
 		// order.
-		float randX = Random.Range(rightLimit,leftLimit);
 		pos = transform.position;
-		pos.x = randX;
+		pos.x = Random.Range(rightLimit,leftLimit);
 		transform.position = pos;
 	}
 	public void checkCollide(){

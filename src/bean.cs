@@ -55,9 +55,8 @@ public class Bean : MonoBehaviour {
 			GetComponent<Warning>().hide();
 		if(collide){
 			// While touching a platform the bean drifts sideways by platformEff each frame.
-			float a= transform.position.x + platformEff;
 			Vector3 pos = transform.position;
-			pos.x = a;
+			pos.x = transform.position.x + platformEff;
 			transform.position = pos;
 		}else
 			fallSpeed = rigidbody.velocity.y /6;
@@ -69,9 +68,8 @@ public class Bean : MonoBehaviour {
 		}
 
 		if(!player.GetComponent<CharacterControl>().playerState.dead){
-			int _z = 0;
 			Vector3 zPos = transform.position;
-			zPos.z = _z;
+			zPos.z = 0;
 			transform.position = zPos;
 			if(Time.frameCount % 5 == 0) 	screenSize();
 			if(transform.position.y > lowerLimit ){
@@ -109,9 +107,8 @@ public class Bean : MonoBehaviour {
 				if(rand < fallPassble){
 					replace();
 				}else{
-					float newY = lowerLimit-(upperLimit-lowerLimit)*5;
 					Vector3 pos = transform.position;
-					pos.y = newY;
+					pos.y = lowerLimit-(upperLimit-lowerLimit)*5;
 					transform.position = pos;
 				}
 			}
@@ -139,17 +136,14 @@ public class Bean : MonoBehaviour {
 			}
 	}
 	public void replace(){
-		float randX = Random.Range(leftLimit,rightLimit);
 		Vector3 pos = transform.position;
-		pos.x = randX;
+		pos.x = Random.Range(leftLimit,rightLimit);
 		transform.position = pos;
-		float newY = upperLimit + (upperLimit-lowerLimit);
 		pos = transform.position;
-		pos.y = newY;
+		pos.y = upperLimit + (upperLimit-lowerLimit);
 		transform.position = pos;
-		int _z = 0;
 		pos = transform.position;
-		pos.z = _z;
+		pos.z = 0;
 		transform.position = pos;
 		// Clears velocity so a respawned bean does not carry its old fall.
 		rigidbody.velocity = new Vector3(0,0,0);
@@ -162,8 +156,7 @@ public class Bean : MonoBehaviour {
 	public void collideAct(){
 		// Particles spawn two units below the nearest point on the bean's collider.
 		particleObj.transform.position = collider.ClosestPointOnBounds(transform.position) - new Vector3(0,2,0);
-		GameObject obj = null;
-		obj = (GameObject)Instantiate(particleObj,particleObj.transform.position,particleObj.transform.rotation);
+		GameObject obj = (GameObject)Instantiate(particleObj,particleObj.transform.position,particleObj.transform.rotation);
 		delObj.Add(obj);
 		obj.transform.parent = particleObj.transform.parent;
 		obj.GetComponent<ParticleSystem>().startSpeed = Random.Range(10-fallSpeed,15-fallSpeed);
@@ -171,18 +164,17 @@ public class Bean : MonoBehaviour {
 	}
 
 	public void OnCollisionEnter(Collision collision)  {
-		GameObject a = null;
 		beanFall.Stop();
-		a=collision.collider.gameObject;
+		GameObject hitObj = collision.collider.gameObject;
 		collide = true;
-		GameObject b = null;
-		// A collider with no parent throws here, and b stays null.
+		GameObject hitParent = null;
+		// A collider with no parent throws here, and hitParent stays null.
 		try{
-			b= collision.collider.transform.parent.gameObject;
+			hitParent = collision.collider.transform.parent.gameObject;
 		}catch(System.Exception){
 		}
 		// beanAttach keeps one bean from damaging the player twice before it respawns.
-		if(b == player && !beanAttach){
+		if(hitParent == player && !beanAttach){
 			beanAttach = true;
 			player.GetComponent<CharacterControl>().beanAttack();
 		}
@@ -190,9 +182,8 @@ public class Bean : MonoBehaviour {
 			hitPlatform.Play();
 		collideAct();
 		// Every hit parks the bean five screens below, out of play until replace is rolled.
-		float newY = lowerLimit-(upperLimit-lowerLimit)*5;
 		Vector3 pos = transform.position;
-		pos.y = newY;
+		pos.y = lowerLimit-(upperLimit-lowerLimit)*5;
 		transform.position = pos;
 	}
 	public void OnCollisionExit(Collision collision)  {

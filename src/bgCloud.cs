@@ -46,13 +46,11 @@ public class BgCloud : MonoBehaviour {
 			}
 			// Clouds more than half a screen below stay frozen until they rise into range.
 			if(!(transform.position.y <= lowerLimit - viewportHeigh * 0.5f)){
-				float rotZ  = transform.localEulerAngles.z + rotSpeed*Time.deltaTime;
 				Vector3 angles = transform.localEulerAngles;
-				angles.z = rotZ;
+				angles.z = transform.localEulerAngles.z + rotSpeed*Time.deltaTime;
 				transform.localEulerAngles = angles;
-				float a  = transform.localPosition.y + fallSpeed*Time.deltaTime;
 				Vector3 pos = transform.localPosition;
-				pos.y = a;
+				pos.y = transform.localPosition.y + fallSpeed*Time.deltaTime;
 				transform.localPosition = pos;
 				move();
 			}
@@ -66,60 +64,50 @@ public class BgCloud : MonoBehaviour {
 		if(transform.localPosition.x < leftLimit - viewportWeigh * 1.2f)
 			rightMove = true;
 		if(rightMove){
-			float posx= transform.localPosition.x + moveSpeed*Time.deltaTime;
 			Vector3 pos = transform.localPosition;
-			pos.x = posx;
+			pos.x = transform.localPosition.x + moveSpeed*Time.deltaTime;
 			transform.localPosition = pos;
 		}else{
-			float posx2 = transform.localPosition.x - moveSpeed*Time.deltaTime;
-			Vector3 pos2 = transform.localPosition;
-			pos2.x = posx2;
-			transform.localPosition = pos2;
+			Vector3 pos = transform.localPosition;
+			pos.x = transform.localPosition.x - moveSpeed*Time.deltaTime;
+			transform.localPosition = pos;
 		}
 	}
 	public void replace(){
-		float rand;
 		// Both ends are random, so the sign of each speed varies; a negative moveSpeed flips the
 		// drift direction.
 		moveSpeed = Random.Range(-moveSpeedRange.x,moveSpeedRange.y);
 		fallSpeed =  Random.Range(-fallSpeedRange.x,fallSpeedRange.y);
 		rotSpeed = Random.Range(-rotSpeedRange.x,rotSpeedRange.y);
 		// Integer Random.Range excludes 4, so this is one to three screen heights below.
-		float posY = lowerLimit - viewportHeigh * Random.Range(1,4);
 		Vector3 pos = transform.position;
-		pos.y = posY;
+		pos.y = lowerLimit - viewportHeigh * Random.Range(1,4);
 		transform.position = pos;
-		float posX = Random.Range(rightLimit,leftLimit);
 		pos = transform.position;
-		pos.x = posX;
+		pos.x = Random.Range(rightLimit,leftLimit);
 		transform.position = pos;
-		float posZ = Random.Range(RangeZ.x,RangeZ.y);
 		Vector3 localPos = transform.localPosition;
-		localPos.z = posZ;
+		localPos.z = Random.Range(RangeZ.x,RangeZ.y);
 		transform.localPosition = localPos;
 		// Clouds too near the plane are pushed to z -6 and drawn more transparent, below 0.8
 		// alpha.
 		if(Mathf.Abs(transform.localPosition.z) < 5.3f){
-			int posTempZ = -6;
 			localPos = transform.localPosition;
-			localPos.z = posTempZ;
+			localPos.z = -6;
 			transform.localPosition = localPos;
 			renderer.material.color = new Color(1,1,1,Random.Range(alphaRange.x,0.8f));
 		}else
 			renderer.material.color = new Color(1,1,1,Random.Range(0.8f,alphaRange.y));
 		// One factor for both axes keeps the original aspect ratio.
-		rand = Random.Range(scaleRange.x,scaleRange.y);
-		float sizeX = startSize.x * rand;
+		float scaleFactor = Random.Range(scaleRange.x,scaleRange.y);
 		Vector3 scale = transform.localScale;
-		scale.x = sizeX;
+		scale.x = startSize.x * scaleFactor;
 		transform.localScale = scale;
-		float sizeY = startSize.y * rand;
 		scale = transform.localScale;
-		scale.y = sizeY;
+		scale.y = startSize.y * scaleFactor;
 		transform.localScale = scale;
-		float rotZ = Random.Range(0f,360f);
 		Vector3 angles = transform.localEulerAngles;
-		angles.z = rotZ;
+		angles.z = Random.Range(0f,360f);
 		transform.localEulerAngles = angles;
 	}
 }

@@ -25,7 +25,7 @@ public class CloneBackCloud : MonoBehaviour
 
 	public Vector2 reSize;
 	public bool useId = false;
-	private int rand;
+	private int textureIndex;
 
 	public virtual void Start()
 	{
@@ -72,14 +72,14 @@ public class CloneBackCloud : MonoBehaviour
 			// With useId, clone i takes texture i, so the texture list must be at least as long as
 			// cloneObject.
 			if (useId)
-				rand = i;
+				textureIndex = i;
 			else
-				rand = UnityEngine.Random.Range(0, textObj.GetComponent<TextureSize>().texture.Length);
+				textureIndex = UnityEngine.Random.Range(0, textObj.GetComponent<TextureSize>().texture.Length);
 			
-			c.renderer.material.mainTexture = textObj.GetComponent<TextureSize>().texture[rand];
+			c.renderer.material.mainTexture = textObj.GetComponent<TextureSize>().texture[textureIndex];
 			// Example: textureSize (256, 128) with reSize (0.01, 0.01) gives scale x 2.56, y 1.28.
-			c.transform.localScale = new Vector3(textObj.GetComponent<TextureSize>().textureSize[rand].x * reSize.x, c.transform.localScale.y, c.transform.localScale.z);
-			c.transform.localScale = new Vector3(c.transform.localScale.x, textObj.GetComponent<TextureSize>().textureSize[rand].y * reSize.y, c.transform.localScale.z);
+			c.transform.localScale = new Vector3(textObj.GetComponent<TextureSize>().textureSize[textureIndex].x * reSize.x, c.transform.localScale.y, c.transform.localScale.z);
+			c.transform.localScale = new Vector3(c.transform.localScale.x, textObj.GetComponent<TextureSize>().textureSize[textureIndex].y * reSize.y, c.transform.localScale.z);
 		}
 		
 		Destroy(BaseObject);

@@ -24,7 +24,7 @@ public class CloneFrontCloud : MonoBehaviour
 	public Vector2 reSize;
 
 	public bool useId = false;
-	private int rand;
+	private int textureIndex;
 
 	public virtual void Start()
 	{
@@ -61,16 +61,16 @@ public class CloneFrontCloud : MonoBehaviour
 			
 			// With useId, clone i uses texture i, so the texture list must cover every clone.
 			if (useId)
-				rand = i;
+				textureIndex = i;
 			else
-				rand = UnityEngine.Random.Range(0, textObj.GetComponent<TextureSize>().texture.Length);
+				textureIndex = UnityEngine.Random.Range(0, textObj.GetComponent<TextureSize>().texture.Length);
 			
-			cloneObject[i].renderer.material.mainTexture = textObj.GetComponent<TextureSize>().texture[rand];
-			cloneObject[i].transform.localScale = new Vector3(textObj.GetComponent<TextureSize>().textureSize[rand].x * reSize.x, cloneObject[i].transform.localScale.y, cloneObject[i].transform.localScale.z);
-			cloneObject[i].transform.localScale = new Vector3(cloneObject[i].transform.localScale.x, textObj.GetComponent<TextureSize>().textureSize[rand].y * reSize.y, cloneObject[i].transform.localScale.z);
+			cloneObject[i].renderer.material.mainTexture = textObj.GetComponent<TextureSize>().texture[textureIndex];
+			cloneObject[i].transform.localScale = new Vector3(textObj.GetComponent<TextureSize>().textureSize[textureIndex].x * reSize.x, cloneObject[i].transform.localScale.y, cloneObject[i].transform.localScale.z);
+			cloneObject[i].transform.localScale = new Vector3(cloneObject[i].transform.localScale.x, textObj.GetComponent<TextureSize>().textureSize[textureIndex].y * reSize.y, cloneObject[i].transform.localScale.z);
 
 			// The index given to BgCloud is the same one used to pick the texture and size.
-			cloneObject[i].GetComponent<BgCloud>().setId(rand);
+			cloneObject[i].GetComponent<BgCloud>().setId(textureIndex);
 		}
 		
 		Destroy(BaseObject);

@@ -76,14 +76,14 @@ public class ClonePlanet : MonoBehaviour
 			
 			// Distance here is the sum of absolute local coordinates, clamped to at least 1 so
 			// nearby planets cannot divide by a tiny value.
-			var speed = Mathf.Abs(c.transform.localPosition.x) + Mathf.Abs(c.transform.localPosition.y) + Mathf.Abs(c.transform.localPosition.z);
+			var distance = Mathf.Abs(c.transform.localPosition.x) + Mathf.Abs(c.transform.localPosition.y) + Mathf.Abs(c.transform.localPosition.z);
 			
-			if (!(speed >= 1.0f))
-				speed = 1.0f;
+			if (!(distance >= 1.0f))
+				distance = 1.0f;
 			
 			// Speed falls with the square of that distance: with RotSppedUnit 100, distance 5
 			// gives 100 / 25 = 4.
-			cloneObject[i].GetComponent<RotationAnim>().rotateSpeed = RotSppedUnit / (speed * speed);
+			cloneObject[i].GetComponent<RotationAnim>().rotateSpeed = RotSppedUnit / (distance * distance);
 		}
 		
 		Destroy(BaseObject);

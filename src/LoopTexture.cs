@@ -7,24 +7,24 @@ public class LoopTexture : MonoBehaviour {
 	public float speed;
 
 	private int count;
-	private int i;
+	private int index;
 	private float startTime;
 	
 	public virtual void Start (){
-		i = 0;
+		index = 0;
 		startTime = Time.time;
 	}
 
 	public virtual void Update (){
-		// Set before the index advances, so each texture shows at least one frame and i is back in
-		// range for the next one.
-		renderer.material.mainTexture = texture[i];
+		// Set before the index advances, so each texture shows at least one frame and index is
+		// back in range for the next one.
+		renderer.material.mainTexture = texture[index];
 		if(Time.time - startTime >= speed){
-			i ++;
+			index ++;
 			startTime = Time.time;
 		}
 
-		if(i >= texture.Length)
-			i = 0;
+		if(index >= texture.Length)
+			index = 0;
 	}
 }

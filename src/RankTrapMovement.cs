@@ -223,10 +223,10 @@ public class RankTrapMovement : MonoBehaviour {
 		
 		// nowScore() returns an int, so nowScore()/600 is integer division and the range grows in
 		// whole steps; with defRange 1, a fall distance of 1250 gives 1 + 2 = 3.
-		float tempScore											= defRange + nowScore()/600;
+		float range												= defRange + nowScore()/600;
 		
 		//更新機關範圍大小
-		if(tempScore < maxRange)	setRange(tempScore);
+		if(range < maxRange)		setRange(range);
 		else						setRange(maxRange) ;
 	}
 

@@ -25,12 +25,12 @@ public class Shake : MonoBehaviour {
 		offest = transform.localEulerAngles;
 		Component[] comp = gameObject.GetComponentsInChildren(typeof(Transform));
 		childOffest = new Vector3[comp.Length];
-		int cout = 0;
+		int index = 0;
 		// Child order here must match the order in Update, because childOffest is indexed by
 		// position.
-		foreach(Transform ua in comp){
-			childOffest[cout] = ua.localEulerAngles;
-			cout++;
+		foreach(Transform child in comp){
+			childOffest[index] = child.localEulerAngles;
+			index++;
 		}
 
 	}
@@ -51,11 +51,11 @@ public class Shake : MonoBehaviour {
 		if(useAllChirld){
 		
 			Component[] comp = GetComponentsInChildren(typeof(Transform));
-			int cout = 0;
-			foreach(Transform ua in comp){
+			int index = 0;
+			foreach(Transform child in comp){
 				// Every child slerps from its own rotation toward its own offset plus the shake.
-				ua.localRotation = Quaternion.Slerp(ua.localRotation, Quaternion.Euler(childOffest[cout].x+rand.x, childOffest[cout].y+rand.y, childOffest[cout].z+rand.z), Time.deltaTime*speed);
-				cout++;
+				child.localRotation = Quaternion.Slerp(child.localRotation, Quaternion.Euler(childOffest[index].x+rand.x, childOffest[index].y+rand.y, childOffest[index].z+rand.z), Time.deltaTime*speed);
+				index++;
 			}
 			
 		}

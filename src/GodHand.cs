@@ -267,23 +267,21 @@ public class GodHand : MonoBehaviour {
 		rand = fallPassble + 1;
 
 		screenSize();
-		float y = startPos.y;
-		transform.localPosition = new Vector3(transform.localPosition.x, y, transform.localPosition.z);
+		transform.localPosition = new Vector3(transform.localPosition.x, startPos.y, transform.localPosition.z);
 
-		y = handCollideSartPos.y;
-		handCollide.transform.localPosition = new Vector3(handCollide.transform.localPosition.x, y, handCollide.transform.localPosition.z);
+		handCollide.transform.localPosition = new Vector3(handCollide.transform.localPosition.x, handCollideSartPos.y, handCollide.transform.localPosition.z);
 		
 		handCollide.active = true;
 	}
 
 	public virtual void OnCollisionEnter(Collision collision){
-		GameObject parnetObj = null;
-		// Colliders with no parent leave parnetObj null, which is then handled as neither player
+		GameObject parentObj = null;
+		// Colliders with no parent leave parentObj null, which is then handled as neither player
 		// nor platform.
 		try{
-			parnetObj = collision.collider.transform.parent.gameObject;
+			parentObj = collision.collider.transform.parent.gameObject;
 		}catch(System.Exception){}
-		if(parnetObj == player){ // When Player Collide on hand!
+		if(parentObj == player){ // When Player Collide on hand!
 			collideHead.active = false;
 			collide = true;
 			fall = false;
@@ -306,8 +304,8 @@ public class GodHand : MonoBehaviour {
 		}
 		// Platform Broken Call!
 		try{
-			((PlatformControl)parnetObj.GetComponent(typeof(PlatformControl))).broken();
-			if(collidePlatform == parnetObj) //chance Player Attack bool
+			((PlatformControl)parentObj.GetComponent(typeof(PlatformControl))).broken();
+			if(collidePlatform == parentObj) //chance Player Attack bool
 				((CharacterControl)player.GetComponent(typeof(CharacterControl))).playerState.broken = true;
 		}catch(System.Exception){}
 	}

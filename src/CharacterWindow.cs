@@ -302,12 +302,10 @@ public class CharacterWindow : MonoBehaviour
    			savePos();//儲存目前角色位置
 			save();//儲存購買紀錄檔
 
-            int stageLevelTemp = 0;
-
             sceneStage = GameObject.Find("sceneState");
             if (sceneStage != null)
             {
-                stageLevelTemp = ((sceneState)sceneStage.GetComponent(typeof(sceneState))).getPrevScene();
+                int stageLevelTemp = ((sceneState)sceneStage.GetComponent(typeof(sceneState))).getPrevScene();
                 ((sceneState)sceneStage.GetComponent(typeof(sceneState))).setLoadNum(stageLevelTemp);
                 
                 Application.LoadLevel(3);
@@ -405,40 +403,34 @@ public class CharacterWindow : MonoBehaviour
 	}
 	
 	public void missionLevel(){
-		int i ;
 		switch(charNum){
 			case 3://運動明星
-				i =0;
-				for(; i < star.Length ; i++)
+				for(int i = 0; i < star.Length ; i++)
 					star[i].active = true ;
 				break ;
 			case 4://重力加速
-				i =0;
-				for(; i < star.Length ; i++)
+				for(int i = 0; i < star.Length ; i++)
 					if(i<1)
 						star[i].active = true ;
 					else
 						star[i].active = false ;
 				break;
 			case 5://肥丁飛樂堡
-				i =0;
-				for(; i < star.Length ; i++)
+				for(int i = 0; i < star.Length ; i++)
 					if(i<4)
 						star[i].active = true ;
 					else
 						star[i].active = false ;
 				break ;
 			case 23://新手
-				i =0;
-				for(; i < star.Length ; i++)
+				for(int i = 0; i < star.Length ; i++)
 					if(i<2)
 						star[i].active = true ;
 					else
 						star[i].active = false ;
 				break ;
 			case 24://愛國心
-				i =0;
-				for(; i < star.Length ; i++)
+				for(int i = 0; i < star.Length ; i++)
 					if(i<3)
 						star[i].active = true ;
 					else
@@ -451,11 +443,11 @@ public class CharacterWindow : MonoBehaviour
 		string priceStringTemp = null;
 		switch(charNum){
 			case 3://運動明星
-				int temp = 0 ;
-				if(ReadWriteFile.readFileToInt("Heave_Best_Distance") >= devilOnlockDis)temp++ ;
-				if(ReadWriteFile.readFileToInt("JB_Best_Distance") >= devilOnlockDis)temp ++;
-				if(ReadWriteFile.readFileToInt("Pirate_Best_Distance") >= devilOnlockDis)temp ++;
-				priceStringTemp = "[ff0000]" + temp + "[000000]/[ffffff]3";
+				int stagesReached = 0 ;
+				if(ReadWriteFile.readFileToInt("Heave_Best_Distance") >= devilOnlockDis)stagesReached++ ;
+				if(ReadWriteFile.readFileToInt("JB_Best_Distance") >= devilOnlockDis)stagesReached ++;
+				if(ReadWriteFile.readFileToInt("Pirate_Best_Distance") >= devilOnlockDis)stagesReached ++;
+				priceStringTemp = "[ff0000]" + stagesReached + "[000000]/[ffffff]3";
 				break ;
 			case 4://重力加速
 				if(ReadWriteFile.readFileToInt("ZeroDead") <= 9999)
@@ -509,10 +501,9 @@ public class CharacterWindow : MonoBehaviour
 		
 		soldOut.active = charBuyCheck(charNum);	
 		
-		float angel =((CharWinControl)characterObj[charNum].GetComponent(typeof(CharWinControl))).soldOut.transform.localEulerAngles.z ;//將背景繩型置於角色圖片後方
-		Vector3 temp =soldOut.transform.localEulerAngles;	
-		temp.z = angel ;
-		soldOut.transform.localEulerAngles = temp ;
+		Vector3 angles =soldOut.transform.localEulerAngles;	
+		angles.z = ((CharWinControl)characterObj[charNum].GetComponent(typeof(CharWinControl))).soldOut.transform.localEulerAngles.z ;//將背景繩型置於角色圖片後方
+		soldOut.transform.localEulerAngles = angles ;
 
 				                                   
 		float priceTemp = ((CharWinControl)characterObj[charNum].GetComponent(typeof(CharWinControl))).getPrice(charNum);
@@ -551,10 +542,9 @@ public class CharacterWindow : MonoBehaviour
 	}
 	
 	public void changePriceLabel(int _charNum) {//改變價格說明
-		float tempPrice = 0 ;
 		string priceString = null;
 
-		tempPrice = ((CharWinControl)characterObj[_charNum].GetComponent(typeof(CharWinControl))).getPrice(_charNum);
+		float tempPrice = ((CharWinControl)characterObj[_charNum].GetComponent(typeof(CharWinControl))).getPrice(_charNum);
 		priceCoinIcon.active = false ;
 		if(tempPrice == -2){
 					priceString = missionCheck();
@@ -703,7 +693,7 @@ public class CharacterWindow : MonoBehaviour
 		characterObj[0] = characterBaseObj ;//角色物件第一個為吳樣本
 		((CharWinControl)characterObj[0].GetComponent(typeof(CharWinControl))).changeChar(0,true) ;
 		
-		((Object)characterObj[0].transform).name = "character0";//給予相對應的編號
+		characterObj[0].transform.name = "character0";//給予相對應的編號
 		
 		for(int i=1 ; i < characterObj.Length ; i++){
 			
@@ -715,7 +705,7 @@ public class CharacterWindow : MonoBehaviour
 			characterObj[i].transform.localScale = characterBaseObj.transform.localScale ;
 			((CharWinControl)characterObj[i].GetComponent(typeof(CharWinControl))).changeChar(i,charBuyCheck(i)) ;//微變角色設定
 			
-			((Object)characterObj[i].transform).name = "character"+i ;
+			characterObj[i].transform.name = "character"+i ;
 		}
 		
 		moveUnit = characterObj[0].transform.lossyScale.x ;
@@ -724,8 +714,7 @@ public class CharacterWindow : MonoBehaviour
 	
 	//更動購買鈕狀態
 	public void btmState(GameObject obj){
-		GameObject[] btm = null ;
-		btm= new GameObject[]{buyBtm,nobuyIcon,fbBtm,noFbIcon,missionLevelG,clearIcon,likeBtm,noLikeIcon};
+		GameObject[] btm = new GameObject[]{buyBtm,nobuyIcon,fbBtm,noFbIcon,missionLevelG,clearIcon,likeBtm,noLikeIcon};
 		print(obj) ;
 		for(int i = 0 ; i < btm.Length ; i ++)
 			if(obj != null)
@@ -739,7 +728,7 @@ public class CharacterWindow : MonoBehaviour
 	//滑鼠觸碰事件
 	public void touchCheck() {
 		
-		RaycastHit hit = new RaycastHit();
+		RaycastHit hit;
         Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
 		
 		if (Input.GetMouseButtonDown(0)&&Input.touchCount==0){	
@@ -978,7 +967,7 @@ public class CharacterWindow : MonoBehaviour
         string objectId = string.Empty;
         string actionType = string.Empty;
         string[] recipients = null;
-        int limit = new int();
+        int limit = 0;
         FB.AppRequest(message, suggestedIds, reqFilters, recipients, limit,
             data, title, fbRequsetCallback);
     }
@@ -986,9 +975,7 @@ public class CharacterWindow : MonoBehaviour
     public void fbRequsetCallback( FBResult request)//callback of the facebook request
     {
         SimpleJSON.JObject jsonData = SimpleJSON.JSON.Parse(request.Text); //seperate the string to array
-        int countRq = new int();
-
-        countRq = jsonData["to"].Count;
+        int countRq = jsonData["to"].Count;
 
         if (jsonData["error"] != null)
             AndroidMes.print("Can not connect to network");

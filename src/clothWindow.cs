@@ -220,14 +220,13 @@ public class clothWindow : MonoBehaviour{
 			t_pos.x = Mathf.Lerp(costumeHeadG.transform.position.x, movePos, 10*Time.deltaTime);
 			costumeHeadG.transform.position = t_pos;
 		}
-		var t_headPos = costumeHeadG.transform.position.x;
 		Vector3 t_bodyPos = costumeBodyG.transform.position;
-		t_bodyPos.x = t_headPos;
+		t_bodyPos.x = costumeHeadG.transform.position.x;
 		costumeBodyG.transform.position = t_bodyPos;
 	}
 	
 	public virtual void touchCheck(){
-		RaycastHit hit = new RaycastHit();
+		RaycastHit hit;
 		Ray ray = cameraObj.ScreenPointToRay (Input.mousePosition);
 		
 		Ray ray2 = veiwCameraObj.ScreenPointToRay (Input.mousePosition);
@@ -374,14 +373,13 @@ public class clothWindow : MonoBehaviour{
 					Vector3 t_pos = costumeHeadG.transform.position;
 					t_pos.x = ray.origin.x + csOffSet.x;
 					costumeHeadG.transform.position = t_pos;
-					var t_headPos = costumeHeadG.transform.position.x;
 					Vector3 t_bodyPos = costumeBodyG.transform.position;
-					t_bodyPos.x = t_headPos;
+					t_bodyPos.x = costumeHeadG.transform.position.x;
 					costumeBodyG.transform.position = t_bodyPos;
 				}
 			}else{//人物縮放旋轉平移
-				var object_ = @object.gameObject;
-				if(object_ == dragZone){	
+				var obj = @object.gameObject;
+				if(obj == dragZone){	
 					
 					if(Input.touchCount == 2)
 					if(Input.GetTouch(0).phase == TouchPhase.Stationary)
@@ -397,16 +395,14 @@ public class clothWindow : MonoBehaviour{
 					if(Input.touchCount == 2)
 					if(Input.GetTouch(0).phase == TouchPhase.Moved)
 					if(Input.GetTouch(1).phase == TouchPhase.Moved){
-						var touchSubOld = Input.GetTouch(0).position - Input.GetTouch(1).position;
-						var touchSub = (Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition) - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);
-						var changeValue = touchSubOld.magnitude - touchSub.magnitude;
+						var touchSpread = Input.GetTouch(0).position - Input.GetTouch(1).position;
+						var lastTouchSpread = (Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition) - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);
+						var changeValue = touchSpread.magnitude - lastTouchSpread.magnitude;
 						
-						var speed1 = Input.GetTouch(0).deltaPosition.magnitude / Input.GetTouch(0).deltaTime;
-						var speed2 = Input.GetTouch(1).deltaPosition.magnitude / Input.GetTouch(1).deltaTime;
-						var touchOldSub = touch2 - touch1;
+						var startTouchSpread = touch2 - touch1;
 						
 						
-						if(Mathf.Abs(touchOldSub.magnitude - touchSubOld.magnitude) < Screen.height * 0.05f && !zoomNow){
+						if(Mathf.Abs(startTouchSpread.magnitude - touchSpread.magnitude) < Screen.height * 0.05f && !zoomNow){
 							
 							var changeValueX = ray.origin.x + offSet.x + oldPos.x;
 							print("Rot:"+changeValueX);
@@ -422,7 +418,7 @@ public class clothWindow : MonoBehaviour{
 					if(Input.touchCount == 1 || (Input.GetMouseButton(0) && Input.touchCount == 0)){
 						playerCameraObj.transform.position = new Vector3(-ray.origin.x - offSet.x, -ray.origin.y - offSet.y, 0);
 					}
-				} else if(object_ == zoomIn){//zoomIn
+				} else if(obj == zoomIn){//zoomIn
 					if(playerCameraObj.transform.localScale.x > scaleRange.x){
 						Vector3 t_scale = playerCameraObj.transform.localScale;
 						t_scale.x = t_scale.x - zoomStep*Time.deltaTime;
@@ -430,7 +426,7 @@ public class clothWindow : MonoBehaviour{
 						t_scale.z = t_scale.z - zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = t_scale;
 					}
-				} else if(object_ == zoomOut){//zoomOut
+				} else if(obj == zoomOut){//zoomOut
 					if(playerCameraObj.transform.localScale.x < scaleRange.y){
 						Vector3 t_scale = playerCameraObj.transform.localScale;
 						t_scale.x = t_scale.x + zoomStep*Time.deltaTime;
@@ -438,11 +434,11 @@ public class clothWindow : MonoBehaviour{
 						t_scale.z = t_scale.z + zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = t_scale;
 					}
-				} else if(object_ == rotLeft){//rotLeft
+				} else if(obj == rotLeft){//rotLeft
 					Vector3 t_rot = playerObj.transform.localEulerAngles;
 					t_rot.y = t_rot.y + rotStep*Time.deltaTime;
 					playerObj.transform.localEulerAngles = t_rot;
-				} else if(object_ == rotRight){//rotRight
+				} else if(obj == rotRight){//rotRight
 					Vector3 t_rot = playerObj.transform.localEulerAngles;
 					t_rot.y = t_rot.y - rotStep*Time.deltaTime;
 					playerObj.transform.localEulerAngles = t_rot;
@@ -479,9 +475,9 @@ public class clothWindow : MonoBehaviour{
 	public virtual void btmActionNoUp(Transform _object){
 		
 		Ray ray = cameraObj.ScreenPointToRay (Input.mousePosition);
-		var object_ = @object.gameObject;
+		var obj = @object.gameObject;
 		
-		if(object_ == zoomIn){//zoomIn
+		if(obj == zoomIn){//zoomIn
 			if(playerCameraObj.transform.localScale.x > scaleRange.x){
 				Vector3 t_scale = playerCameraObj.transform.localScale;
 				t_scale.x = t_scale.x - zoomStep*Time.deltaTime;
@@ -489,7 +485,7 @@ public class clothWindow : MonoBehaviour{
 				t_scale.z = t_scale.z - zoomStep*Time.deltaTime;
 				playerCameraObj.transform.localScale = t_scale;
 			}
-		} else if(object_ == zoomOut){//zoomOut
+		} else if(obj == zoomOut){//zoomOut
 			if(playerCameraObj.transform.localScale.x < scaleRange.y){
 				Vector3 t_scale = playerCameraObj.transform.localScale;
 				t_scale.x = t_scale.x + zoomStep*Time.deltaTime;
@@ -497,16 +493,16 @@ public class clothWindow : MonoBehaviour{
 				t_scale.z = t_scale.z + zoomStep*Time.deltaTime;
 				playerCameraObj.transform.localScale = t_scale;
 			}
-		} else if(object_ == dragZone){
+		} else if(obj == dragZone){
 
 			if(Input.touchCount == 1 || (Input.GetMouseButton(0) && Input.touchCount == 0)){
 				playerCameraObj.transform.position = new Vector3(-ray.origin.x - offSet.x, -ray.origin.y - offSet.y, 0);
 			}
-		}else if(object_ == rotLeft){//rotLeft
+		}else if(obj == rotLeft){//rotLeft
 			Vector3 t_rot = playerObj.transform.localEulerAngles;
 			t_rot.y = t_rot.y + rotStep*Time.deltaTime;
 			playerObj.transform.localEulerAngles = t_rot;
-		}else if(object_ == rotRight){//rotRight
+		}else if(obj == rotRight){//rotRight
 			Vector3 t_rot = playerObj.transform.localEulerAngles;
 			t_rot.y = t_rot.y - rotStep*Time.deltaTime;
 			playerObj.transform.localEulerAngles = t_rot;
@@ -517,32 +513,30 @@ public class clothWindow : MonoBehaviour{
 	public virtual void btmAction(Transform _object){
 		
 		Ray ray = cameraObj.ScreenPointToRay (Input.mousePosition);
-		var object_ = @object.gameObject;
+		var obj = @object.gameObject;
 		
-		if(object_ == payFailExit){
+		if(obj == payFailExit){
 			payFailWin.active = false;
 			save();
-		}else if(object_ == yes){
+		}else if(obj == yes){
 			Application.Quit();
-		}else if(object_ == no){
+		}else if(obj == no){
 			warningWin.active = false;
-		}else if(object_ == skillBtm){
+		}else if(obj == skillBtm){
 			changeIntroLabel(charNum);
 			skillWin.active = true;
-		}else if(object_ == skillWinExit){
+		}else if(obj == skillWinExit){
 			skillWin.active = false;
-		}else if(object_ == exit){			
+		}else if(obj == exit){			
 			save();
-			GameObject sceneStage1 = null;
-			sceneStage1 = GameObject.Find("sceneState");
-			if(sceneStage1 != null){
-				var loadNumzNow1 = 0;
-				loadNumzNow1 = ((sceneState)sceneStage1.GetComponent(typeof(sceneState))).getPrevScene();
-				((sceneState)sceneStage1.GetComponent(typeof(sceneState))).setLoadNum(loadNumzNow1);
+			GameObject sceneStateObj = GameObject.Find("sceneState");
+			if(sceneStateObj != null){
+				var prevScene = ((sceneState)sceneStateObj.GetComponent(typeof(sceneState))).getPrevScene();
+				((sceneState)sceneStateObj.GetComponent(typeof(sceneState))).setLoadNum(prevScene);
 				Application.LoadLevel(3);
 			}else Application.LoadLevel(0);
 		
-		}else if(object_ != MaskL && object_ != MaskR){
+		}else if(obj != MaskL && obj != MaskR){
 			
 			if(@object.tag == costumeHeadBaseObj.tag) {
 				clickCosutume(0);
@@ -600,9 +594,8 @@ public class clothWindow : MonoBehaviour{
 		((ClothControl)costumeHeadObj[0].GetComponent(typeof(ClothControl))).changeCostume(0 , 0, true);
 		costumeHeadObj[0].transform.name = "costumeHead" + 0;
 		
-		var t_PosFix = headPosFix[0];
 		Vector3 t_firstPos = costumeHeadObj[0].transform.localPosition;
-		t_firstPos.z = t_PosFix;
+		t_firstPos.z = headPosFix[0];
 		costumeHeadObj[0].transform.localPosition = t_firstPos;
 		
 		costumeBodyObj[0] = costumeBodyBaseObj;
@@ -621,9 +614,8 @@ public class clothWindow : MonoBehaviour{
 				
 			costumeHeadObj[i].transform.name = "costumeHead" + i;
 			
-			t_PosFix = headPosFix[i];
 			t_headPos = costumeHeadObj[i].transform.localPosition;
-			t_headPos.z = t_PosFix;
+			t_headPos.z = headPosFix[i];
 			costumeHeadObj[i].transform.localPosition = t_headPos;
 
 		}

@@ -191,7 +191,7 @@ public class clothShop2 : MonoBehaviour
             {
             btmPushed.Play();
             _object=hit.transform;
-            // The offset is stored negated so that the drag at line 389 gives -origin - offSet,
+            // The offset is stored negated so that the drag below gives -origin - offSet,
             // which equals oldPos at the moment of the press. For example, pressing at x=2 with
             // the camera at x=1 gives offSet.x=-3. Moving the pointer to x=5 then puts the camera
             // at x=-2, so the view moves opposite to the pointer.
@@ -240,7 +240,7 @@ public class clothShop2 : MonoBehaviour
                     if (costumeBuyCheck(headNum, 0))
                     {
                         // The item is shown pressed by scaling it from the size saved at the
-                        // press. Line 294 restores scaleTemp on release.
+                        // press. The release below restores scaleTemp.
                         _object.localScale = new Vector3(scaleTemp.x * scaleSize.x, _object.localScale.y, _object.localScale.z);
                         _object.localScale = new Vector3(_object.localScale.x, scaleTemp.y * scaleSize.y, _object.localScale.z);
 
@@ -326,7 +326,7 @@ public class clothShop2 : MonoBehaviour
 
 
             // Release clears all gesture state so the next press starts fresh. This runs after the
-            // snap at line 300, which still needs _object and csStartPos.
+            // snap above, which still needs _object and csStartPos.
             _object = null;
             pushCheck=false;
             zoomNow = false;
@@ -414,7 +414,7 @@ public class clothShop2 : MonoBehaviour
                                 }
                                 else
                                 {
-                                    // With offSet from line 189 this reduces to the current ray x
+                                    // With offSet from the press this reduces to the current ray x
                                     // minus the ray x at the press, because oldPos cancels. The
                                     // angle therefore tracks pointer travel since the touch began,
                                     // not per-frame movement.

@@ -178,7 +178,7 @@ public class clothShop2 : MonoBehaviour
     public virtual void touchCheck()
     {
         
-        RaycastHit hit=new RaycastHit();
+        RaycastHit hit;
         Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
         Ray viewRay = veiwCameraObj.ScreenPointToRay(Input.mousePosition);
         // The mouse path runs only when there are no touches and nothing is held, so a touch that
@@ -383,16 +383,14 @@ public class clothShop2 : MonoBehaviour
                         if (Input.GetTouch(0).phase == TouchPhase.Moved)
                             if (Input.GetTouch(1).phase == TouchPhase.Moved)
                             {
-                                Vector2 touchPos=Input.GetTouch(0).position-Input.GetTouch(1).position;
+                                Vector2 touchSpread=Input.GetTouch(0).position-Input.GetTouch(1).position;
                                 // The previous finger positions are rebuilt by subtracting each
                                 // touch's deltaPosition, giving the spread one frame earlier.
-                                Vector2 touchLastPos=(Input.GetTouch(0).position-Input.GetTouch(0).deltaPosition)-(Input.GetTouch(1).position-Input.GetTouch(1).deltaPosition);
-                                float moveWay=touchPos.magnitude-touchLastPos.magnitude;
+                                Vector2 lastTouchSpread=(Input.GetTouch(0).position-Input.GetTouch(0).deltaPosition)-(Input.GetTouch(1).position-Input.GetTouch(1).deltaPosition);
+                                float spreadChange=touchSpread.magnitude-lastTouchSpread.magnitude;
 
                                 
-                                float m_curPrevDist =Input.GetTouch(0).deltaPosition.magnitude / Input.GetTouch(0).deltaTime;
-                                float m_curDist = Input.GetTouch(1).deltaPosition.magnitude / Input.GetTouch(1).deltaTime;
-                                Vector3 preDis=touch2 - touch1;
+                                Vector3 startTouchSpread=touch2 - touch1;
 
 
 
@@ -401,15 +399,15 @@ public class clothShop2 : MonoBehaviour
                                 // changed by at least 5% of the screen height from the recorded
                                 // baseline. After that, zoomNow keeps it a pinch until release, so
                                 // it cannot fall back to rotating mid-gesture.
-                                if (Mathf.Abs(preDis.magnitude - touchPos.magnitude) >= Screen.height * 0.05f || zoomNow)
+                                if (Mathf.Abs(startTouchSpread.magnitude - touchSpread.magnitude) >= Screen.height * 0.05f || zoomNow)
                                 {
                                     zoomNow = true;
-                                    // moveWay is the change in finger spread in pixels this frame.
+                                    // spreadChange is the change in finger spread in pixels this frame.
                                     // Multiplying by viewportHeigh*2/Screen.height converts it to
                                     // world size. Spreading the fingers shrinks the camera
                                     // holder's scale, which zooms in. Nothing here clamps it to
                                     // scaleRange.
-                                    playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - zoomStep * moveWay * Vector3.one * viewportHeigh * 2 / Screen.height;
+                                    playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - zoomStep * spreadChange * Vector3.one * viewportHeigh * 2 / Screen.height;
                                 
                                 }
                                 else
@@ -843,10 +841,10 @@ public class clothShop2 : MonoBehaviour
         }
         // Every index up to the body list's length is marked owned in both lists. The head list
         // therefore needs to be at least as long as the body list.
-        for (int mmm = 0; mmm < bodyBuyedList.length; mmm++)
+        for (int n = 0; n < bodyBuyedList.length; n++)
         {
-            headBuyedList[mmm]="1";
-            bodyBuyedList[mmm] = "1";
+            headBuyedList[n]="1";
+            bodyBuyedList[n] = "1";
         }
         //show and get data of costume
         showCostume();

@@ -169,7 +169,7 @@ public class ShopMenu1 : MonoBehaviour
 
 	
 	public void  Awake (){
-		if ((bool)smallScreen)
+		if (smallScreen)
 			{
 				// Touch zoom steps are a third of the desktop value, e.g. 1.05 becomes 0.35 per
 				// unit.
@@ -196,9 +196,9 @@ public class ShopMenu1 : MonoBehaviour
 	
 	
 	public void  Start (){
-		Physics.gravity = new Vector3((float)0,- 40f,(float)0);
-		viewportLD = cameraObj.ViewportToWorldPoint(new Vector3((float)0,(float)0,cameraObj.nearClipPlane));
-		viewportRU = cameraObj.ViewportToWorldPoint(new Vector3((float)1,(float)1,cameraObj.nearClipPlane));
+		Physics.gravity = new Vector3(0,- 40f,0);
+		viewportLD = cameraObj.ViewportToWorldPoint(new Vector3(0,0,cameraObj.nearClipPlane));
+		viewportRU = cameraObj.ViewportToWorldPoint(new Vector3(1,1,cameraObj.nearClipPlane));
 		// Viewport size in world units at the near plane; the pinch zoom uses it to turn pixel
 		// distances into scale change.
 		viewportHeigh = viewportRU.y - viewportLD.y;
@@ -208,7 +208,7 @@ public class ShopMenu1 : MonoBehaviour
 		Component[] _audios = sound.GetComponents(typeof(AudioSource));
 		// The first AudioSource on the sound object is the button click; at least one must exist
 		// or this throws at start.
-		btmPushed = (AudioSource)_audios[(int)0];
+		btmPushed = (AudioSource)_audios[0];
 		// reset needs viewport and audio ready, since it draws the coin digits and ticks before
 		// the first frame.
 		reset();
@@ -219,7 +219,7 @@ public class ShopMenu1 : MonoBehaviour
 	
 	public void  Update (){
 		touchCheck();
-		if ((bool)Input.GetKeyDown(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 			{
 				warningWin.active = true;
 			}
@@ -230,15 +230,15 @@ public class ShopMenu1 : MonoBehaviour
 	
 	public virtual void  touchCheck (){
 		RaycastHit _hit = new RaycastHit();
-		var _ray = cameraObj.ScreenPointToRay((Vector3)Input.mousePosition);
-		var _dragRay = veiwCameraObj.ScreenPointToRay((Vector3)Input.mousePosition);
+		var _ray = cameraObj.ScreenPointToRay(Input.mousePosition);
+		var _dragRay = veiwCameraObj.ScreenPointToRay(Input.mousePosition);
 		
 		// Mouse press only counts with no touches, so a touch's emulated mouse press does not pick
 		// a second object; a held object blocks a new pick.
-		if ((Input.GetMouseButtonDown((int)0) && Input.touchCount == 0) && !(bool)@object)
+		if ((Input.GetMouseButtonDown(0) && Input.touchCount == 0) && !@object)
 		{
 			oldPos = playerCameraObj.transform.position;
-			if ((bool)Physics.Raycast(_ray, out _hit, (float)Mathf.Infinity))
+			if (Physics.Raycast(_ray, out _hit, Mathf.Infinity))
 			{
 				btmPushed.Play();
 				@object = _hit.transform;
@@ -252,9 +252,9 @@ public class ShopMenu1 : MonoBehaviour
 		if (Input.touchCount > 0)
 			{
 				oldPos = playerCameraObj.transform.position;
-				if (!(bool)@object)
+				if (!@object)
 					{
-						if ((bool)Physics.Raycast(_ray, out _hit, (float)Mathf.Infinity))
+						if (Physics.Raycast(_ray, out _hit, Mathf.Infinity))
 							{
 								btmPushed.Play();
 								print(_hit.transform);
@@ -267,7 +267,7 @@ public class ShopMenu1 : MonoBehaviour
 					}
 				// With two fingers on the drag zone, lifting either finger drops the hold so the
 				// next touch starts a fresh pick.
-				if (Input.touchCount > 1 && (bool)@object && (@object.gameObject == dragZone))
+				if (Input.touchCount > 1 && @object && (@object.gameObject == dragZone))
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(1).phase == TouchPhase.Ended)
 					{
@@ -275,18 +275,18 @@ public class ShopMenu1 : MonoBehaviour
 					}
 				}
 			}
-		if ((bool)@object)
+		if (@object)
 		{
 			// Held buttons are shown pressed by scaling from the saved scale by scaleSize; the
 			// drag zone is left unscaled. The original scale is put back on release.
 			if (@object.gameObject !=  dragZone)
 			{
-					var  _scaleX = (float)scaleTemp.x*scaleSize.x;
+					var  _scaleX = scaleTemp.x*scaleSize.x;
 					Vector3 _localScale = @object.localScale;
 					_localScale.x = _scaleX;
 					@object.localScale = _localScale;
 					
-					var _scaleY = (float)scaleTemp.y*scaleSize.y;
+					var _scaleY = scaleTemp.y*scaleSize.y;
 					Vector3 _localScaleY = @object.localScale;
 					_localScaleY.y = _scaleY;
 					@object.localScale = _localScaleY;	
@@ -313,11 +313,11 @@ public class ShopMenu1 : MonoBehaviour
 		{
 			// A press and release on the drag zone that never moved beyond clickSen counts as a
 			// tap and resets zoom, turn and position of the preview.
-			if (!((bool)moved) && (bool)pushCheck)
+			if (!moved && pushCheck)
 			{
-				playerCameraObj.transform.localScale = new Vector3((float)1,(float)1,(float)1);
-				playerObj.transform.localEulerAngles = new Vector3((float)0,(float)0,(float)0);
-				playerCameraObj.transform.position = new Vector3((float)0,(float)0,(float)0);
+				playerCameraObj.transform.localScale = new Vector3(1,1,1);
+				playerObj.transform.localEulerAngles = new Vector3(0,0,0);
+				playerCameraObj.transform.position = new Vector3(0,0,0);
 				(supermanCloth.GetComponent(typeof(SuperManCloth)) as SuperManCloth).reset();
 			}	
 			if (@object != null)
@@ -334,7 +334,7 @@ public class ShopMenu1 : MonoBehaviour
 			rotOffset = playerObj.transform.localEulerAngles;
 		}
 		
-		if ((bool)@object)
+		if (@object)
 		{
 			var _object = @object.gameObject;
 			if (_object ==  dragZone)
@@ -370,7 +370,7 @@ public class ShopMenu1 : MonoBehaviour
 						// While the finger spread stays within 5% of screen height of the start
 						// spread it is a turn; once it leaves that band, zoomNow locks the gesture
 						// into zoom until release.
-						if ((Mathf.Abs(_dis.magnitude - _multiX.magnitude))<Screen.height*0.05&& !((bool)zoomNow))
+						if ((Mathf.Abs(_dis.magnitude - _multiX.magnitude))<Screen.height*0.05&& !zoomNow)
 						{
 							var _angle = _ray.origin.x + offSet.x + oldPos.x;
 							print ("Rot:" + _angle);
@@ -388,13 +388,13 @@ public class ShopMenu1 : MonoBehaviour
 							// Pinch zoom is not clamped to scaleRange, unlike the zoom buttons,
 							// e.g. spreading 100 px on a 1000 px screen with 10 world units high
 							// and step 1.05 shrinks scale by 2.1.
-							playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - (zoomStep*_dir*Vector3.one) * viewportHeigh * 2f / (float)Screen.height ;
+							playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - (zoomStep*_dir*Vector3.one) * viewportHeigh * 2f / Screen.height ;
 						}
 						
 					}
 				}
-				if ((Input.touchCount == 1) || ((Input.GetMouseButton((int)0) && Input.touchCount == 0)))
-					playerCameraObj.transform.position = new Vector3(-_ray.origin.x - offSet.x,-_ray.origin.y - offSet.y,(float)0);
+				if ((Input.touchCount == 1) || ((Input.GetMouseButton(0) && Input.touchCount == 0)))
+					playerCameraObj.transform.position = new Vector3(-_ray.origin.x - offSet.x,-_ray.origin.y - offSet.y,0);
 			}else if(_object  ==  zoomIn)
 			{
 				// Button zoom stops once x scale reaches the range bound; only x is checked, so
@@ -514,7 +514,7 @@ public class ShopMenu1 : MonoBehaviour
 		{
 			if ((@object.gameObject == dragZone))
 			{
-				if (!(bool)pushCheck)
+				if (!pushCheck)
 				{
 					moveCheck = _ray.origin;
 					pushCheck = true;
@@ -533,7 +533,7 @@ public class ShopMenu1 : MonoBehaviour
 	
 	
 	public virtual void  btmActionNoUp (Transform _object){
-		var _ray = cameraObj.ScreenPointToRay((Vector3)Input.mousePosition);
+		var _ray = cameraObj.ScreenPointToRay(Input.mousePosition);
 		// Acts on the held @object field, not the _object argument.
 		var _clickObj = @object.gameObject;
 				if (_clickObj  ==  zoomIn)
@@ -601,7 +601,7 @@ public class ShopMenu1 : MonoBehaviour
 						var _dis = touch2-touch1;
 						
 
-						if ((Mathf.Abs(_dis.magnitude - _multiX.magnitude))<Screen.height*0.05&& !((bool)zoomNow))
+						if ((Mathf.Abs(_dis.magnitude - _multiX.magnitude))<Screen.height*0.05&& !zoomNow)
 						{
 							var _angle = _ray.origin.x + offSet.x + oldPos.x;
 							print ("Rot:" + _angle);
@@ -614,13 +614,13 @@ public class ShopMenu1 : MonoBehaviour
 						}else
 						{
 							zoomNow = true;
-							playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - (zoomStep*_dir*Vector3.one) * viewportHeigh * 2f / (float)Screen.height ;
+							playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - (zoomStep*_dir*Vector3.one) * viewportHeigh * 2f / Screen.height ;
 						}
 						
 					}
 				}
-				if ((Input.touchCount == 1) || ((Input.GetMouseButton((int)0) && Input.touchCount == 0)))
-					playerCameraObj.transform.position = new Vector3(-_ray.origin.x - offSet.x,-_ray.origin.y - offSet.y,(float)0);
+				if ((Input.touchCount == 1) || ((Input.GetMouseButton(0) && Input.touchCount == 0)))
+					playerCameraObj.transform.position = new Vector3(-_ray.origin.x - offSet.x,-_ray.origin.y - offSet.y,0);
 				
 				}else if(_clickObj  ==  rotLeft)
 				{
@@ -681,7 +681,7 @@ public class ShopMenu1 : MonoBehaviour
 
 	
 	public virtual void  btmAction (Transform _object){
-		var _ray = cameraObj.ScreenPointToRay((Vector3)Input.mousePosition);
+		var _ray = cameraObj.ScreenPointToRay(Input.mousePosition);
 		// Uses the held field, as btmActionNoUp does; both are read before touchCheck clears it on
 		// release.
 		var _clickObj = @object.gameObject;
@@ -830,7 +830,7 @@ public class ShopMenu1 : MonoBehaviour
 		for(var i=0; i<obj.Length; i++)
 		{
 			// Digit i is (n mod 10^(i+1)) / 10^i, e.g. 472: units 2, tens 7, hundreds 4.
-			_digits[i] = (int)((int)(_num % Mathf.Pow(10,(int)i + 1)) / Mathf.Pow(10,(int)i));
+			_digits[i] = (int)((int)(_num % Mathf.Pow(10,i + 1)) / Mathf.Pow(10,i));
 		}
 		// Slot 0 is never hidden, so zero still shows a single 0.
 		for(i=1; i<obj.Length; i++)
@@ -861,7 +861,7 @@ public class ShopMenu1 : MonoBehaviour
 	
 		for(i=0; i<obj.Length; i++)
 		{
-			if ((bool)obj[i].active)
+			if (obj[i].active)
 			{
 				// Digit textures are looked up by value, so the TextureSize texture list needs ten
 				// entries in digit order.

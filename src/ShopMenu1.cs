@@ -185,9 +185,8 @@ public class ShopMenu1 : MonoBehaviour
 			costumeObj[i].transform.parent = costumeBaseObj.transform.parent;
 			// Spacing uses the clone's own local x scale, so all clones must share the base
 			// object's scale for the row to stay even.
-			var _posX = costumeObjStartPos.x - costumeObj[i].transform.localScale.x*1*i;
 			var _localPos = costumeObj[i].transform.localPosition;
-			_localPos.x = _posX;	
+			_localPos.x = costumeObjStartPos.x - costumeObj[i].transform.localScale.x*1*i;
 			costumeObj[i].transform.localPosition = _localPos;
 		}
 	}
@@ -229,7 +228,7 @@ public class ShopMenu1 : MonoBehaviour
 	
 	
 	public virtual void  touchCheck (){
-		RaycastHit _hit = new RaycastHit();
+		RaycastHit _hit;
 		var _ray = cameraObj.ScreenPointToRay(Input.mousePosition);
 		var _dragRay = veiwCameraObj.ScreenPointToRay(Input.mousePosition);
 		
@@ -281,14 +280,12 @@ public class ShopMenu1 : MonoBehaviour
 			// drag zone is left unscaled. The original scale is put back on release.
 			if (@object.gameObject !=  dragZone)
 			{
-					var  _scaleX = scaleTemp.x*scaleSize.x;
 					Vector3 _localScale = @object.localScale;
-					_localScale.x = _scaleX;
+					_localScale.x = scaleTemp.x*scaleSize.x;
 					@object.localScale = _localScale;
 					
-					var _scaleY = scaleTemp.y*scaleSize.y;
 					Vector3 _localScaleY = @object.localScale;
-					_localScaleY.y = _scaleY;
+					_localScaleY.y = scaleTemp.y*scaleSize.y;
 					@object.localScale = _localScaleY;	
 				
 			}
@@ -336,8 +333,8 @@ public class ShopMenu1 : MonoBehaviour
 		
 		if (@object)
 		{
-			var _object = @object.gameObject;
-			if (_object ==  dragZone)
+			var _clickObj = @object.gameObject;
+			if (_clickObj ==  dragZone)
 			{
 				// Both fingers landing together record the start spread; the hold is dropped here,
 				// so the two-finger gestures below run only once a later frame picks the zone
@@ -353,33 +350,28 @@ public class ShopMenu1 : MonoBehaviour
 				
 				if (Input.touchCount == 2 && Input.GetTouch(0).phase == TouchPhase.Moved && Input.GetTouch(1).phase == TouchPhase.Moved)
 				{
-					var _multiX  = Input.GetTouch(0).position - Input.GetTouch(1).position;
-					var _multiX1  = Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);
+					var _spread  = Input.GetTouch(0).position - Input.GetTouch(1).position;
+					var _lastSpread  = Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);
 					// Positive when fingers spread apart this frame, negative when they pinch in.
-					var _dir = _multiX.magnitude - _multiX1.magnitude;
-					
-					var _vel0 = Input.GetTouch(0).deltaPosition.magnitude/Input.GetTouch(0).deltaTime;
-					var _vel1 = Input.GetTouch(1).deltaPosition.magnitude/Input.GetTouch(1).deltaTime;
+					var _spreadChange = _spread.magnitude - _lastSpread.magnitude;
 					
 					
 					if ((Input.touchCount == 2))
 					{
-						var _dis = touch2-touch1;
+						var _startSpread = touch2-touch1;
 						
 
 						// While the finger spread stays within 5% of screen height of the start
 						// spread it is a turn; once it leaves that band, zoomNow locks the gesture
 						// into zoom until release.
-						if ((Mathf.Abs(_dis.magnitude - _multiX.magnitude))<Screen.height*0.05&& !zoomNow)
+						if ((Mathf.Abs(_startSpread.magnitude - _spread.magnitude))<Screen.height*0.05&& !zoomNow)
 						{
-							var _angle = _ray.origin.x + offSet.x + oldPos.x;
-							print ("Rot:" + _angle);
+							var _travelX = _ray.origin.x + offSet.x + oldPos.x;
+							print ("Rot:" + _travelX);
 							// A drag of one viewport width turns the preview 720 degrees from its
 							// angle at gesture start.
-							var _orgAng = (_angle * 720) / viewportWeigh + rotOffset.y;
-							
 							Vector3 _rotA = playerObj.transform.localEulerAngles;
-							_rotA.y = _orgAng;
+							_rotA.y = (_travelX * 720) / viewportWeigh + rotOffset.y;
 							
 							playerObj.transform.localEulerAngles = _rotA;
 						}else
@@ -388,67 +380,59 @@ public class ShopMenu1 : MonoBehaviour
 							// Pinch zoom is not clamped to scaleRange, unlike the zoom buttons,
 							// e.g. spreading 100 px on a 1000 px screen with 10 world units high
 							// and step 1.05 shrinks scale by 2.1.
-							playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - (zoomStep*_dir*Vector3.one) * viewportHeigh * 2f / Screen.height ;
+							playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - (zoomStep*_spreadChange*Vector3.one) * viewportHeigh * 2f / Screen.height ;
 						}
 						
 					}
 				}
 				if ((Input.touchCount == 1) || ((Input.GetMouseButton(0) && Input.touchCount == 0)))
 					playerCameraObj.transform.position = new Vector3(-_ray.origin.x - offSet.x,-_ray.origin.y - offSet.y,0);
-			}else if(_object  ==  zoomIn)
+			}else if(_clickObj  ==  zoomIn)
 			{
 				// Button zoom stops once x scale reaches the range bound; only x is checked, so
 				// all three axes must stay equal.
 				if (!(playerCameraObj.transform.localScale.x <= scaleRange.x))
 				{
-					var _scaleX = playerCameraObj.transform.localScale.x - zoomStep*Time.deltaTime;
 					var _localScaleX = playerCameraObj.transform.localScale;
-					_localScaleX.x = _scaleX;
+					_localScaleX.x = playerCameraObj.transform.localScale.x - zoomStep*Time.deltaTime;
 					playerCameraObj.transform.localScale = _localScaleX;
 					
-					var _scaleY = playerCameraObj.transform.localScale.y - zoomStep*Time.deltaTime;
 					var  _localScaleY = playerCameraObj.transform.localScale;
-					_localScaleY.y = _scaleY;
+					_localScaleY.y = playerCameraObj.transform.localScale.y - zoomStep*Time.deltaTime;
 					playerCameraObj.transform.localScale = _localScaleY;
 					
-					var  _scaleZ = playerCameraObj.transform.localScale.z - zoomStep*Time.deltaTime;
 					var _localScaleZ = playerCameraObj.transform.localScale;
-					_localScaleZ.z = _scaleZ;
+					_localScaleZ.z = playerCameraObj.transform.localScale.z - zoomStep*Time.deltaTime;
 					playerCameraObj.transform.localScale = _localScaleZ;
 				}
-			}else if(_object  ==  zoomOut)
+			}else if(_clickObj  ==  zoomOut)
 			{
 				if (!(playerCameraObj.transform.localScale.x >= scaleRange.y))
 				{
-					var _scaleX = playerCameraObj.transform.localScale.x + zoomStep*Time.deltaTime;
 					var _localScaleX = playerCameraObj.transform.localScale;
-					_localScaleX.x = _scaleX;
+					_localScaleX.x = playerCameraObj.transform.localScale.x + zoomStep*Time.deltaTime;
 					playerCameraObj.transform.localScale = _localScaleX;
 					
-					var _scaleY = playerCameraObj.transform.localScale.y + zoomStep*Time.deltaTime;
 					var  _localScaleY = playerCameraObj.transform.localScale;
-					_localScaleY.y = _scaleY;
+					_localScaleY.y = playerCameraObj.transform.localScale.y + zoomStep*Time.deltaTime;
 					playerCameraObj.transform.localScale = _localScaleY;
 					
-					var  _scaleZ = playerCameraObj.transform.localScale.z + zoomStep*Time.deltaTime;
 					var _localScaleZ = playerCameraObj.transform.localScale;
-					_localScaleZ.z = _scaleZ;
+					_localScaleZ.z = playerCameraObj.transform.localScale.z + zoomStep*Time.deltaTime;
 					playerCameraObj.transform.localScale = _localScaleZ;
 					
 				}
-			}else if(_object  ==  rotLeft)
+			}else if(_clickObj  ==  rotLeft)
 			{
-				var _angA = playerObj.transform.localEulerAngles.y + rotStep*Time.deltaTime;
 				var _rotA = playerObj.transform.localEulerAngles;
-				_rotA.y = _angA;
+				_rotA.y = playerObj.transform.localEulerAngles.y + rotStep*Time.deltaTime;
 				playerObj.transform.localEulerAngles = _rotA;
-			}else if(_object  ==  rotRight)
+			}else if(_clickObj  ==  rotRight)
 			{
-				var _angA = playerObj.transform.localEulerAngles.y - rotStep*Time.deltaTime;
 				var _rotA = playerObj.transform.localEulerAngles;
-				_rotA.y = _angA;
+				_rotA.y = playerObj.transform.localEulerAngles.y - rotStep*Time.deltaTime;
 				playerObj.transform.localEulerAngles = _rotA;
-			}else if(_object  ==  arrowRight)
+			}else if(_clickObj  ==  arrowRight)
 			{
 				// The row stops after Length-3 widths, leaving the last three slots in view at the
 				// right end.
@@ -464,24 +448,22 @@ public class ShopMenu1 : MonoBehaviour
 						if (Input.touchCount>0)
 						{
 							
-							var _costPos = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							var _costLocPos = CostumePlaneG.transform.localPosition;
-							_costLocPos.x = _costPos;
+							_costLocPos.x = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos;
 						}
 						// The mouse branch needs the press frame itself, so a held mouse moves one
 						// slot per click while a held touch keeps scrolling.
 						if (Input.GetMouseButtonDown(0)){
-							var _costPos = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							var _costLocPos = CostumePlaneG.transform.localPosition;
-							_costLocPos.x = _costPos;
+							_costLocPos.x = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos;
 						}
 					}
 					
 				}
 				
-			}else if(_object  ==  arrowLeft)
+			}else if(_clickObj  ==  arrowLeft)
 			{
 				// Left scrolling stops at x 0, the start position of slot 0.
 				if (!(CostumePlaneG.transform.localPosition.x <= 0))
@@ -493,16 +475,14 @@ public class ShopMenu1 : MonoBehaviour
 						if (Input.touchCount>0)
 						{
 							print ("PushL:t");
-							var _costPos = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							var _costLocPos = CostumePlaneG.transform.localPosition;
-							_costLocPos.x = _costPos;
+							_costLocPos.x = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos;
 						}
 						if (Input.GetMouseButtonDown(0)){
 							print ("PushL:m");
-							var _costPos = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							var _costLocPos = CostumePlaneG.transform.localPosition;
-							_costLocPos.x = _costPos;
+							_costLocPos.x = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos;
 						}
 					}
@@ -540,38 +520,32 @@ public class ShopMenu1 : MonoBehaviour
 				{
 					if (!(playerCameraObj.transform.localScale.x <= scaleRange.x))
 					{
-						var _scaleX = playerCameraObj.transform.localScale.x - zoomStep*Time.deltaTime;
 						var _localScaleX = playerCameraObj.transform.localScale;
-						_localScaleX.x = _scaleX;
+						_localScaleX.x = playerCameraObj.transform.localScale.x - zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = _localScaleX;
 						
-						var _scaleY = playerCameraObj.transform.localScale.y - zoomStep*Time.deltaTime;
 						var  _localScaleY = playerCameraObj.transform.localScale;
-						_localScaleY.y = _scaleY;
+						_localScaleY.y = playerCameraObj.transform.localScale.y - zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = _localScaleY;
 						
-						var  _scaleZ = playerCameraObj.transform.localScale.z - zoomStep*Time.deltaTime;
 						var _localScaleZ = playerCameraObj.transform.localScale;
-						_localScaleZ.z = _scaleZ;
+						_localScaleZ.z = playerCameraObj.transform.localScale.z - zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = _localScaleZ;
 					}
 				}else if(_clickObj  ==  zoomOut)
 				{
 					if (!(playerCameraObj.transform.localScale.x >= scaleRange.y))
 					{
-						var _scaleX = playerCameraObj.transform.localScale.x + zoomStep*Time.deltaTime;
 						var _localScaleX = playerCameraObj.transform.localScale;
-						_localScaleX.x = _scaleX;
+						_localScaleX.x = playerCameraObj.transform.localScale.x + zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = _localScaleX;
 						
-						var _scaleY = playerCameraObj.transform.localScale.y + zoomStep*Time.deltaTime;
 						var  _localScaleY = playerCameraObj.transform.localScale;
-						_localScaleY.y = _scaleY;
+						_localScaleY.y = playerCameraObj.transform.localScale.y + zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = _localScaleY;
 						
-						var  _scaleZ = playerCameraObj.transform.localScale.z + zoomStep*Time.deltaTime;
 						var _localScaleZ = playerCameraObj.transform.localScale;
-						_localScaleZ.z = _scaleZ;
+						_localScaleZ.z = playerCameraObj.transform.localScale.z + zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = _localScaleZ;
 						
 					}
@@ -588,33 +562,28 @@ public class ShopMenu1 : MonoBehaviour
 				
 				if (Input.touchCount == 2 && Input.GetTouch(0).phase == TouchPhase.Moved && Input.GetTouch(1).phase == TouchPhase.Moved)
 				{
-					var _multiX  = Input.GetTouch(0).position - Input.GetTouch(1).position;
-					var _multiX1  = Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);
-					var _dir = _multiX.magnitude - _multiX1.magnitude;
-					
-					var _vel0 = Input.GetTouch(0).deltaPosition.magnitude/Input.GetTouch(0).deltaTime;
-					var _vel1 = Input.GetTouch(1).deltaPosition.magnitude/Input.GetTouch(1).deltaTime;
+					var _spread  = Input.GetTouch(0).position - Input.GetTouch(1).position;
+					var _lastSpread  = Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);
+					var _spreadChange = _spread.magnitude - _lastSpread.magnitude;
 					
 					
 					if ((Input.touchCount == 2))
 					{
-						var _dis = touch2-touch1;
+						var _startSpread = touch2-touch1;
 						
 
-						if ((Mathf.Abs(_dis.magnitude - _multiX.magnitude))<Screen.height*0.05&& !zoomNow)
+						if ((Mathf.Abs(_startSpread.magnitude - _spread.magnitude))<Screen.height*0.05&& !zoomNow)
 						{
-							var _angle = _ray.origin.x + offSet.x + oldPos.x;
-							print ("Rot:" + _angle);
-							var _orgAng = (_angle * 720) / viewportWeigh + rotOffset.y;
-							
+							var _travelX = _ray.origin.x + offSet.x + oldPos.x;
+							print ("Rot:" + _travelX);
 							Vector3 _rotA = playerObj.transform.localEulerAngles;
-							_rotA.y = _orgAng;
+							_rotA.y = (_travelX * 720) / viewportWeigh + rotOffset.y;
 							
 							playerObj.transform.localEulerAngles = _rotA;
 						}else
 						{
 							zoomNow = true;
-							playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - (zoomStep*_dir*Vector3.one) * viewportHeigh * 2f / Screen.height ;
+							playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - (zoomStep*_spreadChange*Vector3.one) * viewportHeigh * 2f / Screen.height ;
 						}
 						
 					}
@@ -624,15 +593,13 @@ public class ShopMenu1 : MonoBehaviour
 				
 				}else if(_clickObj  ==  rotLeft)
 				{
-					var _angA = playerObj.transform.localEulerAngles.y + rotStep*Time.deltaTime;
 					var _rotA = playerObj.transform.localEulerAngles;
-					_rotA.y = _angA;
+					_rotA.y = playerObj.transform.localEulerAngles.y + rotStep*Time.deltaTime;
 					playerObj.transform.localEulerAngles = _rotA;
 				}else if(_clickObj  ==  rotRight)
 				{
-					var _angA = playerObj.transform.localEulerAngles.y - rotStep*Time.deltaTime;
 					var _rotA = playerObj.transform.localEulerAngles;
-					_rotA.y = _angA;
+					_rotA.y = playerObj.transform.localEulerAngles.y - rotStep*Time.deltaTime;
 					playerObj.transform.localEulerAngles = _rotA;
 				}else if(_clickObj  ==  arrowRight)
 				{
@@ -643,16 +610,14 @@ public class ShopMenu1 : MonoBehaviour
 						if (Input.touchCount>0)
 						{
 							
-							var _costPos = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							var _costLocPos = CostumePlaneG.transform.localPosition;
-							_costLocPos.x = _costPos;
+							_costLocPos.x = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos;
 						}
 						// Scrolls again after the touch branch, so with a touch down one call
 						// moves two slots.
-						var _costPos1 = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							var _costLocPos1 = CostumePlaneG.transform.localPosition;
-							_costLocPos1.x = _costPos1;
+							_costLocPos1.x = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos1;
 					}
 				}else if(_clickObj  ==  arrowLeft)
@@ -663,14 +628,12 @@ public class ShopMenu1 : MonoBehaviour
 						startTime = Time.time;
 						if (Input.touchCount>0)
 						{
-							var _costPos = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							var _costLocPos = CostumePlaneG.transform.localPosition;
-							_costLocPos.x = _costPos;
+							_costLocPos.x = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos;
 						}
-							var _costPos1 = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							var _costLocPos1 = CostumePlaneG.transform.localPosition;
-							_costLocPos1.x = _costPos1;
+							_costLocPos1.x = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos1;
 					}
 				}
@@ -825,8 +788,7 @@ public class ShopMenu1 : MonoBehaviour
 	/// dropped, e.g. 1234 on three slots shows 234.
 	/// </summary>
 	public virtual void  numberDisplay (int  _num, GameObject [] obj, GameObject  objG){
-		int [] _digits = null;
-		_digits = new int[obj.Length];
+		int [] _digits = new int[obj.Length];
 		for(var i=0; i<obj.Length; i++)
 		{
 			// Digit i is (n mod 10^(i+1)) / 10^i, e.g. 472: units 2, tens 7, hundreds 4.
@@ -846,10 +808,9 @@ public class ShopMenu1 : MonoBehaviour
 		{
 			if (_digits[i] > 0)
 			{
-				var _scalePos = i*(obj[0].transform.localPosition.x - obj[1].transform.localPosition.x);
-				var _localScalePos = objG.transform.localPosition;
-				_localScalePos.x = _scalePos;
-				objG.transform.localPosition = _localScalePos;
+				var _groupPos = objG.transform.localPosition;
+				_groupPos.x = i*(obj[0].transform.localPosition.x - obj[1].transform.localPosition.x);
+				objG.transform.localPosition = _groupPos;
 			
 				for(var j = i; j>=1 ; j--)
 				{

@@ -37,7 +37,7 @@ public class CoinShop : MonoBehaviour {
 	private float movePos;//total move distance
 	private float moveUnit;//mouse move distance per frame
 	
-	//Ẃord
+	//Word
 	public UILabel introLabel;
 	public UILabel[] priceLabel;
 	public GameObject priceCoinIcon;
@@ -50,10 +50,10 @@ public class CoinShop : MonoBehaviour {
 	private bool callCharNew = false;
 	
 	public void Start () {		
-		var getChil = sound.GetComponents(typeof(AudioSource));
-		btmPushed = getChil[0] as AudioSource;
-		buySd1 = getChil[1] as AudioSource;
-		buySd2 = getChil[2] as AudioSource;
+		var audios = sound.GetComponents(typeof(AudioSource));
+		btmPushed = audios[0] as AudioSource;
+		buySd1 = audios[1] as AudioSource;
+		buySd2 = audios[2] as AudioSource;
 		
 		Physics.gravity = new Vector3(0, -40, 0);
 		
@@ -118,22 +118,19 @@ public class CoinShop : MonoBehaviour {
 		}else if(btmObj == exit) {
 			save(coinToBe);	
 				
-			GameObject temp = null;
-			int backToScene = 0;
+			GameObject sceneStateObj = GameObject.Find("sceneState");
 				
-			temp = GameObject.Find("sceneState");
-				
-			if(temp != null) {
-				backToScene = (temp.GetComponent(typeof(sceneState)) as sceneState).getPrevScene();
+			if(sceneStateObj != null) {
+				int backToScene = (sceneStateObj.GetComponent(typeof(sceneState)) as sceneState).getPrevScene();
 					
-				if((temp.GetComponent(typeof(sceneState)) as sceneState).getBackToChar() == true) {
-					(temp.GetComponent(typeof(sceneState)) as sceneState).setBackToChar(false);
-					(temp.GetComponent(typeof(sceneState)) as sceneState).setLoadNum(4);
+				if((sceneStateObj.GetComponent(typeof(sceneState)) as sceneState).getBackToChar() == true) {
+					(sceneStateObj.GetComponent(typeof(sceneState)) as sceneState).setBackToChar(false);
+					(sceneStateObj.GetComponent(typeof(sceneState)) as sceneState).setLoadNum(4);
 					Application.LoadLevel(3);
 						
 				}else {
 			
-					(temp.GetComponent(typeof(sceneState)) as sceneState).setLoadNum(backToScene);
+					(sceneStateObj.GetComponent(typeof(sceneState)) as sceneState).setLoadNum(backToScene);
 					Application.LoadLevel(3);
 		
 				}
@@ -179,7 +176,7 @@ public class CoinShop : MonoBehaviour {
 	//touch function
 	
 	public void touchCheck () {
-		RaycastHit hit = new RaycastHit();
+		RaycastHit hit;
 		Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
 	
 		if (Input.GetMouseButtonDown(0) && (Input.touchCount == 0) && (_object == null) && Physics.Raycast (ray, out hit,  float.PositiveInfinity)){

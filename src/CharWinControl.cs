@@ -11,9 +11,8 @@ public class CharWinControl : MonoBehaviour {
 	public virtual void Awake() {
 		// Tilts the stamp by a random angle from -60 up to 15 degrees so each window looks
 		// different.
-		float randomR=Random.Range(-60f,15f);
 		Vector3 angle=soldOut.transform.localEulerAngles;
-		angle.z=randomR;
+		angle.z=Random.Range(-60f,15f);
 		soldOut.transform.localEulerAngles=angle;
 	}	
 	

@@ -9,7 +9,6 @@ public class TextureSizeCloth : UnityEngine.MonoBehaviour
     public UnityEngine.Texture[] body;
     public UnityEngine.Texture[] headNoBuy;
     public UnityEngine.Texture[] bodyNoBuy;
-    public TextureSizeCloth() {}
     public virtual void Main()
     {
     }

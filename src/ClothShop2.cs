@@ -178,7 +178,7 @@ public class clothShop2 : MonoBehaviour
     public virtual void touchCheck()
     {
         
-        RaycastHit hit=new RaycastHit();
+        RaycastHit hit;
         Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
         Ray viewRay = veiwCameraObj.ScreenPointToRay(Input.mousePosition);
         // The mouse path runs only when there are no touches and nothing is held, so a touch that
@@ -191,7 +191,7 @@ public class clothShop2 : MonoBehaviour
             {
             btmPushed.Play();
             _object=hit.transform;
-            // The offset is stored negated so that the drag at line 389 gives -origin - offSet,
+            // The offset is stored negated so that the drag below gives -origin - offSet,
             // which equals oldPos at the moment of the press. For example, pressing at x=2 with
             // the camera at x=1 gives offSet.x=-3. Moving the pointer to x=5 then puts the camera
             // at x=-2, so the view moves opposite to the pointer.
@@ -240,7 +240,7 @@ public class clothShop2 : MonoBehaviour
                     if (costumeBuyCheck(headNum, 0))
                     {
                         // The item is shown pressed by scaling it from the size saved at the
-                        // press. Line 294 restores scaleTemp on release.
+                        // press. The release below restores scaleTemp.
                         _object.localScale = new Vector3(scaleTemp.x * scaleSize.x, _object.localScale.y, _object.localScale.z);
                         _object.localScale = new Vector3(_object.localScale.x, scaleTemp.y * scaleSize.y, _object.localScale.z);
 
@@ -326,7 +326,7 @@ public class clothShop2 : MonoBehaviour
 
 
             // Release clears all gesture state so the next press starts fresh. This runs after the
-            // snap at line 300, which still needs _object and csStartPos.
+            // snap above, which still needs _object and csStartPos.
             _object = null;
             pushCheck=false;
             zoomNow = false;
@@ -383,16 +383,14 @@ public class clothShop2 : MonoBehaviour
                         if (Input.GetTouch(0).phase == TouchPhase.Moved)
                             if (Input.GetTouch(1).phase == TouchPhase.Moved)
                             {
-                                Vector2 touchPos=Input.GetTouch(0).position-Input.GetTouch(1).position;
+                                Vector2 touchSpread=Input.GetTouch(0).position-Input.GetTouch(1).position;
                                 // The previous finger positions are rebuilt by subtracting each
                                 // touch's deltaPosition, giving the spread one frame earlier.
-                                Vector2 touchLastPos=(Input.GetTouch(0).position-Input.GetTouch(0).deltaPosition)-(Input.GetTouch(1).position-Input.GetTouch(1).deltaPosition);
-                                float moveWay=touchPos.magnitude-touchLastPos.magnitude;
+                                Vector2 lastTouchSpread=(Input.GetTouch(0).position-Input.GetTouch(0).deltaPosition)-(Input.GetTouch(1).position-Input.GetTouch(1).deltaPosition);
+                                float spreadChange=touchSpread.magnitude-lastTouchSpread.magnitude;
 
                                 
-                                float m_curPrevDist =Input.GetTouch(0).deltaPosition.magnitude / Input.GetTouch(0).deltaTime;
-                                float m_curDist = Input.GetTouch(1).deltaPosition.magnitude / Input.GetTouch(1).deltaTime;
-                                Vector3 preDis=touch2 - touch1;
+                                Vector3 startTouchSpread=touch2 - touch1;
 
 
 
@@ -401,20 +399,20 @@ public class clothShop2 : MonoBehaviour
                                 // changed by at least 5% of the screen height from the recorded
                                 // baseline. After that, zoomNow keeps it a pinch until release, so
                                 // it cannot fall back to rotating mid-gesture.
-                                if (Mathf.Abs(preDis.magnitude - touchPos.magnitude) >= Screen.height * 0.05f || zoomNow)
+                                if (Mathf.Abs(startTouchSpread.magnitude - touchSpread.magnitude) >= Screen.height * 0.05f || zoomNow)
                                 {
                                     zoomNow = true;
-                                    // moveWay is the change in finger spread in pixels this frame.
+                                    // spreadChange is the change in finger spread in pixels this frame.
                                     // Multiplying by viewportHeigh*2/Screen.height converts it to
                                     // world size. Spreading the fingers shrinks the camera
                                     // holder's scale, which zooms in. Nothing here clamps it to
                                     // scaleRange.
-                                    playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - zoomStep * moveWay * Vector3.one * viewportHeigh * 2 / Screen.height;
+                                    playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - zoomStep * spreadChange * Vector3.one * viewportHeigh * 2 / Screen.height;
                                 
                                 }
                                 else
                                 {
-                                    // With offSet from line 189 this reduces to the current ray x
+                                    // With offSet from the press this reduces to the current ray x
                                     // minus the ray x at the press, because oldPos cancels. The
                                     // angle therefore tracks pointer travel since the touch began,
                                     // not per-frame movement.
@@ -843,10 +841,10 @@ public class clothShop2 : MonoBehaviour
         }
         // Every index up to the body list's length is marked owned in both lists. The head list
         // therefore needs to be at least as long as the body list.
-        for (int mmm = 0; mmm < bodyBuyedList.length; mmm++)
+        for (int n = 0; n < bodyBuyedList.length; n++)
         {
-            headBuyedList[mmm]="1";
-            bodyBuyedList[mmm] = "1";
+            headBuyedList[n]="1";
+            bodyBuyedList[n] = "1";
         }
         //show and get data of costume
         showCostume();

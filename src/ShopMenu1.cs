@@ -169,7 +169,7 @@ public class ShopMenu1 : MonoBehaviour
 
 	
 	public void  Awake (){
-		if ((bool)smallScreen)
+		if (smallScreen)
 			{
 				// Touch zoom steps are a third of the desktop value, e.g. 1.05 becomes 0.35 per
 				// unit.
@@ -185,9 +185,8 @@ public class ShopMenu1 : MonoBehaviour
 			costumeObj[i].transform.parent = costumeBaseObj.transform.parent;
 			// Spacing uses the clone's own local x scale, so all clones must share the base
 			// object's scale for the row to stay even.
-			var _posX = costumeObjStartPos.x - costumeObj[i].transform.localScale.x*1*i;
 			var _localPos = costumeObj[i].transform.localPosition;
-			_localPos.x = _posX;	
+			_localPos.x = costumeObjStartPos.x - costumeObj[i].transform.localScale.x*1*i;
 			costumeObj[i].transform.localPosition = _localPos;
 		}
 	}
@@ -196,9 +195,9 @@ public class ShopMenu1 : MonoBehaviour
 	
 	
 	public void  Start (){
-		Physics.gravity = new Vector3((float)0,- 40f,(float)0);
-		viewportLD = cameraObj.ViewportToWorldPoint(new Vector3((float)0,(float)0,cameraObj.nearClipPlane));
-		viewportRU = cameraObj.ViewportToWorldPoint(new Vector3((float)1,(float)1,cameraObj.nearClipPlane));
+		Physics.gravity = new Vector3(0,- 40f,0);
+		viewportLD = cameraObj.ViewportToWorldPoint(new Vector3(0,0,cameraObj.nearClipPlane));
+		viewportRU = cameraObj.ViewportToWorldPoint(new Vector3(1,1,cameraObj.nearClipPlane));
 		// Viewport size in world units at the near plane; the pinch zoom uses it to turn pixel
 		// distances into scale change.
 		viewportHeigh = viewportRU.y - viewportLD.y;
@@ -208,7 +207,7 @@ public class ShopMenu1 : MonoBehaviour
 		Component[] _audios = sound.GetComponents(typeof(AudioSource));
 		// The first AudioSource on the sound object is the button click; at least one must exist
 		// or this throws at start.
-		btmPushed = (AudioSource)_audios[(int)0];
+		btmPushed = (AudioSource)_audios[0];
 		// reset needs viewport and audio ready, since it draws the coin digits and ticks before
 		// the first frame.
 		reset();
@@ -219,7 +218,7 @@ public class ShopMenu1 : MonoBehaviour
 	
 	public void  Update (){
 		touchCheck();
-		if ((bool)Input.GetKeyDown(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 			{
 				warningWin.active = true;
 			}
@@ -229,16 +228,16 @@ public class ShopMenu1 : MonoBehaviour
 	
 	
 	public virtual void  touchCheck (){
-		RaycastHit _hit = new RaycastHit();
-		var _ray = cameraObj.ScreenPointToRay((Vector3)Input.mousePosition);
-		var _dragRay = veiwCameraObj.ScreenPointToRay((Vector3)Input.mousePosition);
+		RaycastHit _hit;
+		var _ray = cameraObj.ScreenPointToRay(Input.mousePosition);
+		var _dragRay = veiwCameraObj.ScreenPointToRay(Input.mousePosition);
 		
 		// Mouse press only counts with no touches, so a touch's emulated mouse press does not pick
 		// a second object; a held object blocks a new pick.
-		if ((Input.GetMouseButtonDown((int)0) && Input.touchCount == 0) && !(bool)@object)
+		if ((Input.GetMouseButtonDown(0) && Input.touchCount == 0) && !@object)
 		{
 			oldPos = playerCameraObj.transform.position;
-			if ((bool)Physics.Raycast(_ray, out _hit, (float)Mathf.Infinity))
+			if (Physics.Raycast(_ray, out _hit, Mathf.Infinity))
 			{
 				btmPushed.Play();
 				@object = _hit.transform;
@@ -252,9 +251,9 @@ public class ShopMenu1 : MonoBehaviour
 		if (Input.touchCount > 0)
 			{
 				oldPos = playerCameraObj.transform.position;
-				if (!(bool)@object)
+				if (!@object)
 					{
-						if ((bool)Physics.Raycast(_ray, out _hit, (float)Mathf.Infinity))
+						if (Physics.Raycast(_ray, out _hit, Mathf.Infinity))
 							{
 								btmPushed.Play();
 								print(_hit.transform);
@@ -267,7 +266,7 @@ public class ShopMenu1 : MonoBehaviour
 					}
 				// With two fingers on the drag zone, lifting either finger drops the hold so the
 				// next touch starts a fresh pick.
-				if (Input.touchCount > 1 && (bool)@object && (@object.gameObject == dragZone))
+				if (Input.touchCount > 1 && @object && (@object.gameObject == dragZone))
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(1).phase == TouchPhase.Ended)
 					{
@@ -275,20 +274,18 @@ public class ShopMenu1 : MonoBehaviour
 					}
 				}
 			}
-		if ((bool)@object)
+		if (@object)
 		{
 			// Held buttons are shown pressed by scaling from the saved scale by scaleSize; the
 			// drag zone is left unscaled. The original scale is put back on release.
 			if (@object.gameObject !=  dragZone)
 			{
-					var  _scaleX = (float)scaleTemp.x*scaleSize.x;
 					Vector3 _localScale = @object.localScale;
-					_localScale.x = _scaleX;
+					_localScale.x = scaleTemp.x*scaleSize.x;
 					@object.localScale = _localScale;
 					
-					var _scaleY = (float)scaleTemp.y*scaleSize.y;
 					Vector3 _localScaleY = @object.localScale;
-					_localScaleY.y = _scaleY;
+					_localScaleY.y = scaleTemp.y*scaleSize.y;
 					@object.localScale = _localScaleY;	
 				
 			}
@@ -313,11 +310,11 @@ public class ShopMenu1 : MonoBehaviour
 		{
 			// A press and release on the drag zone that never moved beyond clickSen counts as a
 			// tap and resets zoom, turn and position of the preview.
-			if (!((bool)moved) && (bool)pushCheck)
+			if (!moved && pushCheck)
 			{
-				playerCameraObj.transform.localScale = new Vector3((float)1,(float)1,(float)1);
-				playerObj.transform.localEulerAngles = new Vector3((float)0,(float)0,(float)0);
-				playerCameraObj.transform.position = new Vector3((float)0,(float)0,(float)0);
+				playerCameraObj.transform.localScale = new Vector3(1,1,1);
+				playerObj.transform.localEulerAngles = new Vector3(0,0,0);
+				playerCameraObj.transform.position = new Vector3(0,0,0);
 				(supermanCloth.GetComponent(typeof(SuperManCloth)) as SuperManCloth).reset();
 			}	
 			if (@object != null)
@@ -334,10 +331,10 @@ public class ShopMenu1 : MonoBehaviour
 			rotOffset = playerObj.transform.localEulerAngles;
 		}
 		
-		if ((bool)@object)
+		if (@object)
 		{
-			var _object = @object.gameObject;
-			if (_object ==  dragZone)
+			var _clickObj = @object.gameObject;
+			if (_clickObj ==  dragZone)
 			{
 				// Both fingers landing together record the start spread; the hold is dropped here,
 				// so the two-finger gestures below run only once a later frame picks the zone
@@ -353,33 +350,28 @@ public class ShopMenu1 : MonoBehaviour
 				
 				if (Input.touchCount == 2 && Input.GetTouch(0).phase == TouchPhase.Moved && Input.GetTouch(1).phase == TouchPhase.Moved)
 				{
-					var _multiX  = Input.GetTouch(0).position - Input.GetTouch(1).position;
-					var _multiX1  = Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);
+					var _spread  = Input.GetTouch(0).position - Input.GetTouch(1).position;
+					var _lastSpread  = Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);
 					// Positive when fingers spread apart this frame, negative when they pinch in.
-					var _dir = _multiX.magnitude - _multiX1.magnitude;
-					
-					var _vel0 = Input.GetTouch(0).deltaPosition.magnitude/Input.GetTouch(0).deltaTime;
-					var _vel1 = Input.GetTouch(1).deltaPosition.magnitude/Input.GetTouch(1).deltaTime;
+					var _spreadChange = _spread.magnitude - _lastSpread.magnitude;
 					
 					
 					if ((Input.touchCount == 2))
 					{
-						var _dis = touch2-touch1;
+						var _startSpread = touch2-touch1;
 						
 
 						// While the finger spread stays within 5% of screen height of the start
 						// spread it is a turn; once it leaves that band, zoomNow locks the gesture
 						// into zoom until release.
-						if ((Mathf.Abs(_dis.magnitude - _multiX.magnitude))<Screen.height*0.05&& !((bool)zoomNow))
+						if ((Mathf.Abs(_startSpread.magnitude - _spread.magnitude))<Screen.height*0.05&& !zoomNow)
 						{
-							var _angle = _ray.origin.x + offSet.x + oldPos.x;
-							print ("Rot:" + _angle);
+							var _travelX = _ray.origin.x + offSet.x + oldPos.x;
+							print ("Rot:" + _travelX);
 							// A drag of one viewport width turns the preview 720 degrees from its
 							// angle at gesture start.
-							var _orgAng = (_angle * 720) / viewportWeigh + rotOffset.y;
-							
 							Vector3 _rotA = playerObj.transform.localEulerAngles;
-							_rotA.y = _orgAng;
+							_rotA.y = (_travelX * 720) / viewportWeigh + rotOffset.y;
 							
 							playerObj.transform.localEulerAngles = _rotA;
 						}else
@@ -388,67 +380,59 @@ public class ShopMenu1 : MonoBehaviour
 							// Pinch zoom is not clamped to scaleRange, unlike the zoom buttons,
 							// e.g. spreading 100 px on a 1000 px screen with 10 world units high
 							// and step 1.05 shrinks scale by 2.1.
-							playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - (zoomStep*_dir*Vector3.one) * viewportHeigh * 2f / (float)Screen.height ;
+							playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - (zoomStep*_spreadChange*Vector3.one) * viewportHeigh * 2f / Screen.height ;
 						}
 						
 					}
 				}
-				if ((Input.touchCount == 1) || ((Input.GetMouseButton((int)0) && Input.touchCount == 0)))
-					playerCameraObj.transform.position = new Vector3(-_ray.origin.x - offSet.x,-_ray.origin.y - offSet.y,(float)0);
-			}else if(_object  ==  zoomIn)
+				if ((Input.touchCount == 1) || ((Input.GetMouseButton(0) && Input.touchCount == 0)))
+					playerCameraObj.transform.position = new Vector3(-_ray.origin.x - offSet.x,-_ray.origin.y - offSet.y,0);
+			}else if(_clickObj  ==  zoomIn)
 			{
 				// Button zoom stops once x scale reaches the range bound; only x is checked, so
 				// all three axes must stay equal.
 				if (!(playerCameraObj.transform.localScale.x <= scaleRange.x))
 				{
-					var _scaleX = playerCameraObj.transform.localScale.x - zoomStep*Time.deltaTime;
 					var _localScaleX = playerCameraObj.transform.localScale;
-					_localScaleX.x = _scaleX;
+					_localScaleX.x = playerCameraObj.transform.localScale.x - zoomStep*Time.deltaTime;
 					playerCameraObj.transform.localScale = _localScaleX;
 					
-					var _scaleY = playerCameraObj.transform.localScale.y - zoomStep*Time.deltaTime;
 					var  _localScaleY = playerCameraObj.transform.localScale;
-					_localScaleY.y = _scaleY;
+					_localScaleY.y = playerCameraObj.transform.localScale.y - zoomStep*Time.deltaTime;
 					playerCameraObj.transform.localScale = _localScaleY;
 					
-					var  _scaleZ = playerCameraObj.transform.localScale.z - zoomStep*Time.deltaTime;
 					var _localScaleZ = playerCameraObj.transform.localScale;
-					_localScaleZ.z = _scaleZ;
+					_localScaleZ.z = playerCameraObj.transform.localScale.z - zoomStep*Time.deltaTime;
 					playerCameraObj.transform.localScale = _localScaleZ;
 				}
-			}else if(_object  ==  zoomOut)
+			}else if(_clickObj  ==  zoomOut)
 			{
 				if (!(playerCameraObj.transform.localScale.x >= scaleRange.y))
 				{
-					var _scaleX = playerCameraObj.transform.localScale.x + zoomStep*Time.deltaTime;
 					var _localScaleX = playerCameraObj.transform.localScale;
-					_localScaleX.x = _scaleX;
+					_localScaleX.x = playerCameraObj.transform.localScale.x + zoomStep*Time.deltaTime;
 					playerCameraObj.transform.localScale = _localScaleX;
 					
-					var _scaleY = playerCameraObj.transform.localScale.y + zoomStep*Time.deltaTime;
 					var  _localScaleY = playerCameraObj.transform.localScale;
-					_localScaleY.y = _scaleY;
+					_localScaleY.y = playerCameraObj.transform.localScale.y + zoomStep*Time.deltaTime;
 					playerCameraObj.transform.localScale = _localScaleY;
 					
-					var  _scaleZ = playerCameraObj.transform.localScale.z + zoomStep*Time.deltaTime;
 					var _localScaleZ = playerCameraObj.transform.localScale;
-					_localScaleZ.z = _scaleZ;
+					_localScaleZ.z = playerCameraObj.transform.localScale.z + zoomStep*Time.deltaTime;
 					playerCameraObj.transform.localScale = _localScaleZ;
 					
 				}
-			}else if(_object  ==  rotLeft)
+			}else if(_clickObj  ==  rotLeft)
 			{
-				var _angA = playerObj.transform.localEulerAngles.y + rotStep*Time.deltaTime;
 				var _rotA = playerObj.transform.localEulerAngles;
-				_rotA.y = _angA;
+				_rotA.y = playerObj.transform.localEulerAngles.y + rotStep*Time.deltaTime;
 				playerObj.transform.localEulerAngles = _rotA;
-			}else if(_object  ==  rotRight)
+			}else if(_clickObj  ==  rotRight)
 			{
-				var _angA = playerObj.transform.localEulerAngles.y - rotStep*Time.deltaTime;
 				var _rotA = playerObj.transform.localEulerAngles;
-				_rotA.y = _angA;
+				_rotA.y = playerObj.transform.localEulerAngles.y - rotStep*Time.deltaTime;
 				playerObj.transform.localEulerAngles = _rotA;
-			}else if(_object  ==  arrowRight)
+			}else if(_clickObj  ==  arrowRight)
 			{
 				// The row stops after Length-3 widths, leaving the last three slots in view at the
 				// right end.
@@ -464,24 +448,22 @@ public class ShopMenu1 : MonoBehaviour
 						if (Input.touchCount>0)
 						{
 							
-							var _costPos = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							var _costLocPos = CostumePlaneG.transform.localPosition;
-							_costLocPos.x = _costPos;
+							_costLocPos.x = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos;
 						}
 						// The mouse branch needs the press frame itself, so a held mouse moves one
 						// slot per click while a held touch keeps scrolling.
 						if (Input.GetMouseButtonDown(0)){
-							var _costPos = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							var _costLocPos = CostumePlaneG.transform.localPosition;
-							_costLocPos.x = _costPos;
+							_costLocPos.x = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos;
 						}
 					}
 					
 				}
 				
-			}else if(_object  ==  arrowLeft)
+			}else if(_clickObj  ==  arrowLeft)
 			{
 				// Left scrolling stops at x 0, the start position of slot 0.
 				if (!(CostumePlaneG.transform.localPosition.x <= 0))
@@ -493,16 +475,14 @@ public class ShopMenu1 : MonoBehaviour
 						if (Input.touchCount>0)
 						{
 							print ("PushL:t");
-							var _costPos = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							var _costLocPos = CostumePlaneG.transform.localPosition;
-							_costLocPos.x = _costPos;
+							_costLocPos.x = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos;
 						}
 						if (Input.GetMouseButtonDown(0)){
 							print ("PushL:m");
-							var _costPos = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							var _costLocPos = CostumePlaneG.transform.localPosition;
-							_costLocPos.x = _costPos;
+							_costLocPos.x = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos;
 						}
 					}
@@ -514,7 +494,7 @@ public class ShopMenu1 : MonoBehaviour
 		{
 			if ((@object.gameObject == dragZone))
 			{
-				if (!(bool)pushCheck)
+				if (!pushCheck)
 				{
 					moveCheck = _ray.origin;
 					pushCheck = true;
@@ -533,45 +513,39 @@ public class ShopMenu1 : MonoBehaviour
 	
 	
 	public virtual void  btmActionNoUp (Transform _object){
-		var _ray = cameraObj.ScreenPointToRay((Vector3)Input.mousePosition);
+		var _ray = cameraObj.ScreenPointToRay(Input.mousePosition);
 		// Acts on the held @object field, not the _object argument.
 		var _clickObj = @object.gameObject;
 				if (_clickObj  ==  zoomIn)
 				{
 					if (!(playerCameraObj.transform.localScale.x <= scaleRange.x))
 					{
-						var _scaleX = playerCameraObj.transform.localScale.x - zoomStep*Time.deltaTime;
 						var _localScaleX = playerCameraObj.transform.localScale;
-						_localScaleX.x = _scaleX;
+						_localScaleX.x = playerCameraObj.transform.localScale.x - zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = _localScaleX;
 						
-						var _scaleY = playerCameraObj.transform.localScale.y - zoomStep*Time.deltaTime;
 						var  _localScaleY = playerCameraObj.transform.localScale;
-						_localScaleY.y = _scaleY;
+						_localScaleY.y = playerCameraObj.transform.localScale.y - zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = _localScaleY;
 						
-						var  _scaleZ = playerCameraObj.transform.localScale.z - zoomStep*Time.deltaTime;
 						var _localScaleZ = playerCameraObj.transform.localScale;
-						_localScaleZ.z = _scaleZ;
+						_localScaleZ.z = playerCameraObj.transform.localScale.z - zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = _localScaleZ;
 					}
 				}else if(_clickObj  ==  zoomOut)
 				{
 					if (!(playerCameraObj.transform.localScale.x >= scaleRange.y))
 					{
-						var _scaleX = playerCameraObj.transform.localScale.x + zoomStep*Time.deltaTime;
 						var _localScaleX = playerCameraObj.transform.localScale;
-						_localScaleX.x = _scaleX;
+						_localScaleX.x = playerCameraObj.transform.localScale.x + zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = _localScaleX;
 						
-						var _scaleY = playerCameraObj.transform.localScale.y + zoomStep*Time.deltaTime;
 						var  _localScaleY = playerCameraObj.transform.localScale;
-						_localScaleY.y = _scaleY;
+						_localScaleY.y = playerCameraObj.transform.localScale.y + zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = _localScaleY;
 						
-						var  _scaleZ = playerCameraObj.transform.localScale.z + zoomStep*Time.deltaTime;
 						var _localScaleZ = playerCameraObj.transform.localScale;
-						_localScaleZ.z = _scaleZ;
+						_localScaleZ.z = playerCameraObj.transform.localScale.z + zoomStep*Time.deltaTime;
 						playerCameraObj.transform.localScale = _localScaleZ;
 						
 					}
@@ -588,51 +562,44 @@ public class ShopMenu1 : MonoBehaviour
 				
 				if (Input.touchCount == 2 && Input.GetTouch(0).phase == TouchPhase.Moved && Input.GetTouch(1).phase == TouchPhase.Moved)
 				{
-					var _multiX  = Input.GetTouch(0).position - Input.GetTouch(1).position;
-					var _multiX1  = Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);
-					var _dir = _multiX.magnitude - _multiX1.magnitude;
-					
-					var _vel0 = Input.GetTouch(0).deltaPosition.magnitude/Input.GetTouch(0).deltaTime;
-					var _vel1 = Input.GetTouch(1).deltaPosition.magnitude/Input.GetTouch(1).deltaTime;
+					var _spread  = Input.GetTouch(0).position - Input.GetTouch(1).position;
+					var _lastSpread  = Input.GetTouch(0).position - Input.GetTouch(0).deltaPosition - (Input.GetTouch(1).position - Input.GetTouch(1).deltaPosition);
+					var _spreadChange = _spread.magnitude - _lastSpread.magnitude;
 					
 					
 					if ((Input.touchCount == 2))
 					{
-						var _dis = touch2-touch1;
+						var _startSpread = touch2-touch1;
 						
 
-						if ((Mathf.Abs(_dis.magnitude - _multiX.magnitude))<Screen.height*0.05&& !((bool)zoomNow))
+						if ((Mathf.Abs(_startSpread.magnitude - _spread.magnitude))<Screen.height*0.05&& !zoomNow)
 						{
-							var _angle = _ray.origin.x + offSet.x + oldPos.x;
-							print ("Rot:" + _angle);
-							var _orgAng = (_angle * 720) / viewportWeigh + rotOffset.y;
-							
+							var _travelX = _ray.origin.x + offSet.x + oldPos.x;
+							print ("Rot:" + _travelX);
 							Vector3 _rotA = playerObj.transform.localEulerAngles;
-							_rotA.y = _orgAng;
+							_rotA.y = (_travelX * 720) / viewportWeigh + rotOffset.y;
 							
 							playerObj.transform.localEulerAngles = _rotA;
 						}else
 						{
 							zoomNow = true;
-							playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - (zoomStep*_dir*Vector3.one) * viewportHeigh * 2f / (float)Screen.height ;
+							playerCameraObj.transform.localScale = playerCameraObj.transform.localScale - (zoomStep*_spreadChange*Vector3.one) * viewportHeigh * 2f / Screen.height ;
 						}
 						
 					}
 				}
-				if ((Input.touchCount == 1) || ((Input.GetMouseButton((int)0) && Input.touchCount == 0)))
-					playerCameraObj.transform.position = new Vector3(-_ray.origin.x - offSet.x,-_ray.origin.y - offSet.y,(float)0);
+				if ((Input.touchCount == 1) || ((Input.GetMouseButton(0) && Input.touchCount == 0)))
+					playerCameraObj.transform.position = new Vector3(-_ray.origin.x - offSet.x,-_ray.origin.y - offSet.y,0);
 				
 				}else if(_clickObj  ==  rotLeft)
 				{
-					var _angA = playerObj.transform.localEulerAngles.y + rotStep*Time.deltaTime;
 					var _rotA = playerObj.transform.localEulerAngles;
-					_rotA.y = _angA;
+					_rotA.y = playerObj.transform.localEulerAngles.y + rotStep*Time.deltaTime;
 					playerObj.transform.localEulerAngles = _rotA;
 				}else if(_clickObj  ==  rotRight)
 				{
-					var _angA = playerObj.transform.localEulerAngles.y - rotStep*Time.deltaTime;
 					var _rotA = playerObj.transform.localEulerAngles;
-					_rotA.y = _angA;
+					_rotA.y = playerObj.transform.localEulerAngles.y - rotStep*Time.deltaTime;
 					playerObj.transform.localEulerAngles = _rotA;
 				}else if(_clickObj  ==  arrowRight)
 				{
@@ -643,16 +610,14 @@ public class ShopMenu1 : MonoBehaviour
 						if (Input.touchCount>0)
 						{
 							
-							var _costPos = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							var _costLocPos = CostumePlaneG.transform.localPosition;
-							_costLocPos.x = _costPos;
+							_costLocPos.x = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos;
 						}
 						// Scrolls again after the touch branch, so with a touch down one call
 						// moves two slots.
-						var _costPos1 = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							var _costLocPos1 = CostumePlaneG.transform.localPosition;
-							_costLocPos1.x = _costPos1;
+							_costLocPos1.x = CostumePlaneG.transform.localPosition.x + costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos1;
 					}
 				}else if(_clickObj  ==  arrowLeft)
@@ -663,14 +628,12 @@ public class ShopMenu1 : MonoBehaviour
 						startTime = Time.time;
 						if (Input.touchCount>0)
 						{
-							var _costPos = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							var _costLocPos = CostumePlaneG.transform.localPosition;
-							_costLocPos.x = _costPos;
+							_costLocPos.x = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos;
 						}
-							var _costPos1 = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							var _costLocPos1 = CostumePlaneG.transform.localPosition;
-							_costLocPos1.x = _costPos1;
+							_costLocPos1.x = CostumePlaneG.transform.localPosition.x - costumeObj[0].transform.localScale.x;
 							CostumePlaneG.transform.localPosition = _costLocPos1;
 					}
 				}
@@ -681,7 +644,7 @@ public class ShopMenu1 : MonoBehaviour
 
 	
 	public virtual void  btmAction (Transform _object){
-		var _ray = cameraObj.ScreenPointToRay((Vector3)Input.mousePosition);
+		var _ray = cameraObj.ScreenPointToRay(Input.mousePosition);
 		// Uses the held field, as btmActionNoUp does; both are read before touchCheck clears it on
 		// release.
 		var _clickObj = @object.gameObject;
@@ -825,12 +788,11 @@ public class ShopMenu1 : MonoBehaviour
 	/// dropped, e.g. 1234 on three slots shows 234.
 	/// </summary>
 	public virtual void  numberDisplay (int  _num, GameObject [] obj, GameObject  objG){
-		int [] _digits = null;
-		_digits = new int[obj.Length];
+		int [] _digits = new int[obj.Length];
 		for(var i=0; i<obj.Length; i++)
 		{
 			// Digit i is (n mod 10^(i+1)) / 10^i, e.g. 472: units 2, tens 7, hundreds 4.
-			_digits[i] = (int)((int)(_num % Mathf.Pow(10,(int)i + 1)) / Mathf.Pow(10,(int)i));
+			_digits[i] = (int)((int)(_num % Mathf.Pow(10,i + 1)) / Mathf.Pow(10,i));
 		}
 		// Slot 0 is never hidden, so zero still shows a single 0.
 		for(i=1; i<obj.Length; i++)
@@ -846,10 +808,9 @@ public class ShopMenu1 : MonoBehaviour
 		{
 			if (_digits[i] > 0)
 			{
-				var _scalePos = i*(obj[0].transform.localPosition.x - obj[1].transform.localPosition.x);
-				var _localScalePos = objG.transform.localPosition;
-				_localScalePos.x = _scalePos;
-				objG.transform.localPosition = _localScalePos;
+				var _groupPos = objG.transform.localPosition;
+				_groupPos.x = i*(obj[0].transform.localPosition.x - obj[1].transform.localPosition.x);
+				objG.transform.localPosition = _groupPos;
 			
 				for(var j = i; j>=1 ; j--)
 				{
@@ -861,7 +822,7 @@ public class ShopMenu1 : MonoBehaviour
 	
 		for(i=0; i<obj.Length; i++)
 		{
-			if ((bool)obj[i].active)
+			if (obj[i].active)
 			{
 				// Digit textures are looked up by value, so the TextureSize texture list needs ten
 				// entries in digit order.

@@ -603,10 +603,9 @@ public class CharacterControl : MonoBehaviour
         {
             if (!(rigidbody.velocity.y > siwmerMaxFallSpeed))
             {
-                float _velocity = siwmerMaxFallSpeed;
-                Vector3 _vector = rigidbody.velocity;
-                _vector.y = _velocity;
-                rigidbody.velocity = _vector;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.y = siwmerMaxFallSpeed;
+                rigidbody.velocity = velocity;
             }
         }
 
@@ -659,10 +658,9 @@ public class CharacterControl : MonoBehaviour
         if (!(transform.position.y >= lowerLimit - playerHeight))
         {
             MakeKinematic(false);
-            float _velocity = lowerLimit - playerHeight;
-            Vector3 _vector = transform.position;
-            _vector.y = _velocity;
-            transform.position = _vector;
+            Vector3 position = transform.position;
+            position.y = lowerLimit - playerHeight;
+            transform.position = position;
         }
 
         if (ragdoll)
@@ -676,10 +674,9 @@ public class CharacterControl : MonoBehaviour
                 // Every tenth frame snaps z back to 0 to undo physics drift off the 2D plane.
                 if (Time.frameCount % 10 == 0)
                 {
-                    int _velocity = 0;
-                    Vector3 _vector = transform.position;
-                    _vector.z = _velocity;
-                    transform.position = _vector;
+                    Vector3 position = transform.position;
+                    position.z = 0;
+                    transform.position = position;
                 }
 
                 if (!playerState.supermanChange && !playerState.smashNow)
@@ -757,17 +754,15 @@ public class CharacterControl : MonoBehaviour
                 // Horizontal motion is applied to the position, not the rigidbody. For example,
                 // moveSlider 3 at a 0.02 s frame with slowSpeed 1 moves 0.6 units, plus
                 // platformEff from the platform under the player.
-                float _velocityX = transform.position.x + ((slowSpeed * moveSlider * Time.deltaTime) * 10 + platformEff);
-                Vector3 _vectorX = transform.position;
-                _vectorX.x = _velocityX;
-                transform.position = _vectorX;
+                Vector3 movedPos = transform.position;
+                movedPos.x = transform.position.x + ((slowSpeed * moveSlider * Time.deltaTime) * 10 + platformEff);
+                transform.position = movedPos;
 
                 // Keeps the whole body on screen by clamping the centre half a body width inside
                 // each edge.
-                float limtX = Mathf.Clamp(transform.localPosition.x, viewportLD.x + playerWeight * 0.5F, viewportRU.x - playerWeight * 0.5F);
-                Vector3 _vectorX2 = transform.position;
-                _vectorX2.x = limtX;
-                transform.position = _vectorX2;
+                Vector3 clampedPos = transform.position;
+                clampedPos.x = Mathf.Clamp(transform.localPosition.x, viewportLD.x + playerWeight * 0.5F, viewportRU.x - playerWeight * 0.5F);
+                transform.position = clampedPos;
 
                 // Smash sequence timing: after breakEndTime the sounds play and one particle burst
                 // spawns. At +0.05 s the camera shakes, and at +0.1 s the platform breaks.
@@ -808,10 +803,9 @@ public class CharacterControl : MonoBehaviour
 
                 // Horizontal rigidbody velocity is zeroed every frame so collisions never push the
                 // player sideways.
-                int _velocity2 = 0;
-                Vector3 _vector2 = rigidbody.velocity;
-                _vector2.x = _velocity2;
-                rigidbody.velocity = _vector2;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.x = 0;
+                rigidbody.velocity = velocity;
             }
         }
 
@@ -861,23 +855,20 @@ public class CharacterControl : MonoBehaviour
                 catch (Exception e) {}
                 Time.timeScale = timeScaleTemp;
 
-                int _velocity = 0;
-                Vector3 _vector = rigidbody.velocity;
-                _vector.y = _velocity;
-                rigidbody.velocity = _vector;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.y = 0;
+                rigidbody.velocity = velocity;
 
                 moveSlider = 0;
                 isGrounded = false;
 
-                float _velocity2 = Mathf.Lerp(
+                Vector3 position = transform.position;
+                position.y = Mathf.Lerp(
                     transform.position.y,
                     (upperLimit) + viewportHeigh * supermanChangeFlyHeigh,
                     Time.deltaTime * 1
                 );
-
-                Vector3 _vector2 = transform.position;
-                _vector2.y = _velocity2;
-                transform.position = _vector2;
+                transform.position = position;
 
                 ((Light)(DeadReturnHalo.GetComponent(typeof(Light)))).range = Mathf.Lerp(((Light)(DeadReturnHalo.GetComponent(typeof(Light)))).range, 5, Time.deltaTime * 10);
                 // Revive shares the flash-time value with the superman change and decays it
@@ -923,23 +914,20 @@ public class CharacterControl : MonoBehaviour
             {
                 Time.timeScale = timeScaleTemp;
 
-                int _velocity = 0;
-                Vector3 _vector = rigidbody.velocity;
-                _vector.y = _velocity;
-                rigidbody.velocity = _vector;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.y = 0;
+                rigidbody.velocity = velocity;
 
                 moveSlider = 0;
                 isGrounded = false;
 
-                float _velocity2 = Mathf.Lerp(
+                Vector3 position = transform.position;
+                position.y = Mathf.Lerp(
                     transform.position.y,
                     (upperLimit) + viewportHeigh * supermanChangeFlyHeigh,
                     Time.deltaTime * 1
                 );
-
-                Vector3 _vector2 = transform.position;
-                _vector2.y = _velocity2;
-                transform.position = _vector2;
+                transform.position = position;
 
                 try
                 {
@@ -1268,10 +1256,9 @@ public class CharacterControl : MonoBehaviour
                 int i;
                 // Shifts the digit group by one digit spacing per extra digit. In the 305 example
                 // count is 2, so the group moves by 2 × (x0 − x1).
-                float _localX = (count * (coinNumberObj[0].transform.localPosition.x - coinNumberObj[1].transform.localPosition.x));
-                Vector3 _v3 = coinNumberObjG.transform.localPosition;
-                _v3.x = _localX;
-                coinNumberObjG.transform.localPosition = _v3;
+                Vector3 groupPos = coinNumberObjG.transform.localPosition;
+                groupPos.x = count * (coinNumberObj[0].transform.localPosition.x - coinNumberObj[1].transform.localPosition.x);
+                coinNumberObjG.transform.localPosition = groupPos;
 
                 // Only switches digits on. Switching higher digits off is left to reset, which is
                 // safe because coin only grows within a run.
@@ -2068,10 +2055,9 @@ public class CharacterControl : MonoBehaviour
 
         if (!onOff)
         {
-            int _localZ = 0;
-            Vector3 _v3 = transform.localPosition;
-            _v3.z = _localZ;
-            transform.localPosition = _v3;
+            Vector3 localPosition = transform.localPosition;
+            localPosition.z = 0;
+            transform.localPosition = localPosition;
         }
     }
 
@@ -2085,10 +2071,9 @@ public class CharacterControl : MonoBehaviour
         {
             if (!(rigidbody.velocity.y >= supermanNorFallSpeed))
             {
-                int _velocity = 0;
-                Vector3 _vector = rigidbody.velocity;
-                _vector.y = _velocity;
-                rigidbody.velocity = _vector;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.y = 0;
+                rigidbody.velocity = velocity;
             }
         }
 
@@ -2119,22 +2104,19 @@ public class CharacterControl : MonoBehaviour
             if (rigidbody.velocity.y < -15)
             {
                 {
-                    float _localEulerAnglesx = 0;
-                    Vector3 _v3 = playerG.transform.localEulerAngles;
-                    _v3.x = _localEulerAnglesx;
-                    playerG.transform.localEulerAngles = _v3;
+                    Vector3 angles = playerG.transform.localEulerAngles;
+                    angles.x = 0;
+                    playerG.transform.localEulerAngles = angles;
                 }
                 {
-                    float _localEulerAnglesy = 0;
-                    Vector3 _v3 = playerG.transform.localEulerAngles;
-                    _v3.y = _localEulerAnglesy;
-                    playerG.transform.localEulerAngles = _v3;
+                    Vector3 angles = playerG.transform.localEulerAngles;
+                    angles.y = 0;
+                    playerG.transform.localEulerAngles = angles;
                 }
                 {
-                    float _eulerAnglesz = -180F;
-                    Vector3 _v3 = playerG.transform.eulerAngles;
-                    _v3.z = _eulerAnglesz;
-                    playerG.transform.eulerAngles = _v3;
+                    Vector3 angles = playerG.transform.eulerAngles;
+                    angles.z = -180F;
+                    playerG.transform.eulerAngles = angles;
                 }
                 if (!pfSound.superDown.isPlaying) pfSound.superDown.Play();
             }
@@ -2162,22 +2144,19 @@ public class CharacterControl : MonoBehaviour
 
                 moveDown = (((float)supermanEndTime - (Time.time - supermanStartTime)) / supermanEndTime);
                 pfSound.superDown.pitch = UnityEngine.Random.Range(1.2f, 1.5f);
-                float _velocityX = Mathf.Lerp(
+                Vector3 position = transform.position;
+                position.y = Mathf.Lerp(
                     transform.position.y,
                     cameraObj.transform.position.y + viewportHeigh * (supermanDisPos - (0.9f * moveDown)),
                     Time.deltaTime * 10F
                 );
-
-                Vector3 _vectorX = transform.position;
-                _vectorX.y = _velocityX;
-                transform.position = _vectorX;
+                transform.position = position;
 
                 ((ShakePosition)(cameraObj.GetComponent(typeof(ShakePosition)))).callShake((float)1);
 
-                float _velocity = superDownMaxSpeed;
-                Vector3 _vector = rigidbody.velocity;
-                _vector.y = _velocity;
-                rigidbody.velocity = _vector;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.y = superDownMaxSpeed;
+                rigidbody.velocity = velocity;
                 // The camera is made to follow the dive speed.
                 superDownAct();
                 ((CharacterControl)(GetComponent(typeof(CharacterControl)))).isGrounded = false;
@@ -2195,10 +2174,9 @@ public class CharacterControl : MonoBehaviour
                 ((ParticleOff)(fireParticle.GetComponent(typeof(ParticleOff)))).visible(false);
                 if (reset)
                 {
-                    int _velocity = 0;
-                    Vector3 _vector = rigidbody.velocity;
-                    _vector.y = _velocity;
-                    rigidbody.velocity = _vector;
+                    Vector3 velocity = rigidbody.velocity;
+                    velocity.y = 0;
+                    rigidbody.velocity = velocity;
                     superDownSpeedTemp = 0;
                     ((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).fallSpeed = ((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).fallSpeedTemp;
                 }
@@ -2440,10 +2418,9 @@ public class CharacterControl : MonoBehaviour
                 pfSound.collection.Play();
                 animation.CrossFade("Smash", 0.2F, PlayMode.StopAll);
                 moveSlider = 0;
-                int _velocity = 0;
-                Vector3 _vector = rigidbody.velocity;
-                _vector.x = _velocity;
-                rigidbody.velocity = _vector;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.x = 0;
+                rigidbody.velocity = velocity;
                 playerState.smashNow = true;
             }
             else
@@ -2484,16 +2461,14 @@ public class CharacterControl : MonoBehaviour
 
         // Starts 2% of the view height above the top. With a 10-unit view that is 0.2 above
         // upperLimit.
-        float _positionY = upperLimit + ((upperLimit - lowerLimit) * 0.02f);
-        Vector3 _localPosition = transform.position;
-        _localPosition.y = _positionY;
-        transform.position = _localPosition;
+        Vector3 position = transform.position;
+        position.y = upperLimit + ((upperLimit - lowerLimit) * 0.02f);
+        transform.position = position;
 
         rigidbody.velocity = new Vector3(0, 0, 0);
-        int _localEulerAnglesy = 180;
-        Vector3 _v3 = transform.eulerAngles;
-        _v3.y = _localEulerAnglesy;
-        transform.eulerAngles = _v3;
+        Vector3 angles = transform.eulerAngles;
+        angles.y = 180;
+        transform.eulerAngles = angles;
         score = 0;
         plStart = false;
         platformEff = 0;
@@ -2630,10 +2605,9 @@ public class CharacterControl : MonoBehaviour
 
             animation.Play("grounded", PlayMode.StopAll);
 
-            int _velocity2 = 0;
-            Vector3 _vector2 = rigidbody.velocity;
-            _vector2.y = _velocity2;
-            rigidbody.velocity = _vector2;
+            Vector3 velocity = rigidbody.velocity;
+            velocity.y = 0;
+            rigidbody.velocity = velocity;
         }
     }
 

@@ -359,8 +359,6 @@ public class CharacterControl : MonoBehaviour
 
     public virtual void Awake()
     {
-        float distance;
-        distance = default(float);
         MakeKinematic(false);
         if ((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) || Application.platform == RuntimePlatform.WP8Player)
         {
@@ -388,8 +386,8 @@ public class CharacterControl : MonoBehaviour
         // × 2 = 0.6 and a stored 0.5 adds nothing.
         if (ReadWriteFile.checkFileExist("Senstive_Volume"))
         {
-            distance = ReadWriteFile.readFileToFloat("Senstive_Volume");
-            moveDefSpeed = moveDefSpeedNoFix + (distance - 0.5f) * 2.0F;
+            float sensitivity = ReadWriteFile.readFileToFloat("Senstive_Volume");
+            moveDefSpeed = moveDefSpeedNoFix + (sensitivity - 0.5f) * 2.0F;
         }
         else if (PC_Control)
         {
@@ -777,12 +775,11 @@ public class CharacterControl : MonoBehaviour
                     // kept in delObj so reset can destroy them.
                     if (breakParticleCount == 0)
                     {
-                        GameObject _o = null;
                         breakParticleCount++;
-                        _o = (GameObject)Instantiate(breakParticleBase, breakParticleBase.transform.position, breakParticleBase.transform.rotation);
-                        ((ParticleSystem)_o.GetComponent(typeof(ParticleSystem))).Play();
-                        print(_o);
-                        delObj.Add(_o);
+                        GameObject burst = (GameObject)Instantiate(breakParticleBase, breakParticleBase.transform.position, breakParticleBase.transform.rotation);
+                        ((ParticleSystem)burst.GetComponent(typeof(ParticleSystem))).Play();
+                        print(burst);
+                        delObj.Add(burst);
                     }
 
                     if (Time.time - breakStartTime >= breakEndTime + 0.05f)
@@ -1230,20 +1227,19 @@ public class CharacterControl : MonoBehaviour
 
     /// <summary>
     /// Writes coin into coinNumberObj digit by digit, with index 0 the ones digit. For example,
-    /// coin 305 with four digit objects pads to "0305", giving _intAry {5,0,3,0}.
+    /// coin 305 with four digit objects pads to "0305", giving digits {5,0,3,0}.
     /// </summary>
     public virtual void coinNumber()
     {
         /* 將數字補滿符合節奏物件陣列的長度 */
-        string _number = coin.ToString().PadLeft(coinNumberObj.Length, '0');
+        string coinText = coin.ToString().PadLeft(coinNumberObj.Length, '0');
         // Each slot holds one digit from 0 to 9, later used as an index into the TextureSize
         // texture list.
-        int[] _intAry = null;
-        _intAry = new int[coinNumberObj.Length];
+        int[] digits = new int[coinNumberObj.Length];
 
         /* 把數字丟進陣列裡 */
         for (int count = 0; count < coinNumberObj.Length; count++)
-            int.TryParse((RuntimeServices.op_Addition(string.Empty, _number[coinNumberObj.Length - 1 - count])), out _intAry[count]);
+            int.TryParse((RuntimeServices.op_Addition(string.Empty, coinText[coinNumberObj.Length - 1 - count])), out digits[count]);
 
         /* 利用陣列來判斷物件是否要顯示 */
         for (int count = (coinNumberObj.Length - 1); (count >= 1); count--)
@@ -1251,7 +1247,7 @@ public class CharacterControl : MonoBehaviour
             // The scan runs from the top index down to 1 and stops at the highest non-zero digit.
             // Index 0 is never switched here, and reset never switches it off, so the ones digit
             // always shows, including "0".
-            if ((_intAry[count] > 0))
+            if ((digits[count] > 0))
             {
                 int i;
                 // Shifts the digit group by one digit spacing per extra digit. In the 305 example
@@ -1278,7 +1274,7 @@ public class CharacterControl : MonoBehaviour
             // they had.
             if (coinNumberObj[count].active)
                 coinNumberObj[count].renderer.material.mainTexture
-                    = ((TextureSize)(coinTextureObj.GetComponent(typeof(TextureSize)))).texture[_intAry[count]];
+                    = ((TextureSize)(coinTextureObj.GetComponent(typeof(TextureSize)))).texture[digits[count]];
         }
     }
 
@@ -1289,7 +1285,6 @@ public class CharacterControl : MonoBehaviour
     public virtual void playerColor(Color _Color)
     {
         int defCostume;
-        defCostume = default(int);
         playerParts.head.renderer.material.color = _Color;
         playerParts.body.renderer.material.color = _Color;
         playerParts.handL.renderer.material.color = _Color;
@@ -2140,9 +2135,7 @@ public class CharacterControl : MonoBehaviour
         {
             if (superDown)
             {
-                float moveDown = default(float);
-
-                moveDown = (((float)supermanEndTime - (Time.time - supermanStartTime)) / supermanEndTime);
+                float moveDown = (supermanEndTime - (Time.time - supermanStartTime)) / supermanEndTime;
                 pfSound.superDown.pitch = UnityEngine.Random.Range(1.2f, 1.5f);
                 Vector3 position = transform.position;
                 position.y = Mathf.Lerp(
@@ -2534,9 +2527,7 @@ public class CharacterControl : MonoBehaviour
 
         if (!ragdoll)
         {
-            GameObject colObj = null;
-            int colObjType = default(int);
-            colObj = collision.collider.gameObject;
+            GameObject colObj = collision.collider.gameObject;
 
             if (((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).start)
             {
@@ -2545,7 +2536,7 @@ public class CharacterControl : MonoBehaviour
                 try
                 {
                     colObjParent = collision.collider.transform.parent.gameObject;
-                    colObjType = ((PlatformControl)(colObjParent.GetComponent(typeof(PlatformControl)))).platformType;
+                    int colObjType = ((PlatformControl)(colObjParent.GetComponent(typeof(PlatformControl)))).platformType;
                 }
                 catch (Exception e)
                 {
@@ -2553,12 +2544,8 @@ public class CharacterControl : MonoBehaviour
                 }
 
                 pfSound.grounded.Play();
-                int i = 0;
-                ContactPoint[] contacts = collision.contacts;
-
-                for (int j = contacts.Length; i < j; i++)
+                foreach (ContactPoint contactPoint in collision.contacts)
                 {
-                    ContactPoint contactPoint = contacts[i];
                     // A contact normal with y of 0.9 or more counts as landing on top. Anything
                     // else is a side hit. The last contact decides isGrounded.
                     if (!(contactPoint.normal.y < 0.9f))

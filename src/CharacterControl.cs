@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -1239,7 +1237,7 @@ public class CharacterControl : MonoBehaviour
 
         /* 把數字丟進陣列裡 */
         for (int count = 0; count < coinNumberObj.Length; count++)
-            int.TryParse((RuntimeServices.op_Addition(string.Empty, coinText[coinNumberObj.Length - 1 - count])), out digits[count]);
+            int.TryParse(string.Empty + coinText[coinNumberObj.Length - 1 - count], out digits[count]);
 
         /* 利用陣列來判斷物件是否要顯示 */
         for (int count = (coinNumberObj.Length - 1); (count >= 1); count--)
@@ -1742,7 +1740,7 @@ public class CharacterControl : MonoBehaviour
         // sound do not count.
         if (!pfSound.coin.isPlaying)
         {
-            coinAddition((float)addCoinMultiple);
+            coinAddition(addCoinMultiple);
             pfSound.coin.pitch = (1f * getCoinTime);
             pfSound.coin.Play();
         }
@@ -2145,7 +2143,7 @@ public class CharacterControl : MonoBehaviour
                 );
                 transform.position = position;
 
-                ((ShakePosition)(cameraObj.GetComponent(typeof(ShakePosition)))).callShake((float)1);
+                ((ShakePosition)(cameraObj.GetComponent(typeof(ShakePosition)))).callShake(1f);
 
                 Vector3 velocity = rigidbody.velocity;
                 velocity.y = superDownMaxSpeed;
@@ -2338,7 +2336,7 @@ public class CharacterControl : MonoBehaviour
         }
         else
         {
-            ReadWriteFile.saveScore((int)(((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).fallDistance), "Distance");
+            ReadWriteFile.saveScore(((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).fallDistance, "Distance");
             ((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).updataData(coin, ((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).fallDistance);
         }
         
@@ -2499,14 +2497,9 @@ public class CharacterControl : MonoBehaviour
         // Destroys the smash particle bursts spawned in the last run.
         if (delObj.length > 0)
         {
-            IEnumerator enumerator;
-            GameObject o;
-            enumerator = UnityRuntimeServices.GetEnumerator(delObj);
-            while (enumerator.MoveNext())
+            foreach (GameObject o in delObj)
             {
-                o = (GameObject)enumerator.Current;
                 Destroy(o);
-                UnityRuntimeServices.Update(enumerator, o);
             }
 
             delObj = new UnityScript.Lang.Array();

@@ -117,7 +117,7 @@ public class CameraDown : MonoBehaviour
 	public float sizeChangeSpeed;
 	
 	private float menuSize;
-	private float sizeTemp;
+	private float sizeVelocity;
 	
 	//Floor
 	public float floorMoveSpeed;
@@ -186,7 +186,7 @@ public class CameraDown : MonoBehaviour
 	public virtual void Awake() 
 	{
 		//No sleep timeout
-		Screen.sleepTimeout = (-1);
+		Screen.sleepTimeout = -1;
 		
 		//Unlocked stage for leaderBoard
 		stage = ReadWriteFile.readFileToInt("Stage_Select");
@@ -374,9 +374,9 @@ public class CameraDown : MonoBehaviour
 			//platform start, startfromt mountain floor little by little
 			if (start) 
 			{
-				// Eases from the menu zoom to the play zoom; sizeTemp holds the SmoothDamp
+				// Eases from the menu zoom to the play zoom; sizeVelocity holds the SmoothDamp
 				// velocity between frames.
-				Camera.main.orthographicSize = Mathf.SmoothDamp(Camera.main.orthographicSize, startSize, ref sizeTemp, sizeChangeSpeed);
+				Camera.main.orthographicSize = Mathf.SmoothDamp(Camera.main.orthographicSize, startSize, ref sizeVelocity, sizeChangeSpeed);
 				
 				//Platform
 				for (i = 0; i < platform.Length; i ++) 
@@ -477,7 +477,6 @@ public class CameraDown : MonoBehaviour
 	public virtual void updataData(int _coin, int _distance) 
 	{
 		int _charNum;
-		_charNum = default(int);
 		
 		//Save distance record to the file if it newer than the before record
 		//Update all best recond, if new best
@@ -517,13 +516,8 @@ public class CameraDown : MonoBehaviour
 		ReadWriteFile.writeFileInt(allCoin, "AllCoin");
 		
 		//Unlock character
-		Array _headBuyedArr;
-		Array _bodyBuyedArr;
-		
-		_headBuyedArr = new Array();
-		_bodyBuyedArr = new Array();
-		_headBuyedArr = ReadWriteFile.readFileArrary("HeadBuyedList");
-		_bodyBuyedArr = ReadWriteFile.readFileArrary("BodyBuyedList");
+		Array _headBuyedArr = ReadWriteFile.readFileArrary("HeadBuyedList");
+		Array _bodyBuyedArr = ReadWriteFile.readFileArrary("BodyBuyedList");
 		
 		//If no this two files, then write files up for future save
 		if (_headBuyedArr == null) 
@@ -554,9 +548,7 @@ public class CameraDown : MonoBehaviour
 		// exactly 30.
 		if (_distance == 0) 
 		{
-			int _zeroDead;
-			_zeroDead = default(int);
-			_zeroDead = ReadWriteFile.readFileToInt("ZeroDead");
+			int _zeroDead = ReadWriteFile.readFileToInt("ZeroDead");
 			_zeroDead++;
 			ReadWriteFile.writeFileInt(_zeroDead, "ZeroDead");
 			if (_zeroDead == 30) 
@@ -571,9 +563,7 @@ public class CameraDown : MonoBehaviour
 			}
 		}
 		
-		int _deadTimes;
-		_deadTimes = default(int);
-		_deadTimes = ReadWriteFile.readFileToInt("DeadCount");
+		int _deadTimes = ReadWriteFile.readFileToInt("DeadCount");
 		_deadTimes++;
 		ReadWriteFile.writeFileInt(_deadTimes, "DeadCount");
 		// This unlock fires only when the count is exactly 100, so it can trigger only once.
@@ -606,14 +596,12 @@ public class CameraDown : MonoBehaviour
 			}
 		}
 		
-		int _brekenTimes;
-		_brekenTimes = default(int);
-		_brekenTimes = ReadWriteFile.readFileToInt("BrokenCount");
+		int _brokenTimes = ReadWriteFile.readFileToInt("BrokenCount");
 		
 		// Broken platforms add up across runs; character 5 unlocks at 100 or more.
-		_brekenTimes = _brekenTimes + platformBrokCount;
-		ReadWriteFile.writeFileInt(_brekenTimes, "BrokenCount");
-		if (_brekenTimes >= 100) 
+		_brokenTimes = _brokenTimes + platformBrokCount;
+		ReadWriteFile.writeFileInt(_brokenTimes, "BrokenCount");
+		if (_brokenTimes >= 100) 
 		{
 			_charNum = 5;
 			
@@ -654,18 +642,17 @@ public class CameraDown : MonoBehaviour
 		// Padding to obj.Length makes the indexing below work. A number longer than obj.Length
 		// keeps its extra leading digits, and the top of the string is read.
 		string str = _num.ToString().PadLeft(obj.Length, '0');
-		int[] _c = null;
-		_c = new int[obj.Length];
+		int[] digits = new int[obj.Length];
 		
 		for (int i = 0; i < obj.Length; i++) 
 		{
-			int.TryParse(string.Empty + str[obj.Length - 1 - i], out _c[i]);
+			int.TryParse(string.Empty + str[obj.Length - 1 - i], out digits[i]);
 		}
 		
 		//Get how many PNG Obj need activate excepted the ten grid
 		for (int i = obj.Length - 1; i >= 1; i--) 
 		{
-			if (_c[i] > 0) 
+			if (digits[i] > 0) 
 			{
 				Vector3 _objGPos = objG.transform.localPosition;
 				// Shifts the group by half the width of the shown places. With a digit spacing of
@@ -686,7 +673,7 @@ public class CameraDown : MonoBehaviour
 		{
 			// Only active places get a new texture; places turned off by reset keep their old
 			// image hidden.
-			if (obj[i].active) obj[i].renderer.material.mainTexture = (disTextureObj.GetComponent(typeof(TextureSize)) as TextureSize).texture[_c[i]];
+			if (obj[i].active) obj[i].renderer.material.mainTexture = (disTextureObj.GetComponent(typeof(TextureSize)) as TextureSize).texture[digits[i]];
 		}
 	}
 	
@@ -696,12 +683,11 @@ public class CameraDown : MonoBehaviour
 		// Every place except the ones place is hidden first, and then only the needed places are
 		// shown.
 		string str = bonusCoin.ToString().PadLeft(bonusCoinNumberObj.Length, '0');
-		int[] _d = null;
-		_d = new int[bonusCoinNumberObj.Length];
+		int[] digits = new int[bonusCoinNumberObj.Length];
 		
 		for (int i = 0; i < bonusCoinNumberObj.Length; i++) 
 		{
-			int.TryParse(string.Empty + str[bonusCoinNumberObj.Length - 1 - i], out _d[i]);
+			int.TryParse(string.Empty + str[bonusCoinNumberObj.Length - 1 - i], out digits[i]);
 			
 			//Disable the ten's place
 			if (i != 0) bonusCoinNumberObj[i].active = false;
@@ -710,7 +696,7 @@ public class CameraDown : MonoBehaviour
 		//Display only two place
 		for (int i = bonusCoinNumberObj.Length - 1; i >= 1; i--) 
 		{
-			if (_d[i] > 0) 
+			if (digits[i] > 0) 
 			{
 				for (int j = i; j >= 1; j--) 
 				{
@@ -722,7 +708,7 @@ public class CameraDown : MonoBehaviour
 		
 		for (int i = 0; i < bonusCoinNumberObj.Length; i++) 
 		{
-			if (bonusCoinNumberObj[i].active) bonusCoinNumberObj[i].renderer.material.mainTexture = (coinTextureObj.GetComponent(typeof(TextureSize)) as TextureSize).texture[_d[i]];
+			if (bonusCoinNumberObj[i].active) bonusCoinNumberObj[i].renderer.material.mainTexture = (coinTextureObj.GetComponent(typeof(TextureSize)) as TextureSize).texture[digits[i]];
 		}
 	}
 	
@@ -731,30 +717,26 @@ public class CameraDown : MonoBehaviour
 	{
 		//Turn coin number to the transform strin
 		string str = allCoin.ToString().PadLeft(allCoinNumberObj.Length, '0');
-		int[] _b = null;
-		_b = new int[allCoinNumberObj.Length];
+		int[] digits = new int[allCoinNumberObj.Length];
 		
 		//We use this distance between the grid for change the allCoinNumberObjG transform x to fit it count digit
-		float d = (allCoinNumberObj[0].transform.localPosition.x - allCoinNumberObj[1].transform.localPosition.x);
+		float digitWidth = (allCoinNumberObj[0].transform.localPosition.x - allCoinNumberObj[1].transform.localPosition.x);
 		
 		for (int i = 0; i < allCoinNumberObj.Length; i++) 
 		{
 			//Parse the number from this coin number string
-			int.TryParse(string.Empty + str[allCoinNumberObj.Length - 1 - i], out _b[i]);
+			int.TryParse(string.Empty + str[allCoinNumberObj.Length - 1 - i], out digits[i]);
 		}
 		
 		//Get how many PNG Obj need activate excepted the first grid
 		for (int i = allCoinNumberObj.Length - 1; i >= 1; i--) 
 		{
-			if (_b[i] > 0) 
+			if (digits[i] > 0) 
 			{
 				//Set the distance for fitting to judge digit in the next part
-				float _tmp;
-				Vector3 _tmpPos;
-				_tmp = i * d;
-				_tmpPos = allCoinNumberObjG.transform.localPosition;
-				_tmpPos.x = _tmp;
-				allCoinNumberObjG.transform.localPosition = _tmpPos;
+				Vector3 groupPos = allCoinNumberObjG.transform.localPosition;
+				groupPos.x = i * digitWidth;
+				allCoinNumberObjG.transform.localPosition = groupPos;
 				
 				//Show the left coin number obj
 				for (int j = i; j >= 1; j--) 
@@ -765,14 +747,11 @@ public class CameraDown : MonoBehaviour
 					//Use position's cal to simple the changing when display range change
 					//This will make the coin image simplly on the left side of the hole number
 					//When the digit change, it will be fit to the scree on midle of background coin texture
-					float _tm;
-					Vector3 _tmpAllPos;
 					// The coin icon moves left by half the width of the shown places, so icon and
 					// number stay centered together.
-					_tm = ((-d) * i * 0.5f);
-					_tmpAllPos = allCoinG.transform.localPosition;
-					_tmpAllPos.x = _tm;
-					allCoinG.transform.localPosition = _tmpAllPos;
+					Vector3 coinPos = allCoinG.transform.localPosition;
+					coinPos.x = -digitWidth * i * 0.5f;
+					allCoinG.transform.localPosition = coinPos;
 				}
 				break;
 			}
@@ -781,7 +760,7 @@ public class CameraDown : MonoBehaviour
 		// Unlike the other displays this sets every texture, even hidden places.
 		for (int i = 0; i < allCoinNumberObj.Length; i++) 
 		{
-			allCoinNumberObj[i].renderer.material.mainTexture = (coinTextureObj.GetComponent(typeof(TextureSize)) as TextureSize).texture[_b[i]];
+			allCoinNumberObj[i].renderer.material.mainTexture = (coinTextureObj.GetComponent(typeof(TextureSize)) as TextureSize).texture[digits[i]];
 		}
 	}
 	
@@ -859,19 +838,13 @@ public class CameraDown : MonoBehaviour
 			// overlap.
 			if (unlockStagePt.active && unlockStageJB.active) 
 			{
-				int _tmp;
-				float _tmp1;
-				Vector3 _tmpPos;
-				Vector3 _tmpPos1;
-				_tmp = 4;
-				_tmpPos = unlockStageJB.transform.localPosition;
-				_tmpPos.y = _tmp;
-				unlockStageJB.transform.localPosition = _tmpPos;
+				Vector3 jbPos = unlockStageJB.transform.localPosition;
+				jbPos.y = 4;
+				unlockStageJB.transform.localPosition = jbPos;
 				
-				_tmp1 = -1.5f;
-				_tmpPos1 = unlockStagePt.transform.localPosition;
-				_tmpPos1.y = _tmp1;
-				unlockStagePt.transform.localPosition = _tmpPos1;
+				Vector3 ptPos = unlockStagePt.transform.localPosition;
+				ptPos.y = -1.5f;
+				unlockStagePt.transform.localPosition = ptPos;
 				
 				
 				

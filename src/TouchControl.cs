@@ -1,9 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class TouchControl : MonoBehaviour
@@ -208,16 +204,12 @@ public class TouchControl : MonoBehaviour
                 ReadWriteFile.writeFileInt(postCount, "FacebookPostCount");
                 if (postCount == 1)
                 {
-                    UnityScript.Lang.Array buyedHeadList = null;
-                    UnityScript.Lang.Array buyedBodyList = null;
-                    buyedHeadList = new UnityScript.Lang.Array();
-                    buyedBodyList = new UnityScript.Lang.Array();
-                    buyedHeadList = ReadWriteFile.readFileArrary("HeadBuyedList");
-                    buyedBodyList = ReadWriteFile.readFileArrary("BodyBuyedList");
+                    UnityScript.Lang.Array buyedHeadList = ReadWriteFile.readFileArrary("HeadBuyedList");
+                    UnityScript.Lang.Array buyedBodyList = ReadWriteFile.readFileArrary("BodyBuyedList");
                     int i;
                     // With no saved list, a default of 25 entries is built with the first two
                     // owned, so writing index 12 below stays in range.
-                    if (RuntimeServices.EqualityOperator(buyedHeadList, null))
+                    if (buyedHeadList == null)
                     {
                         buyedHeadList = new UnityScript.Lang.Array();
                         buyedHeadList.Add("1");
@@ -228,7 +220,7 @@ public class TouchControl : MonoBehaviour
                         }
                     }
 
-                    if (RuntimeServices.EqualityOperator(buyedBodyList, null))
+                    if (buyedBodyList == null)
                     {
                         buyedBodyList = new UnityScript.Lang.Array();
                         buyedBodyList.Add("1");

@@ -247,25 +247,24 @@ public class TouchControl : MonoBehaviour
             Vector3 menuPos = this.facebookMenu.transform.localPosition;
             // Slides the share menu toward y = 0 a little each frame while it is shown; restart
             // puts it back at its start position.
-            menuPos.y = Mathf.Lerp(this.facebookMenu.transform.localPosition.y, ((float)0), 3 * Time.deltaTime);
+            menuPos.y = Mathf.Lerp(this.facebookMenu.transform.localPosition.y, 0f, 3 * Time.deltaTime);
             this.facebookMenu.transform.localPosition = menuPos;
         }
     }
 
     public virtual void dragBar()
     {
-        bool @bool = true;
         RaycastHit hit;
         Ray ray = this.cameraObj.ScreenPointToRay(Input.mousePosition);
         int i;
         // A mouse press is only taken when there is no touch, so a touch device that also reports
         // mouse events does not pick the same object twice. A new object is only picked while none
         // is held.
-        if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && (!((UnityEngine.Object)this.@object)) && Physics.Raycast(ray, out hit, Mathf.Infinity))
+        if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && !this.@object && Physics.Raycast(ray, out hit, Mathf.Infinity))
         {
             this.@object = hit.transform;
             // Hits on the player are dropped at once, so only UI objects can be grabbed.
-            if (((UnityEngine.Component)this.@object).tag != this.player.tag)
+            if (this.@object.tag != this.player.tag)
             {
                 // The offset from the ray to the object keeps the handle from jumping under the
                 // finger while it is dragged.
@@ -275,14 +274,14 @@ public class TouchControl : MonoBehaviour
                 this.scaleTemp = this.@object.localScale;
                 // The click sound also plays for any hit while the dead, pause or warning menu is
                 // open, not only for the listed buttons.
-                if ((((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.tutorialOk) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.onlineSaveBtm) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.worldRankWinExit) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.worldRankBtm) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.pause) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.scoreExit) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.unlockStageWinExit) || (this.deadMenu.active == @bool) || (this.pauseMenu.active == @bool) || (this.warningWin.active == @bool))
+                if ((this.@object.gameObject == this.tutorialOk) || (this.@object.gameObject == this.onlineSaveBtm) || (this.@object.gameObject == this.worldRankWinExit) || (this.@object.gameObject == this.worldRankBtm) || (this.@object.gameObject == this.pause) || (this.@object.gameObject == this.scoreExit) || (this.@object.gameObject == this.unlockStageWinExit) || this.deadMenu.active || this.pauseMenu.active || this.warningWin.active)
                 {
                     this.btmPushed.Play();
                 }
 
                 for (i = 0; i < this.unlockCharWinExit.Length; i++)
                 {
-                    if (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.unlockCharWinExit[i])
+                    if (this.@object.gameObject == this.unlockCharWinExit[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -290,7 +289,7 @@ public class TouchControl : MonoBehaviour
 
                 for (i = 0; i < this.worldRankWinBtm.Length; i++)
                 {
-                    if (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.worldRankWinBtm[i])
+                    if (this.@object.gameObject == this.worldRankWinBtm[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -304,21 +303,21 @@ public class TouchControl : MonoBehaviour
 
         // Touch input repeats the mouse selection above. It runs every frame while a finger is
         // down and nothing is held, not only at the moment the touch begins.
-        if ((Input.touchCount > 0) && (!((UnityEngine.Object)this.@object)) && Physics.Raycast(ray, out hit, Mathf.Infinity))
+        if ((Input.touchCount > 0) && !this.@object && Physics.Raycast(ray, out hit, Mathf.Infinity))
         {
             this.@object = hit.transform;
-            if (((UnityEngine.Component)this.@object).tag != this.player.tag)
+            if (this.@object.tag != this.player.tag)
             {
                 this.offSet = this.@object.position - ray.origin;
                 this.scaleTemp = this.@object.localScale;
-                if ((((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.tutorialOk) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.onlineSaveBtm) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.worldRankWinExit) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.worldRankBtm) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.pause) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.scoreExit) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.unlockStageWinExit) || (this.deadMenu.active == @bool) || (this.pauseMenu.active == @bool) || (this.warningWin.active == @bool))
+                if ((this.@object.gameObject == this.tutorialOk) || (this.@object.gameObject == this.onlineSaveBtm) || (this.@object.gameObject == this.worldRankWinExit) || (this.@object.gameObject == this.worldRankBtm) || (this.@object.gameObject == this.pause) || (this.@object.gameObject == this.scoreExit) || (this.@object.gameObject == this.unlockStageWinExit) || this.deadMenu.active || this.pauseMenu.active || this.warningWin.active)
                 {
                     this.btmPushed.Play();
                 }
 
                 for (i = 0; i < this.unlockCharWinExit.Length; i++)
                 {
-                    if (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.unlockCharWinExit[i])
+                    if (this.@object.gameObject == this.unlockCharWinExit[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -326,7 +325,7 @@ public class TouchControl : MonoBehaviour
 
                 for (i = 0; i < this.worldRankWinBtm.Length; i++)
                 {
-                    if (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.worldRankWinBtm[i])
+                    if (this.@object.gameObject == this.worldRankWinBtm[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -338,9 +337,9 @@ public class TouchControl : MonoBehaviour
             }
         }
 
-        if ((UnityEngine.Object)this.@object != null)
+        if (this.@object != null)
         {
-            if (((((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.musicBar) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.soundBar) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.senBar)) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.touchScreen))
+            if (((this.@object.gameObject == this.musicBar) || (this.@object.gameObject == this.soundBar) || (this.@object.gameObject == this.senBar)) || (this.@object.gameObject == this.touchScreen))
             {
                 // The x of the first press is kept, so later frames can tell a drag from a tap.
                 if (!this.pushCheck)
@@ -358,7 +357,7 @@ public class TouchControl : MonoBehaviour
             }
         }
 
-        if ((bool)this.@object)
+        if (this.@object)
         {
             Vector3 pressedScale = this.@object.localScale;
             // The held object is scaled every frame from the stored scale, not from its current
@@ -368,7 +367,7 @@ public class TouchControl : MonoBehaviour
             this.@object.localScale = pressedScale;
             // Buttons fire only on release, while sliders and the touch area act every frame they
             // are held.
-            if ((((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) != this.musicBar) && (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) != this.soundBar) && (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) != this.senBar) && (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) != this.touchScreen))
+            if ((this.@object.gameObject != this.musicBar) && (this.@object.gameObject != this.soundBar) && (this.@object.gameObject != this.senBar) && (this.@object.gameObject != this.touchScreen))
             {
                 if (Input.touchCount > 0)
                 {
@@ -409,17 +408,17 @@ public class TouchControl : MonoBehaviour
             // turned back into a value. A tap on the touch area leaves it where it is.
             if (!this.moved && this.pushCheck)
             {
-                if (this.@object != null && ((UnityEngine.Component)this.@object).gameObject != this.touchScreen)
+                if (this.@object != null && this.@object.gameObject != this.touchScreen)
                 {
                     Vector3 objectPos = this.@object.localPosition;
                     objectPos.x = this.barMoveRange.x;
                     this.@object.localPosition = objectPos;
                 }
 
-                if ((bool)this.@object)
+                if (this.@object)
                 {
-                    GameObject objectGo = ((UnityEngine.Component)this.@object).gameObject;
-                    if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.musicBar)
+                    GameObject objectGo = this.@object.gameObject;
+                    if (objectGo == this.musicBar)
                     {
                         Vector3 barPos = this.musicBar.transform.localPosition;
                         barPos.x = Mathf.Clamp(this.musicBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
@@ -432,7 +431,7 @@ public class TouchControl : MonoBehaviour
                         this.musicVolume = this.musicVolumeObj.transform.localScale.x / (this.barMoveRange.y - this.barMoveRange.x);
                         ((AudioVolume)this.audioObj.GetComponent(typeof(AudioVolume))).changeMusicVolume(this.musicVolume);
                     }
-                    else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.soundBar)
+                    else if (objectGo == this.soundBar)
                     {
                         Vector3 barPos = this.soundBar.transform.localPosition;
                         barPos.x = Mathf.Clamp(this.soundBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
@@ -443,7 +442,7 @@ public class TouchControl : MonoBehaviour
                         this.soundVolume = this.soundVolumeObj.transform.localScale.x / (this.barMoveRange.y - this.barMoveRange.x);
                         ((AudioVolume)this.audioObj.GetComponent(typeof(AudioVolume))).changeSoundVolume(this.soundVolume);
                     }
-                    else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.senBar)
+                    else if (objectGo == this.senBar)
                     {
                         Vector3 barPos = this.senBar.transform.localPosition;
                         barPos.x = Mathf.Clamp(this.senBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
@@ -460,7 +459,7 @@ public class TouchControl : MonoBehaviour
 
             // Press state is cleared after every release so the next press starts fresh.
             this.pushCheck = false;
-            if ((UnityEngine.Object)this.@object != null)
+            if (this.@object != null)
             {
                 this.@object.localScale = this.scaleTemp;
                 this.@object = null;
@@ -477,8 +476,8 @@ public class TouchControl : MonoBehaviour
     public virtual void btmActionNoUp()
     {
         Ray ray = this.cameraObj.ScreenPointToRay(Input.mousePosition);
-        GameObject objectGo = ((UnityEngine.Component)this.@object).gameObject;
-        if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.touchScreen)
+        GameObject objectGo = this.@object.gameObject;
+        if (objectGo == this.touchScreen)
         {
             // The touch area only smashes platforms when head and body costume type 5 are both
             // worn.
@@ -487,7 +486,7 @@ public class TouchControl : MonoBehaviour
                 ((CharacterControl)this.player.GetComponent(typeof(CharacterControl))).smashPlatform();
             }
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.musicBar)
+        else if (objectGo == this.musicBar)
         {
             // Only x and z follow the pointer, so the handle stays on the track's height.
             this.@object.position = new Vector3(ray.origin.x + this.offSet.x, this.@object.position.y, ray.origin.z + this.offSet.z);
@@ -500,7 +499,7 @@ public class TouchControl : MonoBehaviour
             this.musicVolume = this.musicVolumeObj.transform.localScale.x / (this.barMoveRange.y - this.barMoveRange.x);
             ((AudioVolume)this.audioObj.GetComponent(typeof(AudioVolume))).changeMusicVolume(this.musicVolume);
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.soundBar)
+        else if (objectGo == this.soundBar)
         {
             this.@object.position = new Vector3(ray.origin.x + this.offSet.x, this.@object.position.y, ray.origin.z + this.offSet.z);
             Vector3 barPos = this.soundBar.transform.localPosition;
@@ -512,7 +511,7 @@ public class TouchControl : MonoBehaviour
             this.soundVolume = this.soundVolumeObj.transform.localScale.x / (this.barMoveRange.y - this.barMoveRange.x);
             ((AudioVolume)this.audioObj.GetComponent(typeof(AudioVolume))).changeSoundVolume(this.soundVolume);
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.senBar)
+        else if (objectGo == this.senBar)
         {
             this.@object.position = new Vector3(ray.origin.x + this.offSet.x, this.@object.position.y, ray.origin.z + this.offSet.z);
             Vector3 barPos = this.senBar.transform.localPosition;
@@ -556,16 +555,16 @@ public class TouchControl : MonoBehaviour
     public virtual void btmAction()
     {
         Ray ray = this.cameraObj.ScreenPointToRay(Input.mousePosition);
-        GameObject objectGo = ((UnityEngine.Component)this.@object).gameObject;
+        GameObject objectGo = this.@object.gameObject;
         int i;
-        if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.touchScreen)
+        if (objectGo == this.touchScreen)
         {
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.onlineSaveBtm)
+        else if (objectGo == this.onlineSaveBtm)
         {
             ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveScoreOnApp42();
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.worldRankBtm)
+        else if (objectGo == this.worldRankBtm)
         {
             ((worldRanking)this.worldRankScript.GetComponent(typeof(worldRanking))).changeLeaderBoard(((worldRanking)this.worldRankScript.GetComponent(typeof(worldRanking))).nowSub, ((worldRanking)this.worldRankScript.GetComponent(typeof(worldRanking))).nowRank);
             ((ScoreMenu)this.scoreScriptObj.GetComponent(typeof(ScoreMenu))).close();
@@ -574,12 +573,12 @@ public class TouchControl : MonoBehaviour
             this.touchScreen.active = false;
             this.worldRankWin.active = true;
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.worldRankWinExit)
+        else if (objectGo == this.worldRankWinExit)
         {
             this.pauseMenu.active = true;
             this.worldRankWin.active = false;
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.score)
+        else if (objectGo == this.score)
         {
             this.pauseMenu.active = false;
             this.pause.active = false;
@@ -587,12 +586,12 @@ public class TouchControl : MonoBehaviour
             ((ScoreMenu)this.scoreScriptObj.GetComponent(typeof(ScoreMenu))).open();
             ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveAllCoin();
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.scoreExit)
+        else if (objectGo == this.scoreExit)
         {
             this.pauseMenu.active = true;
             ((ScoreMenu)this.scoreScriptObj.GetComponent(typeof(ScoreMenu))).close();
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.facebookMenuFBBtm)
+        else if (objectGo == this.facebookMenuFBBtm)
         {
             // If the user is not logged in, the post is deferred: callFbPh lets Update publish
             // once a later login is seen.
@@ -600,7 +599,7 @@ public class TouchControl : MonoBehaviour
                 FBtransControl.inst.login();
                 this.callFbPh = true;
             }
-        } else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.facebookMenuNoBtm) this.facebookMenu.active = false; else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.yes)
+        } else if (objectGo == this.facebookMenuNoBtm) this.facebookMenu.active = false; else if (objectGo == this.yes)
         {
             // quitLevel picks the action for "yes": -1 quits the application, any other value is
             // passed to sceneState and scene 3 is loaded.
@@ -624,7 +623,7 @@ public class TouchControl : MonoBehaviour
                 Application.LoadLevel(3);
             }
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.no)
+        else if (objectGo == this.no)
         {
             if (this.quitLevel == -1)
             {
@@ -646,9 +645,9 @@ public class TouchControl : MonoBehaviour
 
             this.touchScreen.active = this.pause.active;
             this.warningWin.active = false;
-        } else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.pause) this.gamePause(); else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.resume || (UnityEngine.Object)objectGo == (UnityEngine.Object)this.exit) this.gameReturn(); else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.unlockStageWinExit) this.unlockStageWin.active = false; else
+        } else if (objectGo == this.pause) this.gamePause(); else if (objectGo == this.resume || objectGo == this.exit) this.gameReturn(); else if (objectGo == this.unlockStageWinExit) this.unlockStageWin.active = false; else
         {
-            if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.restart || (UnityEngine.Object)objectGo == (UnityEngine.Object)this.retry)
+            if (objectGo == this.restart || objectGo == this.retry)
             {
                 this.facebookMenu.active = false;
                 Vector3 menuPos = this.facebookMenu.transform.localPosition;
@@ -663,7 +662,7 @@ public class TouchControl : MonoBehaviour
                 ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveAllCoin();
                 this.hideAd();
             }
-            else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.charShop)
+            else if (objectGo == this.charShop)
             {
                 ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveAllCoin();
                 // Values 4, 5 and 6 and the menu's 0 are passed through the warning dialog to
@@ -674,27 +673,27 @@ public class TouchControl : MonoBehaviour
                 // menu back.
                 this.pauseMenu.active = !this.warningWin.active;
             }
-            else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.cloth)
+            else if (objectGo == this.cloth)
             {
                 ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveAllCoin();
                 this.quitLevel = 5;
                 this.warningWin.active = true;
                 this.pauseMenu.active = !this.warningWin.active;
             }
-            else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.coinShop)
+            else if (objectGo == this.coinShop)
             {
                 ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveAllCoin();
                 this.quitLevel = 6;
                 this.warningWin.active = true;
                 this.pauseMenu.active = !this.warningWin.active;
             }
-            else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.tutorialOk) ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).hideTutorial(); else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.menu)
+            else if (objectGo == this.tutorialOk) ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).hideTutorial(); else if (objectGo == this.menu)
             {
                 this.quitLevel = 0;
                 this.warningWin.active = true;
                 this.pauseMenu.active = !this.warningWin.active;
             }
-            else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.deadMenu)
+            else if (objectGo == this.deadMenu)
             {
                 ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveAllCoin();
                 this.sceneStage = GameObject.Find("sceneState");
@@ -711,7 +710,7 @@ public class TouchControl : MonoBehaviour
                 // closes the window at the same position.
                 for (i = 0; i < this.unlockCharWinExit.Length; i++)
                 {
-                    if (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.unlockCharWinExit[i])
+                    if (this.@object.gameObject == this.unlockCharWinExit[i])
                     {
                         this.unlockCharWin[i].active = false;
                     }
@@ -762,15 +761,15 @@ public class TouchControl : MonoBehaviour
     public virtual void showAd()
     {
         print("showAd");
-        if ((UnityEngine.Object)this.adwhirlObj != null) ((AdwhirlVpon)this.adwhirlObj.GetComponent(typeof(AdwhirlVpon))).showAd();
-        if ((UnityEngine.Object)this.imobilelObj != null) ((iMobileFN)this.imobilelObj.GetComponent(typeof(iMobileFN))).showAd();
+        if (this.adwhirlObj != null) ((AdwhirlVpon)this.adwhirlObj.GetComponent(typeof(AdwhirlVpon))).showAd();
+        if (this.imobilelObj != null) ((iMobileFN)this.imobilelObj.GetComponent(typeof(iMobileFN))).showAd();
     }
 
     public virtual void hideAd()
     {
         print("hideAd");
-        if ((UnityEngine.Object)this.adwhirlObj != null) ((AdwhirlVpon)this.adwhirlObj.GetComponent(typeof(AdwhirlVpon))).hideAd();
-        if ((UnityEngine.Object)this.imobilelObj != null) ((iMobileFN)this.imobilelObj.GetComponent(typeof(iMobileFN))).hideAd();
+        if (this.adwhirlObj != null) ((AdwhirlVpon)this.adwhirlObj.GetComponent(typeof(AdwhirlVpon))).hideAd();
+        if (this.imobilelObj != null) ((iMobileFN)this.imobilelObj.GetComponent(typeof(iMobileFN))).hideAd();
     }
 
     /// <summary>

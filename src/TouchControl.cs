@@ -58,7 +58,7 @@ public class TouchControl : MonoBehaviour
     public GameObject scoreScriptObj;
     public GameObject scoreExit;
     private Vector3 offSet;
-    private Transform @object;
+    private Transform held;
     private bool moved;
     private float moveDefSpeed;
     public Vector2 scaleSize;
@@ -77,7 +77,7 @@ public class TouchControl : MonoBehaviour
     public float fbBonusCoin;
     public ParticleSystem fbBonusCoinParticel;
     private int quitLevel;
-    private GameObject sceneStage;
+    private GameObject sceneStateObj;
     public bool AutoPause;
     public GameObject tutorialOk;
 
@@ -93,10 +93,10 @@ public class TouchControl : MonoBehaviour
     {
         this.adwhirlObj = GameObject.Find("AdwhirlVpon");
         this.imobilelObj = GameObject.Find("iMoblie");
-        this.sceneStage = GameObject.Find("sceneState");
-        if (this.sceneStage != null)
+        this.sceneStateObj = GameObject.Find("sceneState");
+        if (this.sceneStateObj != null)
         {
-            ((sceneState)this.sceneStage.GetComponent(typeof(sceneState))).setPrevScene(2);
+            ((sceneState)this.sceneStateObj.GetComponent(typeof(sceneState))).setPrevScene(2);
         }
 
         // The speed is captured once so that each later sensitivity change is applied to this base
@@ -260,28 +260,28 @@ public class TouchControl : MonoBehaviour
         // A mouse press is only taken when there is no touch, so a touch device that also reports
         // mouse events does not pick the same object twice. A new object is only picked while none
         // is held.
-        if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && !this.@object && Physics.Raycast(ray, out hit, Mathf.Infinity))
+        if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && !this.held && Physics.Raycast(ray, out hit, Mathf.Infinity))
         {
-            this.@object = hit.transform;
+            this.held = hit.transform;
             // Hits on the player are dropped at once, so only UI objects can be grabbed.
-            if (this.@object.tag != this.player.tag)
+            if (this.held.tag != this.player.tag)
             {
                 // The offset from the ray to the object keeps the handle from jumping under the
                 // finger while it is dragged.
-                this.offSet = this.@object.position - ray.origin;
+                this.offSet = this.held.position - ray.origin;
                 // The resting scale is stored so the pressed-look enlargement can be undone when
                 // the press ends.
-                this.scaleTemp = this.@object.localScale;
+                this.scaleTemp = this.held.localScale;
                 // The click sound also plays for any hit while the dead, pause or warning menu is
                 // open, not only for the listed buttons.
-                if ((this.@object.gameObject == this.tutorialOk) || (this.@object.gameObject == this.onlineSaveBtm) || (this.@object.gameObject == this.worldRankWinExit) || (this.@object.gameObject == this.worldRankBtm) || (this.@object.gameObject == this.pause) || (this.@object.gameObject == this.scoreExit) || (this.@object.gameObject == this.unlockStageWinExit) || this.deadMenu.active || this.pauseMenu.active || this.warningWin.active)
+                if ((this.held.gameObject == this.tutorialOk) || (this.held.gameObject == this.onlineSaveBtm) || (this.held.gameObject == this.worldRankWinExit) || (this.held.gameObject == this.worldRankBtm) || (this.held.gameObject == this.pause) || (this.held.gameObject == this.scoreExit) || (this.held.gameObject == this.unlockStageWinExit) || this.deadMenu.active || this.pauseMenu.active || this.warningWin.active)
                 {
                     this.btmPushed.Play();
                 }
 
                 for (i = 0; i < this.unlockCharWinExit.Length; i++)
                 {
-                    if (this.@object.gameObject == this.unlockCharWinExit[i])
+                    if (this.held.gameObject == this.unlockCharWinExit[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -289,7 +289,7 @@ public class TouchControl : MonoBehaviour
 
                 for (i = 0; i < this.worldRankWinBtm.Length; i++)
                 {
-                    if (this.@object.gameObject == this.worldRankWinBtm[i])
+                    if (this.held.gameObject == this.worldRankWinBtm[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -297,27 +297,27 @@ public class TouchControl : MonoBehaviour
             }
             else
             {
-                this.@object = null;
+                this.held = null;
             }
         }
 
         // Touch input repeats the mouse selection above. It runs every frame while a finger is
         // down and nothing is held, not only at the moment the touch begins.
-        if ((Input.touchCount > 0) && !this.@object && Physics.Raycast(ray, out hit, Mathf.Infinity))
+        if ((Input.touchCount > 0) && !this.held && Physics.Raycast(ray, out hit, Mathf.Infinity))
         {
-            this.@object = hit.transform;
-            if (this.@object.tag != this.player.tag)
+            this.held = hit.transform;
+            if (this.held.tag != this.player.tag)
             {
-                this.offSet = this.@object.position - ray.origin;
-                this.scaleTemp = this.@object.localScale;
-                if ((this.@object.gameObject == this.tutorialOk) || (this.@object.gameObject == this.onlineSaveBtm) || (this.@object.gameObject == this.worldRankWinExit) || (this.@object.gameObject == this.worldRankBtm) || (this.@object.gameObject == this.pause) || (this.@object.gameObject == this.scoreExit) || (this.@object.gameObject == this.unlockStageWinExit) || this.deadMenu.active || this.pauseMenu.active || this.warningWin.active)
+                this.offSet = this.held.position - ray.origin;
+                this.scaleTemp = this.held.localScale;
+                if ((this.held.gameObject == this.tutorialOk) || (this.held.gameObject == this.onlineSaveBtm) || (this.held.gameObject == this.worldRankWinExit) || (this.held.gameObject == this.worldRankBtm) || (this.held.gameObject == this.pause) || (this.held.gameObject == this.scoreExit) || (this.held.gameObject == this.unlockStageWinExit) || this.deadMenu.active || this.pauseMenu.active || this.warningWin.active)
                 {
                     this.btmPushed.Play();
                 }
 
                 for (i = 0; i < this.unlockCharWinExit.Length; i++)
                 {
-                    if (this.@object.gameObject == this.unlockCharWinExit[i])
+                    if (this.held.gameObject == this.unlockCharWinExit[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -325,7 +325,7 @@ public class TouchControl : MonoBehaviour
 
                 for (i = 0; i < this.worldRankWinBtm.Length; i++)
                 {
-                    if (this.@object.gameObject == this.worldRankWinBtm[i])
+                    if (this.held.gameObject == this.worldRankWinBtm[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -333,13 +333,13 @@ public class TouchControl : MonoBehaviour
             }
             else
             {
-                this.@object = null;
+                this.held = null;
             }
         }
 
-        if (this.@object != null)
+        if (this.held != null)
         {
-            if (((this.@object.gameObject == this.musicBar) || (this.@object.gameObject == this.soundBar) || (this.@object.gameObject == this.senBar)) || (this.@object.gameObject == this.touchScreen))
+            if (((this.held.gameObject == this.musicBar) || (this.held.gameObject == this.soundBar) || (this.held.gameObject == this.senBar)) || (this.held.gameObject == this.touchScreen))
             {
                 // The x of the first press is kept, so later frames can tell a drag from a tap.
                 if (!this.pushCheck)
@@ -357,17 +357,17 @@ public class TouchControl : MonoBehaviour
             }
         }
 
-        if (this.@object)
+        if (this.held)
         {
-            Vector3 pressedScale = this.@object.localScale;
+            Vector3 pressedScale = this.held.localScale;
             // The held object is scaled every frame from the stored scale, not from its current
             // one, so the enlargement does not keep growing.
             pressedScale.x = this.scaleTemp.x * this.scaleSize.x;
             pressedScale.y = this.scaleTemp.y * this.scaleSize.y;
-            this.@object.localScale = pressedScale;
+            this.held.localScale = pressedScale;
             // Buttons fire only on release, while sliders and the touch area act every frame they
             // are held.
-            if ((this.@object.gameObject != this.musicBar) && (this.@object.gameObject != this.soundBar) && (this.@object.gameObject != this.senBar) && (this.@object.gameObject != this.touchScreen))
+            if ((this.held.gameObject != this.musicBar) && (this.held.gameObject != this.soundBar) && (this.held.gameObject != this.senBar) && (this.held.gameObject != this.touchScreen))
             {
                 if (Input.touchCount > 0)
                 {
@@ -408,16 +408,16 @@ public class TouchControl : MonoBehaviour
             // turned back into a value. A tap on the touch area leaves it where it is.
             if (!this.moved && this.pushCheck)
             {
-                if (this.@object != null && this.@object.gameObject != this.touchScreen)
+                if (this.held != null && this.held.gameObject != this.touchScreen)
                 {
-                    Vector3 objectPos = this.@object.localPosition;
+                    Vector3 objectPos = this.held.localPosition;
                     objectPos.x = this.barMoveRange.x;
-                    this.@object.localPosition = objectPos;
+                    this.held.localPosition = objectPos;
                 }
 
-                if (this.@object)
+                if (this.held)
                 {
-                    GameObject objectGo = this.@object.gameObject;
+                    GameObject objectGo = this.held.gameObject;
                     if (objectGo == this.musicBar)
                     {
                         Vector3 barPos = this.musicBar.transform.localPosition;
@@ -459,10 +459,10 @@ public class TouchControl : MonoBehaviour
 
             // Press state is cleared after every release so the next press starts fresh.
             this.pushCheck = false;
-            if (this.@object != null)
+            if (this.held != null)
             {
-                this.@object.localScale = this.scaleTemp;
-                this.@object = null;
+                this.held.localScale = this.scaleTemp;
+                this.held = null;
             }
 
             this.moved = false;
@@ -476,7 +476,7 @@ public class TouchControl : MonoBehaviour
     public virtual void btmActionNoUp()
     {
         Ray ray = this.cameraObj.ScreenPointToRay(Input.mousePosition);
-        GameObject objectGo = this.@object.gameObject;
+        GameObject objectGo = this.held.gameObject;
         if (objectGo == this.touchScreen)
         {
             // The touch area only smashes platforms when head and body costume type 5 are both
@@ -489,7 +489,7 @@ public class TouchControl : MonoBehaviour
         else if (objectGo == this.musicBar)
         {
             // Only x and z follow the pointer, so the handle stays on the track's height.
-            this.@object.position = new Vector3(ray.origin.x + this.offSet.x, this.@object.position.y, ray.origin.z + this.offSet.z);
+            this.held.position = new Vector3(ray.origin.x + this.offSet.x, this.held.position.y, ray.origin.z + this.offSet.z);
             Vector3 barPos = this.musicBar.transform.localPosition;
             barPos.x = Mathf.Clamp(this.musicBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
             this.musicBar.transform.localPosition = barPos;
@@ -501,7 +501,7 @@ public class TouchControl : MonoBehaviour
         }
         else if (objectGo == this.soundBar)
         {
-            this.@object.position = new Vector3(ray.origin.x + this.offSet.x, this.@object.position.y, ray.origin.z + this.offSet.z);
+            this.held.position = new Vector3(ray.origin.x + this.offSet.x, this.held.position.y, ray.origin.z + this.offSet.z);
             Vector3 barPos = this.soundBar.transform.localPosition;
             barPos.x = Mathf.Clamp(this.soundBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
             this.soundBar.transform.localPosition = barPos;
@@ -513,7 +513,7 @@ public class TouchControl : MonoBehaviour
         }
         else if (objectGo == this.senBar)
         {
-            this.@object.position = new Vector3(ray.origin.x + this.offSet.x, this.@object.position.y, ray.origin.z + this.offSet.z);
+            this.held.position = new Vector3(ray.origin.x + this.offSet.x, this.held.position.y, ray.origin.z + this.offSet.z);
             Vector3 barPos = this.senBar.transform.localPosition;
             barPos.x = Mathf.Clamp(this.senBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
             this.senBar.transform.localPosition = barPos;
@@ -555,7 +555,7 @@ public class TouchControl : MonoBehaviour
     public virtual void btmAction()
     {
         Ray ray = this.cameraObj.ScreenPointToRay(Input.mousePosition);
-        GameObject objectGo = this.@object.gameObject;
+        GameObject objectGo = this.held.gameObject;
         int i;
         if (objectGo == this.touchScreen)
         {
@@ -614,10 +614,10 @@ public class TouchControl : MonoBehaviour
                 // Time scale is reset before the load, so a pause does not carry over into the
                 // next scene.
                 Time.timeScale = 1;
-                this.sceneStage = GameObject.Find("sceneState");
-                if (this.sceneStage != null)
+                this.sceneStateObj = GameObject.Find("sceneState");
+                if (this.sceneStateObj != null)
                 {
-                    ((sceneState)this.sceneStage.GetComponent(typeof(sceneState))).setLoadNum(this.quitLevel);
+                    ((sceneState)this.sceneStateObj.GetComponent(typeof(sceneState))).setLoadNum(this.quitLevel);
                 }
 
                 Application.LoadLevel(3);
@@ -696,10 +696,10 @@ public class TouchControl : MonoBehaviour
             else if (objectGo == this.deadMenu)
             {
                 ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveAllCoin();
-                this.sceneStage = GameObject.Find("sceneState");
-                if (this.sceneStage != null)
+                this.sceneStateObj = GameObject.Find("sceneState");
+                if (this.sceneStateObj != null)
                 {
-                    ((sceneState)this.sceneStage.GetComponent(typeof(sceneState))).setLoadNum(0);
+                    ((sceneState)this.sceneStateObj.GetComponent(typeof(sceneState))).setLoadNum(0);
                 }
 
                 Application.LoadLevel(3);
@@ -710,7 +710,7 @@ public class TouchControl : MonoBehaviour
                 // closes the window at the same position.
                 for (i = 0; i < this.unlockCharWinExit.Length; i++)
                 {
-                    if (this.@object.gameObject == this.unlockCharWinExit[i])
+                    if (this.held.gameObject == this.unlockCharWinExit[i])
                     {
                         this.unlockCharWin[i].active = false;
                     }
@@ -718,8 +718,8 @@ public class TouchControl : MonoBehaviour
             }
         }
 
-        this.@object.localScale = this.scaleTemp;
-        this.@object = null;
+        this.held.localScale = this.scaleTemp;
+        this.held = null;
     }
 
     /// <summary>

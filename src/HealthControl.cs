@@ -22,7 +22,7 @@ public class HealthControl : MonoBehaviour {
 	public int shakeCountMax;
 	private bool rightMove;
 	private int shakeCount;
-	private Vector2 shakeTemp;
+	private Vector2 shakeVelocity;
 	private float defaultPosX;
 
 	public int waringBlood;
@@ -51,13 +51,11 @@ public class HealthControl : MonoBehaviour {
 						float y = blood[i].transform.localEulerAngles.y - healthChangeSpeed;
 						blood[i].transform.localEulerAngles = new Vector3(blood[i].transform.localEulerAngles.x, y, blood[i].transform.localEulerAngles.z);
 
-						int z = 1;
-						blood[i].transform.localScale = new Vector3(blood[i].transform.localScale.x, blood[i].transform.localScale.y, z);
+						blood[i].transform.localScale = new Vector3(blood[i].transform.localScale.x, blood[i].transform.localScale.y, 1);
 
 						if(blood[i].transform.localEulerAngles.y < 0||
 							blood[i].transform.localEulerAngles.y > 100){
-							int y0 = 0;
-							blood[i].transform.localEulerAngles = new Vector3(blood[i].transform.localEulerAngles.x, y0, blood[i].transform.localEulerAngles.z);
+							blood[i].transform.localEulerAngles = new Vector3(blood[i].transform.localEulerAngles.x, 0, blood[i].transform.localEulerAngles.z);
 						}
 					}
 				}
@@ -87,7 +85,7 @@ public class HealthControl : MonoBehaviour {
 		if(shaking){ // health is up!is true ShakeText @DB_UI.cs  ShakeEffect();
 			shake();
 		}else{
-			float x = Mathf.SmoothDamp(transform.localPosition.x, defaultPosX, ref shakeTemp.x, shakeSpeed);
+			float x = Mathf.SmoothDamp(transform.localPosition.x, defaultPosX, ref shakeVelocity.x, shakeSpeed);
 			transform.localPosition = new Vector3(x, transform.localPosition.y, transform.localPosition.z);
 		}
 	}
@@ -119,8 +117,7 @@ public class HealthControl : MonoBehaviour {
 		if(_health < healthNow){ // health down
 			// Lost hearts are turned to 90 degrees and hidden, ready to spin in when shown again.
 			for(i = healthNow; i > _health; i--){
-				int x = 90;
-				blood[i].transform.localEulerAngles = new Vector3(blood[i].transform.localEulerAngles.x, x, blood[i].transform.localEulerAngles.z);
+				blood[i].transform.localEulerAngles = new Vector3(blood[i].transform.localEulerAngles.x, 90, blood[i].transform.localEulerAngles.z);
 				
 				blood[i].active = false;
 			}
@@ -159,10 +156,10 @@ public class HealthControl : MonoBehaviour {
 		}
 
 		if(rightMove){
-			float x = Mathf.SmoothDamp(transform.localPosition.x, maxX + shakeRange * 0.1f, ref shakeTemp.x, shakeSpeed);
+			float x = Mathf.SmoothDamp(transform.localPosition.x, maxX + shakeRange * 0.1f, ref shakeVelocity.x, shakeSpeed);
 			transform.localPosition = new Vector3(x, transform.localPosition.y, transform.localPosition.z);
 		}else{
-			float x = Mathf.SmoothDamp(transform.localPosition.x, minX - shakeRange * 0.1f, ref shakeTemp.x, shakeSpeed);
+			float x = Mathf.SmoothDamp(transform.localPosition.x, minX - shakeRange * 0.1f, ref shakeVelocity.x, shakeSpeed);
 			transform.localPosition = new Vector3(x, transform.localPosition.y, transform.localPosition.z);
 		}
 

@@ -56,11 +56,11 @@ public class EffLink : MonoBehaviour
 		totalShow = 0;
 		if(delCover.length > 0) 
 		{
-		    foreach (GameObject delCover_Iterator in delCover) 
+		    foreach (GameObject cover in delCover) 
 		    {
-		        if(delCover_Iterator != null) 
+		        if(cover != null) 
 		        {
-		            Destroy(delCover_Iterator);
+		            Destroy(cover);
 		        }
 		    }
 		    delCover			= new Array();
@@ -120,55 +120,50 @@ public class EffLink : MonoBehaviour
 	/// </summary>
 	public virtual bool  disableCheck(int id)
 	{
-		var show = false;
+		var buffOff = false;
 		switch (id)
 		{
 			case 1:
 					if (player.GetComponent<CharacterControl>().playerState.chaos == false)
-						show = true;
+						buffOff = true;
 				break;
 			case 3:
 					if (player.GetComponent<CharacterControl>().playerState.timeUp == false)
-						show = true;
+						buffOff = true;
 				break;
 			case 4:
 					if (player.GetComponent<CharacterControl>().playerState.coinBuff == false)
-						show = true;
+						buffOff = true;
 				break;
 			case 5:
 					if (player.GetComponent<CharacterControl>().playerState.poisonBuff == false)
-						show = true;
+						buffOff = true;
 				break;
 			case 6:
 					if (player.GetComponent<CharacterControl>().playerState.effTimeUp == false)
-						show = true;
+						buffOff = true;
 				break;
 			case 7:
 					if (player.GetComponent<CharacterControl>().playerState.effTimeSlow == false)
-						show = true;
+						buffOff = true;
 				break;
 		}
-		return show;
+		return buffOff;
 	}
 	
 	public virtual void  createCover(int life)
 	{   
-	    GameObject spriteCover 		= null;
 		// Covers are copies of slot 0 kept in delCover so reset() can destroy them.
-		spriteCover 				= Instantiate(effObj[0], effObj[0].transform.position, effObj[0].transform.rotation) as GameObject;
+		GameObject spriteCover 		= Instantiate(effObj[0], effObj[0].transform.position, effObj[0].transform.rotation) as GameObject;
 		delCover.Add(spriteCover);
 		spriteCover.transform.parent= effObj[0].transform.parent;
 		spriteCover.name			= "Cover" + life;
-		float x;
 		Vector3 scale 				= spriteCover.transform.localScale;
 		// Size grows linearly with life, 1 + coverSizeUnit per life.
-		x  							= 1 + coverSizeUnit * life;
-		scale.x  					= x;
+		scale.x  					= 1 + coverSizeUnit * life;
 		spriteCover.transform.localScale 	= scale;
-		float y;
 		scale 				= spriteCover.transform.localScale;
-		y  					= 1 + coverSizeUnit * life;
-		scale.y  			= y;
+		scale.y  			= 1 + coverSizeUnit * life;
 		spriteCover.transform.localScale 	= scale;
 		spriteCover.active 			= true;
 		coverColor(spriteCover, life);

@@ -23,10 +23,10 @@ public class AudioVolume : MonoBehaviour {
 
             for( int i = 0 ; i < BGMusic.Length ; i++){
                 // Only the selected stage's music object is kept.
-                if(stage != i) Destroy((BGMusic[i]));
+                if(stage != i) Destroy(BGMusic[i]);
             }
             
-            music = (BGMusic[stage].GetComponent<AudioSource>());
+            music = BGMusic[stage].GetComponent<AudioSource>();
             music.Play();
         }
 

@@ -72,7 +72,7 @@ public class BuffBall : MonoBehaviour
         ballType = 2;
         if (CostumeScript.GetComponent<Costume_Control>().defaultHeadCostumeType == 6 && CostumeScript.GetComponent<Costume_Control>().defaultBodyCostumeType == 6)
         ballType = 4;
-        renderer.material.mainTexture = buffTexture.GetComponent<TextureSize>().texture[(int)(ballType)];
+        renderer.material.mainTexture = buffTexture.GetComponent<TextureSize>().texture[(int)ballType];
         active = true;
         return;
     }

@@ -81,19 +81,19 @@ public class Costume_Control : MonoBehaviour
 		//because of transparent cutoff diff. we must use headCostume array. when switch texture.
         if (headCostume[nowHeadCostumeType] != null) headCostume[nowHeadCostumeType].active = false;
 		if (headCostume[headType] != null) headCostume[headType].active = true;
-		(head.renderer.material as Material).mainTexture = (Costume[headType].GetComponent(typeof(Costume_Texture)) as Costume_Texture).texture[0];
+		head.renderer.material.mainTexture = (Costume[headType].GetComponent(typeof(Costume_Texture)) as Costume_Texture).texture[0];
         
 	    // body costume
 		for(i = 0; i < BodyCostume[nowBodyCostumeType].Part.Length; i++)
             if(BodyCostume[nowBodyCostumeType].Part[i] != null) BodyCostume[nowBodyCostumeType].Part[i].active = false;
         for(i = 0; i < BodyCostume[bodyType].Part.Length; i++)
             if(BodyCostume[bodyType].Part[i] != null) BodyCostume[bodyType].Part[i].active = true;
-		(body.renderer.material as Material).mainTexture = (Costume[bodyType].GetComponent(typeof(Costume_Texture)) as Costume_Texture).texture[1];
+		body.renderer.material.mainTexture = (Costume[bodyType].GetComponent(typeof(Costume_Texture)) as Costume_Texture).texture[1];
         
-		(Hand_L.renderer.material as Material).mainTexture = (Costume[bodyType].GetComponent(typeof(Costume_Texture)) as Costume_Texture).texture[1];
-		(Hand_R.renderer.material as Material).mainTexture = (Costume[bodyType].GetComponent(typeof(Costume_Texture)) as Costume_Texture).texture[1];
-		(Leg_L.renderer.material as Material).mainTexture = (Costume[bodyType].GetComponent(typeof(Costume_Texture)) as Costume_Texture).texture[2];
-		(Leg_R.renderer.material as Material).mainTexture = (Costume[bodyType].GetComponent(typeof(Costume_Texture)) as Costume_Texture).texture[2];
+		Hand_L.renderer.material.mainTexture = (Costume[bodyType].GetComponent(typeof(Costume_Texture)) as Costume_Texture).texture[1];
+		Hand_R.renderer.material.mainTexture = (Costume[bodyType].GetComponent(typeof(Costume_Texture)) as Costume_Texture).texture[1];
+		Leg_L.renderer.material.mainTexture = (Costume[bodyType].GetComponent(typeof(Costume_Texture)) as Costume_Texture).texture[2];
+		Leg_R.renderer.material.mainTexture = (Costume[bodyType].GetComponent(typeof(Costume_Texture)) as Costume_Texture).texture[2];
 		// Stored last, because the hide loops above read the previous types.
 		nowHeadCostumeType = headType;
 		nowBodyCostumeType = bodyType;

@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class ShakePosition : MonoBehaviour {
 
-	private	Vector3 		offest;
+	private	Vector3 		offset;
 	
 	public bool				smooth;
 	public float			speed				= 42.816f;			//速度
@@ -27,7 +27,7 @@ public class ShakePosition : MonoBehaviour {
 	public void Start () {
 	
 		// The resting position is captured once; shakes are measured from it.
-		offest			= transform.localPosition;
+		offset			= transform.localPosition;
 	}
 	
 	// Update is called once per frame
@@ -42,15 +42,15 @@ public class ShakePosition : MonoBehaviour {
 		shake			= false;
 	}														//關閉震動
 	
-	public void callShake	(	float intansty) {
+	public void callShake	(	float intensity) {
 	
-		intstyTemp		= intansty;
+		intstyTemp		= intensity;
 		
 		//震動是否平滑
 		if(smooth){
 			
 			//平滑陣容逼近目標隨機座標
-			if(rand.z*0.9f<=transform.localEulerAngles.z+offest.z) {
+			if(rand.z*0.9f<=transform.localEulerAngles.z+offset.z) {
 				
 				rand		= new Vector3(Random.Range(potRangeX.x, potRangeX.y)		//亂距
 									 ,Random.Range(potRangeY.x, potRangeY.y)
@@ -71,7 +71,7 @@ public class ShakePosition : MonoBehaviour {
 			// Each axis eases toward rest plus target times intensity; speed times deltaTime above
 			// 1 overshoots.
 			tempPos.x						= Mathf.Lerp(transform.localPosition.x
-														 ,offest.x+(rand.x*intstyTemp)
+														 ,offset.x+(rand.x*intstyTemp)
 														 ,Time.deltaTime*speed);		//湊至目標點
 			transform.localPosition			= tempPos;
 		}
@@ -79,7 +79,7 @@ public class ShakePosition : MonoBehaviour {
 		if(shakeY) {
 			Vector3 tempPos					= transform.localPosition;
 			tempPos.y						= Mathf.Lerp(transform.localPosition.y
-														 ,offest.y+(rand.y*intstyTemp)
+														 ,offset.y+(rand.y*intstyTemp)
 														 ,Time.deltaTime*speed);		//湊至目標點
 			transform.localPosition			= tempPos;
 		}
@@ -87,7 +87,7 @@ public class ShakePosition : MonoBehaviour {
 		if(shakeZ) {
 			Vector3 tempPos					= transform.localPosition;
 			tempPos.z						= Mathf.Lerp(transform.localPosition.z
-														 ,offest.z+(rand.z*intstyTemp)
+														 ,offset.z+(rand.z*intstyTemp)
 														 ,Time.deltaTime*speed);		//湊至目標點
 			transform.localPosition			= tempPos;
 		}

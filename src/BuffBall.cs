@@ -37,7 +37,8 @@ public class BuffBall : MonoBehaviour
     public virtual void replace()
     {
         // Integer Random.Range excludes the max, so ballType is 0 to texture count minus one;
-        // later overrides must stay below that count or line 69 indexes out of range.
+        // later overrides must stay below that count or the texture lookup at the end indexes out
+        // of range.
         ballType = Random.Range(0,buffTexture.GetComponent<TextureSize>().texture.Length);
         // Matching head and body 15 only swaps type 3 for 5 under 200 fall distance; type 1 is
         // left alone.

@@ -37,7 +37,8 @@ public class BuffBall : MonoBehaviour
     public virtual void replace()
     {
         // Integer Random.Range excludes the max, so ballType is 0 to texture count minus one;
-        // later overrides must stay below that count or line 69 indexes out of range.
+        // later overrides must stay below that count or the texture lookup at the end indexes out
+        // of range.
         ballType = Random.Range(0,buffTexture.GetComponent<TextureSize>().texture.Length);
         // Matching head and body 15 only swaps type 3 for 5 under 200 fall distance; type 1 is
         // left alone.
@@ -72,7 +73,7 @@ public class BuffBall : MonoBehaviour
         ballType = 2;
         if (CostumeScript.GetComponent<Costume_Control>().defaultHeadCostumeType == 6 && CostumeScript.GetComponent<Costume_Control>().defaultBodyCostumeType == 6)
         ballType = 4;
-        renderer.material.mainTexture = buffTexture.GetComponent<TextureSize>().texture[(int)(ballType)];
+        renderer.material.mainTexture = buffTexture.GetComponent<TextureSize>().texture[(int)ballType];
         active = true;
         return;
     }

@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -359,8 +357,6 @@ public class CharacterControl : MonoBehaviour
 
     public virtual void Awake()
     {
-        float distance;
-        distance = default(float);
         MakeKinematic(false);
         if ((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) || Application.platform == RuntimePlatform.WP8Player)
         {
@@ -388,8 +384,8 @@ public class CharacterControl : MonoBehaviour
         // × 2 = 0.6 and a stored 0.5 adds nothing.
         if (ReadWriteFile.checkFileExist("Senstive_Volume"))
         {
-            distance = ReadWriteFile.readFileToFloat("Senstive_Volume");
-            moveDefSpeed = moveDefSpeedNoFix + (distance - 0.5f) * 2.0F;
+            float sensitivity = ReadWriteFile.readFileToFloat("Senstive_Volume");
+            moveDefSpeed = moveDefSpeedNoFix + (sensitivity - 0.5f) * 2.0F;
         }
         else if (PC_Control)
         {
@@ -603,10 +599,9 @@ public class CharacterControl : MonoBehaviour
         {
             if (!(rigidbody.velocity.y > siwmerMaxFallSpeed))
             {
-                float _velocity = siwmerMaxFallSpeed;
-                Vector3 _vector = rigidbody.velocity;
-                _vector.y = _velocity;
-                rigidbody.velocity = _vector;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.y = siwmerMaxFallSpeed;
+                rigidbody.velocity = velocity;
             }
         }
 
@@ -659,10 +654,9 @@ public class CharacterControl : MonoBehaviour
         if (!(transform.position.y >= lowerLimit - playerHeight))
         {
             MakeKinematic(false);
-            float _velocity = lowerLimit - playerHeight;
-            Vector3 _vector = transform.position;
-            _vector.y = _velocity;
-            transform.position = _vector;
+            Vector3 position = transform.position;
+            position.y = lowerLimit - playerHeight;
+            transform.position = position;
         }
 
         if (ragdoll)
@@ -676,10 +670,9 @@ public class CharacterControl : MonoBehaviour
                 // Every tenth frame snaps z back to 0 to undo physics drift off the 2D plane.
                 if (Time.frameCount % 10 == 0)
                 {
-                    int _velocity = 0;
-                    Vector3 _vector = transform.position;
-                    _vector.z = _velocity;
-                    transform.position = _vector;
+                    Vector3 position = transform.position;
+                    position.z = 0;
+                    transform.position = position;
                 }
 
                 if (!playerState.supermanChange && !playerState.smashNow)
@@ -757,17 +750,15 @@ public class CharacterControl : MonoBehaviour
                 // Horizontal motion is applied to the position, not the rigidbody. For example,
                 // moveSlider 3 at a 0.02 s frame with slowSpeed 1 moves 0.6 units, plus
                 // platformEff from the platform under the player.
-                float _velocityX = transform.position.x + ((slowSpeed * moveSlider * Time.deltaTime) * 10 + platformEff);
-                Vector3 _vectorX = transform.position;
-                _vectorX.x = _velocityX;
-                transform.position = _vectorX;
+                Vector3 movedPos = transform.position;
+                movedPos.x = transform.position.x + ((slowSpeed * moveSlider * Time.deltaTime) * 10 + platformEff);
+                transform.position = movedPos;
 
                 // Keeps the whole body on screen by clamping the centre half a body width inside
                 // each edge.
-                float limtX = Mathf.Clamp(transform.localPosition.x, viewportLD.x + playerWeight * 0.5F, viewportRU.x - playerWeight * 0.5F);
-                Vector3 _vectorX2 = transform.position;
-                _vectorX2.x = limtX;
-                transform.position = _vectorX2;
+                Vector3 clampedPos = transform.position;
+                clampedPos.x = Mathf.Clamp(transform.localPosition.x, viewportLD.x + playerWeight * 0.5F, viewportRU.x - playerWeight * 0.5F);
+                transform.position = clampedPos;
 
                 // Smash sequence timing: after breakEndTime the sounds play and one particle burst
                 // spawns. At +0.05 s the camera shakes, and at +0.1 s the platform breaks.
@@ -782,12 +773,11 @@ public class CharacterControl : MonoBehaviour
                     // kept in delObj so reset can destroy them.
                     if (breakParticleCount == 0)
                     {
-                        GameObject _o = null;
                         breakParticleCount++;
-                        _o = (GameObject)Instantiate(breakParticleBase, breakParticleBase.transform.position, breakParticleBase.transform.rotation);
-                        ((ParticleSystem)_o.GetComponent(typeof(ParticleSystem))).Play();
-                        print(_o);
-                        delObj.Add(_o);
+                        GameObject burst = (GameObject)Instantiate(breakParticleBase, breakParticleBase.transform.position, breakParticleBase.transform.rotation);
+                        ((ParticleSystem)burst.GetComponent(typeof(ParticleSystem))).Play();
+                        print(burst);
+                        delObj.Add(burst);
                     }
 
                     if (Time.time - breakStartTime >= breakEndTime + 0.05f)
@@ -808,10 +798,9 @@ public class CharacterControl : MonoBehaviour
 
                 // Horizontal rigidbody velocity is zeroed every frame so collisions never push the
                 // player sideways.
-                int _velocity2 = 0;
-                Vector3 _vector2 = rigidbody.velocity;
-                _vector2.x = _velocity2;
-                rigidbody.velocity = _vector2;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.x = 0;
+                rigidbody.velocity = velocity;
             }
         }
 
@@ -861,23 +850,20 @@ public class CharacterControl : MonoBehaviour
                 catch (Exception e) {}
                 Time.timeScale = timeScaleTemp;
 
-                int _velocity = 0;
-                Vector3 _vector = rigidbody.velocity;
-                _vector.y = _velocity;
-                rigidbody.velocity = _vector;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.y = 0;
+                rigidbody.velocity = velocity;
 
                 moveSlider = 0;
                 isGrounded = false;
 
-                float _velocity2 = Mathf.Lerp(
+                Vector3 position = transform.position;
+                position.y = Mathf.Lerp(
                     transform.position.y,
                     (upperLimit) + viewportHeigh * supermanChangeFlyHeigh,
                     Time.deltaTime * 1
                 );
-
-                Vector3 _vector2 = transform.position;
-                _vector2.y = _velocity2;
-                transform.position = _vector2;
+                transform.position = position;
 
                 ((Light)(DeadReturnHalo.GetComponent(typeof(Light)))).range = Mathf.Lerp(((Light)(DeadReturnHalo.GetComponent(typeof(Light)))).range, 5, Time.deltaTime * 10);
                 // Revive shares the flash-time value with the superman change and decays it
@@ -923,23 +909,20 @@ public class CharacterControl : MonoBehaviour
             {
                 Time.timeScale = timeScaleTemp;
 
-                int _velocity = 0;
-                Vector3 _vector = rigidbody.velocity;
-                _vector.y = _velocity;
-                rigidbody.velocity = _vector;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.y = 0;
+                rigidbody.velocity = velocity;
 
                 moveSlider = 0;
                 isGrounded = false;
 
-                float _velocity2 = Mathf.Lerp(
+                Vector3 position = transform.position;
+                position.y = Mathf.Lerp(
                     transform.position.y,
                     (upperLimit) + viewportHeigh * supermanChangeFlyHeigh,
                     Time.deltaTime * 1
                 );
-
-                Vector3 _vector2 = transform.position;
-                _vector2.y = _velocity2;
-                transform.position = _vector2;
+                transform.position = position;
 
                 try
                 {
@@ -1242,20 +1225,19 @@ public class CharacterControl : MonoBehaviour
 
     /// <summary>
     /// Writes coin into coinNumberObj digit by digit, with index 0 the ones digit. For example,
-    /// coin 305 with four digit objects pads to "0305", giving _intAry {5,0,3,0}.
+    /// coin 305 with four digit objects pads to "0305", giving digits {5,0,3,0}.
     /// </summary>
     public virtual void coinNumber()
     {
         /* 將數字補滿符合節奏物件陣列的長度 */
-        string _number = coin.ToString().PadLeft(coinNumberObj.Length, '0');
+        string coinText = coin.ToString().PadLeft(coinNumberObj.Length, '0');
         // Each slot holds one digit from 0 to 9, later used as an index into the TextureSize
         // texture list.
-        int[] _intAry = null;
-        _intAry = new int[coinNumberObj.Length];
+        int[] digits = new int[coinNumberObj.Length];
 
         /* 把數字丟進陣列裡 */
         for (int count = 0; count < coinNumberObj.Length; count++)
-            int.TryParse((RuntimeServices.op_Addition(string.Empty, _number[coinNumberObj.Length - 1 - count])), out _intAry[count]);
+            int.TryParse(string.Empty + coinText[coinNumberObj.Length - 1 - count], out digits[count]);
 
         /* 利用陣列來判斷物件是否要顯示 */
         for (int count = (coinNumberObj.Length - 1); (count >= 1); count--)
@@ -1263,15 +1245,14 @@ public class CharacterControl : MonoBehaviour
             // The scan runs from the top index down to 1 and stops at the highest non-zero digit.
             // Index 0 is never switched here, and reset never switches it off, so the ones digit
             // always shows, including "0".
-            if ((_intAry[count] > 0))
+            if ((digits[count] > 0))
             {
                 int i;
                 // Shifts the digit group by one digit spacing per extra digit. In the 305 example
                 // count is 2, so the group moves by 2 × (x0 − x1).
-                float _localX = (count * (coinNumberObj[0].transform.localPosition.x - coinNumberObj[1].transform.localPosition.x));
-                Vector3 _v3 = coinNumberObjG.transform.localPosition;
-                _v3.x = _localX;
-                coinNumberObjG.transform.localPosition = _v3;
+                Vector3 groupPos = coinNumberObjG.transform.localPosition;
+                groupPos.x = count * (coinNumberObj[0].transform.localPosition.x - coinNumberObj[1].transform.localPosition.x);
+                coinNumberObjG.transform.localPosition = groupPos;
 
                 // Only switches digits on. Switching higher digits off is left to reset, which is
                 // safe because coin only grows within a run.
@@ -1291,7 +1272,7 @@ public class CharacterControl : MonoBehaviour
             // they had.
             if (coinNumberObj[count].active)
                 coinNumberObj[count].renderer.material.mainTexture
-                    = ((TextureSize)(coinTextureObj.GetComponent(typeof(TextureSize)))).texture[_intAry[count]];
+                    = ((TextureSize)(coinTextureObj.GetComponent(typeof(TextureSize)))).texture[digits[count]];
         }
     }
 
@@ -1302,7 +1283,6 @@ public class CharacterControl : MonoBehaviour
     public virtual void playerColor(Color _Color)
     {
         int defCostume;
-        defCostume = default(int);
         playerParts.head.renderer.material.color = _Color;
         playerParts.body.renderer.material.color = _Color;
         playerParts.handL.renderer.material.color = _Color;
@@ -1760,7 +1740,7 @@ public class CharacterControl : MonoBehaviour
         // sound do not count.
         if (!pfSound.coin.isPlaying)
         {
-            coinAddition((float)addCoinMultiple);
+            coinAddition(addCoinMultiple);
             pfSound.coin.pitch = (1f * getCoinTime);
             pfSound.coin.Play();
         }
@@ -2068,10 +2048,9 @@ public class CharacterControl : MonoBehaviour
 
         if (!onOff)
         {
-            int _localZ = 0;
-            Vector3 _v3 = transform.localPosition;
-            _v3.z = _localZ;
-            transform.localPosition = _v3;
+            Vector3 localPosition = transform.localPosition;
+            localPosition.z = 0;
+            transform.localPosition = localPosition;
         }
     }
 
@@ -2085,10 +2064,9 @@ public class CharacterControl : MonoBehaviour
         {
             if (!(rigidbody.velocity.y >= supermanNorFallSpeed))
             {
-                int _velocity = 0;
-                Vector3 _vector = rigidbody.velocity;
-                _vector.y = _velocity;
-                rigidbody.velocity = _vector;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.y = 0;
+                rigidbody.velocity = velocity;
             }
         }
 
@@ -2119,22 +2097,19 @@ public class CharacterControl : MonoBehaviour
             if (rigidbody.velocity.y < -15)
             {
                 {
-                    float _localEulerAnglesx = 0;
-                    Vector3 _v3 = playerG.transform.localEulerAngles;
-                    _v3.x = _localEulerAnglesx;
-                    playerG.transform.localEulerAngles = _v3;
+                    Vector3 angles = playerG.transform.localEulerAngles;
+                    angles.x = 0;
+                    playerG.transform.localEulerAngles = angles;
                 }
                 {
-                    float _localEulerAnglesy = 0;
-                    Vector3 _v3 = playerG.transform.localEulerAngles;
-                    _v3.y = _localEulerAnglesy;
-                    playerG.transform.localEulerAngles = _v3;
+                    Vector3 angles = playerG.transform.localEulerAngles;
+                    angles.y = 0;
+                    playerG.transform.localEulerAngles = angles;
                 }
                 {
-                    float _eulerAnglesz = -180F;
-                    Vector3 _v3 = playerG.transform.eulerAngles;
-                    _v3.z = _eulerAnglesz;
-                    playerG.transform.eulerAngles = _v3;
+                    Vector3 angles = playerG.transform.eulerAngles;
+                    angles.z = -180F;
+                    playerG.transform.eulerAngles = angles;
                 }
                 if (!pfSound.superDown.isPlaying) pfSound.superDown.Play();
             }
@@ -2158,26 +2133,21 @@ public class CharacterControl : MonoBehaviour
         {
             if (superDown)
             {
-                float moveDown = default(float);
-
-                moveDown = (((float)supermanEndTime - (Time.time - supermanStartTime)) / supermanEndTime);
+                float moveDown = (supermanEndTime - (Time.time - supermanStartTime)) / supermanEndTime;
                 pfSound.superDown.pitch = UnityEngine.Random.Range(1.2f, 1.5f);
-                float _velocityX = Mathf.Lerp(
+                Vector3 position = transform.position;
+                position.y = Mathf.Lerp(
                     transform.position.y,
                     cameraObj.transform.position.y + viewportHeigh * (supermanDisPos - (0.9f * moveDown)),
                     Time.deltaTime * 10F
                 );
+                transform.position = position;
 
-                Vector3 _vectorX = transform.position;
-                _vectorX.y = _velocityX;
-                transform.position = _vectorX;
+                ((ShakePosition)(cameraObj.GetComponent(typeof(ShakePosition)))).callShake(1f);
 
-                ((ShakePosition)(cameraObj.GetComponent(typeof(ShakePosition)))).callShake((float)1);
-
-                float _velocity = superDownMaxSpeed;
-                Vector3 _vector = rigidbody.velocity;
-                _vector.y = _velocity;
-                rigidbody.velocity = _vector;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.y = superDownMaxSpeed;
+                rigidbody.velocity = velocity;
                 // The camera is made to follow the dive speed.
                 superDownAct();
                 ((CharacterControl)(GetComponent(typeof(CharacterControl)))).isGrounded = false;
@@ -2195,10 +2165,9 @@ public class CharacterControl : MonoBehaviour
                 ((ParticleOff)(fireParticle.GetComponent(typeof(ParticleOff)))).visible(false);
                 if (reset)
                 {
-                    int _velocity = 0;
-                    Vector3 _vector = rigidbody.velocity;
-                    _vector.y = _velocity;
-                    rigidbody.velocity = _vector;
+                    Vector3 velocity = rigidbody.velocity;
+                    velocity.y = 0;
+                    rigidbody.velocity = velocity;
                     superDownSpeedTemp = 0;
                     ((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).fallSpeed = ((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).fallSpeedTemp;
                 }
@@ -2367,7 +2336,7 @@ public class CharacterControl : MonoBehaviour
         }
         else
         {
-            ReadWriteFile.saveScore((int)(((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).fallDistance), "Distance");
+            ReadWriteFile.saveScore(((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).fallDistance, "Distance");
             ((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).updataData(coin, ((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).fallDistance);
         }
         
@@ -2440,10 +2409,9 @@ public class CharacterControl : MonoBehaviour
                 pfSound.collection.Play();
                 animation.CrossFade("Smash", 0.2F, PlayMode.StopAll);
                 moveSlider = 0;
-                int _velocity = 0;
-                Vector3 _vector = rigidbody.velocity;
-                _vector.x = _velocity;
-                rigidbody.velocity = _vector;
+                Vector3 velocity = rigidbody.velocity;
+                velocity.x = 0;
+                rigidbody.velocity = velocity;
                 playerState.smashNow = true;
             }
             else
@@ -2484,16 +2452,14 @@ public class CharacterControl : MonoBehaviour
 
         // Starts 2% of the view height above the top. With a 10-unit view that is 0.2 above
         // upperLimit.
-        float _positionY = upperLimit + ((upperLimit - lowerLimit) * 0.02f);
-        Vector3 _localPosition = transform.position;
-        _localPosition.y = _positionY;
-        transform.position = _localPosition;
+        Vector3 position = transform.position;
+        position.y = upperLimit + ((upperLimit - lowerLimit) * 0.02f);
+        transform.position = position;
 
         rigidbody.velocity = new Vector3(0, 0, 0);
-        int _localEulerAnglesy = 180;
-        Vector3 _v3 = transform.eulerAngles;
-        _v3.y = _localEulerAnglesy;
-        transform.eulerAngles = _v3;
+        Vector3 angles = transform.eulerAngles;
+        angles.y = 180;
+        transform.eulerAngles = angles;
         score = 0;
         plStart = false;
         platformEff = 0;
@@ -2531,14 +2497,9 @@ public class CharacterControl : MonoBehaviour
         // Destroys the smash particle bursts spawned in the last run.
         if (delObj.length > 0)
         {
-            IEnumerator enumerator;
-            GameObject o;
-            enumerator = UnityRuntimeServices.GetEnumerator(delObj);
-            while (enumerator.MoveNext())
+            foreach (GameObject o in delObj)
             {
-                o = (GameObject)enumerator.Current;
                 Destroy(o);
-                UnityRuntimeServices.Update(enumerator, o);
             }
 
             delObj = new UnityScript.Lang.Array();
@@ -2559,9 +2520,7 @@ public class CharacterControl : MonoBehaviour
 
         if (!ragdoll)
         {
-            GameObject colObj = null;
-            int colObjType = default(int);
-            colObj = collision.collider.gameObject;
+            GameObject colObj = collision.collider.gameObject;
 
             if (((CameraDown)(cameraObj.GetComponent(typeof(CameraDown)))).start)
             {
@@ -2570,7 +2529,7 @@ public class CharacterControl : MonoBehaviour
                 try
                 {
                     colObjParent = collision.collider.transform.parent.gameObject;
-                    colObjType = ((PlatformControl)(colObjParent.GetComponent(typeof(PlatformControl)))).platformType;
+                    int colObjType = ((PlatformControl)(colObjParent.GetComponent(typeof(PlatformControl)))).platformType;
                 }
                 catch (Exception e)
                 {
@@ -2578,12 +2537,8 @@ public class CharacterControl : MonoBehaviour
                 }
 
                 pfSound.grounded.Play();
-                int i = 0;
-                ContactPoint[] contacts = collision.contacts;
-
-                for (int j = contacts.Length; i < j; i++)
+                foreach (ContactPoint contactPoint in collision.contacts)
                 {
-                    ContactPoint contactPoint = contacts[i];
                     // A contact normal with y of 0.9 or more counts as landing on top. Anything
                     // else is a side hit. The last contact decides isGrounded.
                     if (!(contactPoint.normal.y < 0.9f))
@@ -2630,10 +2585,9 @@ public class CharacterControl : MonoBehaviour
 
             animation.Play("grounded", PlayMode.StopAll);
 
-            int _velocity2 = 0;
-            Vector3 _vector2 = rigidbody.velocity;
-            _vector2.y = _velocity2;
-            rigidbody.velocity = _vector2;
+            Vector3 velocity = rigidbody.velocity;
+            velocity.y = 0;
+            rigidbody.velocity = velocity;
         }
     }
 

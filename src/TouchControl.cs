@@ -1,9 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class TouchControl : MonoBehaviour
@@ -62,7 +58,7 @@ public class TouchControl : MonoBehaviour
     public GameObject scoreScriptObj;
     public GameObject scoreExit;
     private Vector3 offSet;
-    private Transform @object;
+    private Transform held;
     private bool moved;
     private float moveDefSpeed;
     public Vector2 scaleSize;
@@ -81,7 +77,7 @@ public class TouchControl : MonoBehaviour
     public float fbBonusCoin;
     public ParticleSystem fbBonusCoinParticel;
     private int quitLevel;
-    private GameObject sceneStage;
+    private GameObject sceneStateObj;
     public bool AutoPause;
     public GameObject tutorialOk;
 
@@ -97,10 +93,10 @@ public class TouchControl : MonoBehaviour
     {
         this.adwhirlObj = GameObject.Find("AdwhirlVpon");
         this.imobilelObj = GameObject.Find("iMoblie");
-        this.sceneStage = GameObject.Find("sceneState");
-        if (this.sceneStage != null)
+        this.sceneStateObj = GameObject.Find("sceneState");
+        if (this.sceneStateObj != null)
         {
-            ((sceneState)this.sceneStage.GetComponent(typeof(sceneState))).setPrevScene(2);
+            ((sceneState)this.sceneStateObj.GetComponent(typeof(sceneState))).setPrevScene(2);
         }
 
         // The speed is captured once so that each later sensitivity change is applied to this base
@@ -208,16 +204,12 @@ public class TouchControl : MonoBehaviour
                 ReadWriteFile.writeFileInt(postCount, "FacebookPostCount");
                 if (postCount == 1)
                 {
-                    UnityScript.Lang.Array buyedHeadList = null;
-                    UnityScript.Lang.Array buyedBodyList = null;
-                    buyedHeadList = new UnityScript.Lang.Array();
-                    buyedBodyList = new UnityScript.Lang.Array();
-                    buyedHeadList = ReadWriteFile.readFileArrary("HeadBuyedList");
-                    buyedBodyList = ReadWriteFile.readFileArrary("BodyBuyedList");
+                    UnityScript.Lang.Array buyedHeadList = ReadWriteFile.readFileArrary("HeadBuyedList");
+                    UnityScript.Lang.Array buyedBodyList = ReadWriteFile.readFileArrary("BodyBuyedList");
                     int i;
                     // With no saved list, a default of 25 entries is built with the first two
                     // owned, so writing index 12 below stays in range.
-                    if (RuntimeServices.EqualityOperator(buyedHeadList, null))
+                    if (buyedHeadList == null)
                     {
                         buyedHeadList = new UnityScript.Lang.Array();
                         buyedHeadList.Add("1");
@@ -228,7 +220,7 @@ public class TouchControl : MonoBehaviour
                         }
                     }
 
-                    if (RuntimeServices.EqualityOperator(buyedBodyList, null))
+                    if (buyedBodyList == null)
                     {
                         buyedBodyList = new UnityScript.Lang.Array();
                         buyedBodyList.Add("1");
@@ -255,42 +247,41 @@ public class TouchControl : MonoBehaviour
             Vector3 menuPos = this.facebookMenu.transform.localPosition;
             // Slides the share menu toward y = 0 a little each frame while it is shown; restart
             // puts it back at its start position.
-            menuPos.y = Mathf.Lerp(this.facebookMenu.transform.localPosition.y, ((float)0), 3 * Time.deltaTime);
+            menuPos.y = Mathf.Lerp(this.facebookMenu.transform.localPosition.y, 0f, 3 * Time.deltaTime);
             this.facebookMenu.transform.localPosition = menuPos;
         }
     }
 
     public virtual void dragBar()
     {
-        bool @bool = true;
         RaycastHit hit;
         Ray ray = this.cameraObj.ScreenPointToRay(Input.mousePosition);
         int i;
         // A mouse press is only taken when there is no touch, so a touch device that also reports
         // mouse events does not pick the same object twice. A new object is only picked while none
         // is held.
-        if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && (!((UnityEngine.Object)this.@object)) && Physics.Raycast(ray, out hit, Mathf.Infinity))
+        if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && !this.held && Physics.Raycast(ray, out hit, Mathf.Infinity))
         {
-            this.@object = hit.transform;
+            this.held = hit.transform;
             // Hits on the player are dropped at once, so only UI objects can be grabbed.
-            if (((UnityEngine.Component)this.@object).tag != this.player.tag)
+            if (this.held.tag != this.player.tag)
             {
                 // The offset from the ray to the object keeps the handle from jumping under the
                 // finger while it is dragged.
-                this.offSet = this.@object.position - ray.origin;
+                this.offSet = this.held.position - ray.origin;
                 // The resting scale is stored so the pressed-look enlargement can be undone when
                 // the press ends.
-                this.scaleTemp = this.@object.localScale;
+                this.scaleTemp = this.held.localScale;
                 // The click sound also plays for any hit while the dead, pause or warning menu is
                 // open, not only for the listed buttons.
-                if ((((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.tutorialOk) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.onlineSaveBtm) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.worldRankWinExit) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.worldRankBtm) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.pause) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.scoreExit) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.unlockStageWinExit) || (this.deadMenu.active == @bool) || (this.pauseMenu.active == @bool) || (this.warningWin.active == @bool))
+                if ((this.held.gameObject == this.tutorialOk) || (this.held.gameObject == this.onlineSaveBtm) || (this.held.gameObject == this.worldRankWinExit) || (this.held.gameObject == this.worldRankBtm) || (this.held.gameObject == this.pause) || (this.held.gameObject == this.scoreExit) || (this.held.gameObject == this.unlockStageWinExit) || this.deadMenu.active || this.pauseMenu.active || this.warningWin.active)
                 {
                     this.btmPushed.Play();
                 }
 
                 for (i = 0; i < this.unlockCharWinExit.Length; i++)
                 {
-                    if (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.unlockCharWinExit[i])
+                    if (this.held.gameObject == this.unlockCharWinExit[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -298,7 +289,7 @@ public class TouchControl : MonoBehaviour
 
                 for (i = 0; i < this.worldRankWinBtm.Length; i++)
                 {
-                    if (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.worldRankWinBtm[i])
+                    if (this.held.gameObject == this.worldRankWinBtm[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -306,27 +297,27 @@ public class TouchControl : MonoBehaviour
             }
             else
             {
-                this.@object = null;
+                this.held = null;
             }
         }
 
         // Touch input repeats the mouse selection above. It runs every frame while a finger is
         // down and nothing is held, not only at the moment the touch begins.
-        if ((Input.touchCount > 0) && (!((UnityEngine.Object)this.@object)) && Physics.Raycast(ray, out hit, Mathf.Infinity))
+        if ((Input.touchCount > 0) && !this.held && Physics.Raycast(ray, out hit, Mathf.Infinity))
         {
-            this.@object = hit.transform;
-            if (((UnityEngine.Component)this.@object).tag != this.player.tag)
+            this.held = hit.transform;
+            if (this.held.tag != this.player.tag)
             {
-                this.offSet = this.@object.position - ray.origin;
-                this.scaleTemp = this.@object.localScale;
-                if ((((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.tutorialOk) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.onlineSaveBtm) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.worldRankWinExit) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.worldRankBtm) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.pause) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.scoreExit) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.unlockStageWinExit) || (this.deadMenu.active == @bool) || (this.pauseMenu.active == @bool) || (this.warningWin.active == @bool))
+                this.offSet = this.held.position - ray.origin;
+                this.scaleTemp = this.held.localScale;
+                if ((this.held.gameObject == this.tutorialOk) || (this.held.gameObject == this.onlineSaveBtm) || (this.held.gameObject == this.worldRankWinExit) || (this.held.gameObject == this.worldRankBtm) || (this.held.gameObject == this.pause) || (this.held.gameObject == this.scoreExit) || (this.held.gameObject == this.unlockStageWinExit) || this.deadMenu.active || this.pauseMenu.active || this.warningWin.active)
                 {
                     this.btmPushed.Play();
                 }
 
                 for (i = 0; i < this.unlockCharWinExit.Length; i++)
                 {
-                    if (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.unlockCharWinExit[i])
+                    if (this.held.gameObject == this.unlockCharWinExit[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -334,7 +325,7 @@ public class TouchControl : MonoBehaviour
 
                 for (i = 0; i < this.worldRankWinBtm.Length; i++)
                 {
-                    if (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.worldRankWinBtm[i])
+                    if (this.held.gameObject == this.worldRankWinBtm[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -342,13 +333,13 @@ public class TouchControl : MonoBehaviour
             }
             else
             {
-                this.@object = null;
+                this.held = null;
             }
         }
 
-        if ((UnityEngine.Object)this.@object != null)
+        if (this.held != null)
         {
-            if (((((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.musicBar) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.soundBar) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.senBar)) || (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.touchScreen))
+            if (((this.held.gameObject == this.musicBar) || (this.held.gameObject == this.soundBar) || (this.held.gameObject == this.senBar)) || (this.held.gameObject == this.touchScreen))
             {
                 // The x of the first press is kept, so later frames can tell a drag from a tap.
                 if (!this.pushCheck)
@@ -366,17 +357,17 @@ public class TouchControl : MonoBehaviour
             }
         }
 
-        if ((bool)this.@object)
+        if (this.held)
         {
-            Vector3 pressedScale = this.@object.localScale;
+            Vector3 pressedScale = this.held.localScale;
             // The held object is scaled every frame from the stored scale, not from its current
             // one, so the enlargement does not keep growing.
             pressedScale.x = this.scaleTemp.x * this.scaleSize.x;
             pressedScale.y = this.scaleTemp.y * this.scaleSize.y;
-            this.@object.localScale = pressedScale;
+            this.held.localScale = pressedScale;
             // Buttons fire only on release, while sliders and the touch area act every frame they
             // are held.
-            if ((((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) != this.musicBar) && (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) != this.soundBar) && (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) != this.senBar) && (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) != this.touchScreen))
+            if ((this.held.gameObject != this.musicBar) && (this.held.gameObject != this.soundBar) && (this.held.gameObject != this.senBar) && (this.held.gameObject != this.touchScreen))
             {
                 if (Input.touchCount > 0)
                 {
@@ -417,17 +408,17 @@ public class TouchControl : MonoBehaviour
             // turned back into a value. A tap on the touch area leaves it where it is.
             if (!this.moved && this.pushCheck)
             {
-                if (this.@object != null && ((UnityEngine.Component)this.@object).gameObject != this.touchScreen)
+                if (this.held != null && this.held.gameObject != this.touchScreen)
                 {
-                    Vector3 objectPos = this.@object.localPosition;
+                    Vector3 objectPos = this.held.localPosition;
                     objectPos.x = this.barMoveRange.x;
-                    this.@object.localPosition = objectPos;
+                    this.held.localPosition = objectPos;
                 }
 
-                if ((bool)this.@object)
+                if (this.held)
                 {
-                    GameObject objectGo = ((UnityEngine.Component)this.@object).gameObject;
-                    if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.musicBar)
+                    GameObject objectGo = this.held.gameObject;
+                    if (objectGo == this.musicBar)
                     {
                         Vector3 barPos = this.musicBar.transform.localPosition;
                         barPos.x = Mathf.Clamp(this.musicBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
@@ -440,7 +431,7 @@ public class TouchControl : MonoBehaviour
                         this.musicVolume = this.musicVolumeObj.transform.localScale.x / (this.barMoveRange.y - this.barMoveRange.x);
                         ((AudioVolume)this.audioObj.GetComponent(typeof(AudioVolume))).changeMusicVolume(this.musicVolume);
                     }
-                    else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.soundBar)
+                    else if (objectGo == this.soundBar)
                     {
                         Vector3 barPos = this.soundBar.transform.localPosition;
                         barPos.x = Mathf.Clamp(this.soundBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
@@ -451,7 +442,7 @@ public class TouchControl : MonoBehaviour
                         this.soundVolume = this.soundVolumeObj.transform.localScale.x / (this.barMoveRange.y - this.barMoveRange.x);
                         ((AudioVolume)this.audioObj.GetComponent(typeof(AudioVolume))).changeSoundVolume(this.soundVolume);
                     }
-                    else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.senBar)
+                    else if (objectGo == this.senBar)
                     {
                         Vector3 barPos = this.senBar.transform.localPosition;
                         barPos.x = Mathf.Clamp(this.senBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
@@ -468,10 +459,10 @@ public class TouchControl : MonoBehaviour
 
             // Press state is cleared after every release so the next press starts fresh.
             this.pushCheck = false;
-            if ((UnityEngine.Object)this.@object != null)
+            if (this.held != null)
             {
-                this.@object.localScale = this.scaleTemp;
-                this.@object = null;
+                this.held.localScale = this.scaleTemp;
+                this.held = null;
             }
 
             this.moved = false;
@@ -485,8 +476,8 @@ public class TouchControl : MonoBehaviour
     public virtual void btmActionNoUp()
     {
         Ray ray = this.cameraObj.ScreenPointToRay(Input.mousePosition);
-        GameObject objectGo = ((UnityEngine.Component)this.@object).gameObject;
-        if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.touchScreen)
+        GameObject objectGo = this.held.gameObject;
+        if (objectGo == this.touchScreen)
         {
             // The touch area only smashes platforms when head and body costume type 5 are both
             // worn.
@@ -495,10 +486,10 @@ public class TouchControl : MonoBehaviour
                 ((CharacterControl)this.player.GetComponent(typeof(CharacterControl))).smashPlatform();
             }
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.musicBar)
+        else if (objectGo == this.musicBar)
         {
             // Only x and z follow the pointer, so the handle stays on the track's height.
-            this.@object.position = new Vector3(ray.origin.x + this.offSet.x, this.@object.position.y, ray.origin.z + this.offSet.z);
+            this.held.position = new Vector3(ray.origin.x + this.offSet.x, this.held.position.y, ray.origin.z + this.offSet.z);
             Vector3 barPos = this.musicBar.transform.localPosition;
             barPos.x = Mathf.Clamp(this.musicBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
             this.musicBar.transform.localPosition = barPos;
@@ -508,9 +499,9 @@ public class TouchControl : MonoBehaviour
             this.musicVolume = this.musicVolumeObj.transform.localScale.x / (this.barMoveRange.y - this.barMoveRange.x);
             ((AudioVolume)this.audioObj.GetComponent(typeof(AudioVolume))).changeMusicVolume(this.musicVolume);
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.soundBar)
+        else if (objectGo == this.soundBar)
         {
-            this.@object.position = new Vector3(ray.origin.x + this.offSet.x, this.@object.position.y, ray.origin.z + this.offSet.z);
+            this.held.position = new Vector3(ray.origin.x + this.offSet.x, this.held.position.y, ray.origin.z + this.offSet.z);
             Vector3 barPos = this.soundBar.transform.localPosition;
             barPos.x = Mathf.Clamp(this.soundBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
             this.soundBar.transform.localPosition = barPos;
@@ -520,9 +511,9 @@ public class TouchControl : MonoBehaviour
             this.soundVolume = this.soundVolumeObj.transform.localScale.x / (this.barMoveRange.y - this.barMoveRange.x);
             ((AudioVolume)this.audioObj.GetComponent(typeof(AudioVolume))).changeSoundVolume(this.soundVolume);
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.senBar)
+        else if (objectGo == this.senBar)
         {
-            this.@object.position = new Vector3(ray.origin.x + this.offSet.x, this.@object.position.y, ray.origin.z + this.offSet.z);
+            this.held.position = new Vector3(ray.origin.x + this.offSet.x, this.held.position.y, ray.origin.z + this.offSet.z);
             Vector3 barPos = this.senBar.transform.localPosition;
             barPos.x = Mathf.Clamp(this.senBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
             this.senBar.transform.localPosition = barPos;
@@ -564,16 +555,16 @@ public class TouchControl : MonoBehaviour
     public virtual void btmAction()
     {
         Ray ray = this.cameraObj.ScreenPointToRay(Input.mousePosition);
-        GameObject objectGo = ((UnityEngine.Component)this.@object).gameObject;
+        GameObject objectGo = this.held.gameObject;
         int i;
-        if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.touchScreen)
+        if (objectGo == this.touchScreen)
         {
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.onlineSaveBtm)
+        else if (objectGo == this.onlineSaveBtm)
         {
             ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveScoreOnApp42();
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.worldRankBtm)
+        else if (objectGo == this.worldRankBtm)
         {
             ((worldRanking)this.worldRankScript.GetComponent(typeof(worldRanking))).changeLeaderBoard(((worldRanking)this.worldRankScript.GetComponent(typeof(worldRanking))).nowSub, ((worldRanking)this.worldRankScript.GetComponent(typeof(worldRanking))).nowRank);
             ((ScoreMenu)this.scoreScriptObj.GetComponent(typeof(ScoreMenu))).close();
@@ -582,12 +573,12 @@ public class TouchControl : MonoBehaviour
             this.touchScreen.active = false;
             this.worldRankWin.active = true;
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.worldRankWinExit)
+        else if (objectGo == this.worldRankWinExit)
         {
             this.pauseMenu.active = true;
             this.worldRankWin.active = false;
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.score)
+        else if (objectGo == this.score)
         {
             this.pauseMenu.active = false;
             this.pause.active = false;
@@ -595,12 +586,12 @@ public class TouchControl : MonoBehaviour
             ((ScoreMenu)this.scoreScriptObj.GetComponent(typeof(ScoreMenu))).open();
             ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveAllCoin();
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.scoreExit)
+        else if (objectGo == this.scoreExit)
         {
             this.pauseMenu.active = true;
             ((ScoreMenu)this.scoreScriptObj.GetComponent(typeof(ScoreMenu))).close();
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.facebookMenuFBBtm)
+        else if (objectGo == this.facebookMenuFBBtm)
         {
             // If the user is not logged in, the post is deferred: callFbPh lets Update publish
             // once a later login is seen.
@@ -608,7 +599,7 @@ public class TouchControl : MonoBehaviour
                 FBtransControl.inst.login();
                 this.callFbPh = true;
             }
-        } else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.facebookMenuNoBtm) this.facebookMenu.active = false; else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.yes)
+        } else if (objectGo == this.facebookMenuNoBtm) this.facebookMenu.active = false; else if (objectGo == this.yes)
         {
             // quitLevel picks the action for "yes": -1 quits the application, any other value is
             // passed to sceneState and scene 3 is loaded.
@@ -623,16 +614,16 @@ public class TouchControl : MonoBehaviour
                 // Time scale is reset before the load, so a pause does not carry over into the
                 // next scene.
                 Time.timeScale = 1;
-                this.sceneStage = GameObject.Find("sceneState");
-                if (this.sceneStage != null)
+                this.sceneStateObj = GameObject.Find("sceneState");
+                if (this.sceneStateObj != null)
                 {
-                    ((sceneState)this.sceneStage.GetComponent(typeof(sceneState))).setLoadNum(this.quitLevel);
+                    ((sceneState)this.sceneStateObj.GetComponent(typeof(sceneState))).setLoadNum(this.quitLevel);
                 }
 
                 Application.LoadLevel(3);
             }
         }
-        else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.no)
+        else if (objectGo == this.no)
         {
             if (this.quitLevel == -1)
             {
@@ -654,9 +645,9 @@ public class TouchControl : MonoBehaviour
 
             this.touchScreen.active = this.pause.active;
             this.warningWin.active = false;
-        } else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.pause) this.gamePause(); else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.resume || (UnityEngine.Object)objectGo == (UnityEngine.Object)this.exit) this.gameReturn(); else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.unlockStageWinExit) this.unlockStageWin.active = false; else
+        } else if (objectGo == this.pause) this.gamePause(); else if (objectGo == this.resume || objectGo == this.exit) this.gameReturn(); else if (objectGo == this.unlockStageWinExit) this.unlockStageWin.active = false; else
         {
-            if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.restart || (UnityEngine.Object)objectGo == (UnityEngine.Object)this.retry)
+            if (objectGo == this.restart || objectGo == this.retry)
             {
                 this.facebookMenu.active = false;
                 Vector3 menuPos = this.facebookMenu.transform.localPosition;
@@ -671,7 +662,7 @@ public class TouchControl : MonoBehaviour
                 ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveAllCoin();
                 this.hideAd();
             }
-            else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.charShop)
+            else if (objectGo == this.charShop)
             {
                 ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveAllCoin();
                 // Values 4, 5 and 6 and the menu's 0 are passed through the warning dialog to
@@ -682,33 +673,33 @@ public class TouchControl : MonoBehaviour
                 // menu back.
                 this.pauseMenu.active = !this.warningWin.active;
             }
-            else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.cloth)
+            else if (objectGo == this.cloth)
             {
                 ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveAllCoin();
                 this.quitLevel = 5;
                 this.warningWin.active = true;
                 this.pauseMenu.active = !this.warningWin.active;
             }
-            else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.coinShop)
+            else if (objectGo == this.coinShop)
             {
                 ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveAllCoin();
                 this.quitLevel = 6;
                 this.warningWin.active = true;
                 this.pauseMenu.active = !this.warningWin.active;
             }
-            else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.tutorialOk) ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).hideTutorial(); else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.menu)
+            else if (objectGo == this.tutorialOk) ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).hideTutorial(); else if (objectGo == this.menu)
             {
                 this.quitLevel = 0;
                 this.warningWin.active = true;
                 this.pauseMenu.active = !this.warningWin.active;
             }
-            else if ((UnityEngine.Object)objectGo == (UnityEngine.Object)this.deadMenu)
+            else if (objectGo == this.deadMenu)
             {
                 ((CameraDown)this.cameraDown.GetComponent(typeof(CameraDown))).saveAllCoin();
-                this.sceneStage = GameObject.Find("sceneState");
-                if (this.sceneStage != null)
+                this.sceneStateObj = GameObject.Find("sceneState");
+                if (this.sceneStateObj != null)
                 {
-                    ((sceneState)this.sceneStage.GetComponent(typeof(sceneState))).setLoadNum(0);
+                    ((sceneState)this.sceneStateObj.GetComponent(typeof(sceneState))).setLoadNum(0);
                 }
 
                 Application.LoadLevel(3);
@@ -719,7 +710,7 @@ public class TouchControl : MonoBehaviour
                 // closes the window at the same position.
                 for (i = 0; i < this.unlockCharWinExit.Length; i++)
                 {
-                    if (((UnityEngine.Object)((UnityEngine.Component)this.@object).gameObject) == this.unlockCharWinExit[i])
+                    if (this.held.gameObject == this.unlockCharWinExit[i])
                     {
                         this.unlockCharWin[i].active = false;
                     }
@@ -727,8 +718,8 @@ public class TouchControl : MonoBehaviour
             }
         }
 
-        this.@object.localScale = this.scaleTemp;
-        this.@object = null;
+        this.held.localScale = this.scaleTemp;
+        this.held = null;
     }
 
     /// <summary>
@@ -770,15 +761,15 @@ public class TouchControl : MonoBehaviour
     public virtual void showAd()
     {
         print("showAd");
-        if ((UnityEngine.Object)this.adwhirlObj != null) ((AdwhirlVpon)this.adwhirlObj.GetComponent(typeof(AdwhirlVpon))).showAd();
-        if ((UnityEngine.Object)this.imobilelObj != null) ((iMobileFN)this.imobilelObj.GetComponent(typeof(iMobileFN))).showAd();
+        if (this.adwhirlObj != null) ((AdwhirlVpon)this.adwhirlObj.GetComponent(typeof(AdwhirlVpon))).showAd();
+        if (this.imobilelObj != null) ((iMobileFN)this.imobilelObj.GetComponent(typeof(iMobileFN))).showAd();
     }
 
     public virtual void hideAd()
     {
         print("hideAd");
-        if ((UnityEngine.Object)this.adwhirlObj != null) ((AdwhirlVpon)this.adwhirlObj.GetComponent(typeof(AdwhirlVpon))).hideAd();
-        if ((UnityEngine.Object)this.imobilelObj != null) ((iMobileFN)this.imobilelObj.GetComponent(typeof(iMobileFN))).hideAd();
+        if (this.adwhirlObj != null) ((AdwhirlVpon)this.adwhirlObj.GetComponent(typeof(AdwhirlVpon))).hideAd();
+        if (this.imobilelObj != null) ((iMobileFN)this.imobilelObj.GetComponent(typeof(iMobileFN))).hideAd();
     }
 
     /// <summary>

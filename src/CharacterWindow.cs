@@ -58,7 +58,7 @@ public class CharacterWindow : MonoBehaviour
 	private bool moved ;
 	
 	private Vector3 csOffSet;
-	private Transform  @object;
+	private Transform  heldObject;
 	
 	private int charNum ;//角色編號
 	private int newBuyCharNum ;
@@ -487,8 +487,8 @@ public class CharacterWindow : MonoBehaviour
 	//選角後設定背景
 	public void clickCharacter()
 	{
-		if(@object != null) 
-			charNumTemp = ((CharWinControl)@object.gameObject.GetComponent(typeof(CharWinControl))).characterNum;
+		if(heldObject != null) 
+			charNumTemp = ((CharWinControl)heldObject.gameObject.GetComponent(typeof(CharWinControl))).characterNum;
 		else
 			charNumTemp = 0 ;
 		if(charNum == charNumTemp){	
@@ -732,14 +732,14 @@ public class CharacterWindow : MonoBehaviour
         Ray ray = cameraObj.ScreenPointToRay(Input.mousePosition);
 		
 		if (Input.GetMouseButtonDown(0)&&Input.touchCount==0){	
-			if (@object == null){
+			if (heldObject == null){
 				csOldPos = characterG.transform.position ;
 				if (Physics.Raycast(ray, out hit,Mathf.Infinity)){
-						@object = hit.transform;
-						if(@object.tag == "NotTouch"){@object = null ;}else{
+						heldObject = hit.transform;
+						if(heldObject.tag == "NotTouch"){heldObject = null ;}else{
 							csStartPos = ray.origin ;
 							csOffSet = csOldPos - ray.origin ;
-							scaleTemp =  @object.localScale;
+							scaleTemp =  heldObject.localScale;
 							btmPushed.Play();			
 						}
 						
@@ -749,13 +749,13 @@ public class CharacterWindow : MonoBehaviour
 		if(Input.touchCount > 0)
 		{
 			csOldPos = characterG.transform.position ;
-			if (@object == null){
+			if (heldObject == null){
 				if (Physics.Raycast(ray, out hit,Mathf.Infinity)){
-							@object = hit.transform;
-						if(@object.tag == "NotTouch"){@object = null ;}else{
+							heldObject = hit.transform;
+						if(heldObject.tag == "NotTouch"){heldObject = null ;}else{
 							csStartPos = ray.origin ;
 							csOffSet = csOldPos - ray.origin ;
-							scaleTemp =  @object.localScale;
+							scaleTemp =  heldObject.localScale;
 							btmPushed.Play();	
 						}
 				}
@@ -765,35 +765,35 @@ public class CharacterWindow : MonoBehaviour
 		}
 		
 
-		if(@object){
+		if(heldObject){
 			
-			if(@object.tag == characterBaseObj.tag){
-			charNumTemp = ((CharWinControl)@object.gameObject.GetComponent(typeof(CharWinControl))).characterNum;
-			Vector3 objScale = @object.localScale;
+			if(heldObject.tag == characterBaseObj.tag){
+			charNumTemp = ((CharWinControl)heldObject.gameObject.GetComponent(typeof(CharWinControl))).characterNum;
+			Vector3 objScale = heldObject.localScale;
 			objScale.x = scaleTemp.x*scaleSize.x;
 			objScale.y = scaleTemp.y*scaleSize.y;
-			@object.localScale = objScale;
+			heldObject.localScale = objScale;
 			if( !moved && pushCheck)
 			pushWork = true;
 			else
 			pushWork = false;
 			}else{
-			Vector3 objScale = @object.localScale;
+			Vector3 objScale = heldObject.localScale;
 			objScale.x = scaleTemp.x*scaleSize.x;
 			objScale.y = scaleTemp.y*scaleSize.y;
-			@object.localScale = objScale;
+			heldObject.localScale = objScale;
 			pushWork = true;
 			}
 			
 			if(pushWork&&(Input.touchCount <= 1)){
 			  if(Input.touchCount>0) {
 		        if(Input.GetTouch(0).phase == TouchPhase.Ended) {
-		           btmAction(@object);               
+		           btmAction(heldObject);               
 		        }     
 		      }else{
 				  
 				if (Input.GetMouseButtonUp(0)){
-					btmAction(@object);
+					btmAction(heldObject);
 				}
 				
 		 }   
@@ -802,9 +802,9 @@ public class CharacterWindow : MonoBehaviour
 		
 		if (Input.GetMouseButtonUp(0))//滑鼠抬起時
 				{
-				if(@object != null){
-				@object.localScale = scaleTemp;
-					if(@object.tag == characterBaseObj.tag){
+				if(heldObject != null){
+				heldObject.localScale = scaleTemp;
+					if(heldObject.tag == characterBaseObj.tag){
 									if(!( Mathf.Abs(ray.origin.x - csStartPos.x) < 0.1f)){
 										if(ray.origin.x - csStartPos.x < 0)
 											movePos = moveUnit * Mathf.FloorToInt(characterG.transform.position.x/moveUnit) ;
@@ -818,20 +818,20 @@ public class CharacterWindow : MonoBehaviour
 				}		
 					
 					
-					@object = null;
+					heldObject = null;
 					pushCheck=false;
 					moved = false ;
 					pushWork = false ;
 		        }
 		
-		if(@object && @object.tag == characterBaseObj.tag)
+		if(heldObject && heldObject.tag == characterBaseObj.tag)
 			{
 				Vector3 chPos = characterG.transform.position;
 				chPos.x = ray.origin.x + csOffSet.x;//毗鄰滑鼠移動
 				characterG.transform.position = chPos;
 			}
-		if(@object){
-			if(@object.tag == characterBaseObj.tag)
+		if(heldObject){
+			if(heldObject.tag == characterBaseObj.tag)
 				{
 				if(!pushCheck){
 				moveCheck=ray.origin;
@@ -1043,7 +1043,7 @@ public class CharacterWindow : MonoBehaviour
 		sceneStage = GameObject.Find("sceneState");
 		if(sceneStage != null)
 		{
-			@object = characterObj[((sceneState)sceneStage.GetComponent(typeof(sceneState))).getCharSelect()].transform;//輸入物件位置
+			heldObject = characterObj[((sceneState)sceneStage.GetComponent(typeof(sceneState))).getCharSelect()].transform;//輸入物件位置
 			Vector3 chPos = characterG.transform.position;
 			chPos.x = ((sceneState)sceneStage.GetComponent(typeof(sceneState))).getCharGPos();
 			characterG.transform.position = chPos;
@@ -1054,7 +1054,7 @@ public class CharacterWindow : MonoBehaviour
 		
 		clickCosPlane = false ;
 		warningWin.active = false ;
-		@object = null ;
+		heldObject = null ;
 	}
 	
 }

@@ -4,20 +4,12 @@ using UnityEngine;
 public class charTexture
 {
 	public Material[] Part = new Material[17];
-	
-	public charTexture()
-	{
-	}
 }
 
 [System.Serializable]
 public class bodyParts
 {
 	public GameObject[] Part = new GameObject[17];
-	
-	public bodyParts()
-	{
-	}
 }
 
 [System.Serializable]

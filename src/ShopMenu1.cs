@@ -86,7 +86,7 @@ public class ShopMenu1 : MonoBehaviour
 	
 	private Vector3 offSet1;
 	
-	private Transform  @object;
+	private Transform  heldObject;
 	
 	private int  defaultHeadCostumeNum = 0;
 	
@@ -234,74 +234,74 @@ public class ShopMenu1 : MonoBehaviour
 		
 		// Mouse press only counts with no touches, so a touch's emulated mouse press does not pick
 		// a second object; a held object blocks a new pick.
-		if ((Input.GetMouseButtonDown(0) && Input.touchCount == 0) && !@object)
+		if ((Input.GetMouseButtonDown(0) && Input.touchCount == 0) && !heldObject)
 		{
 			oldPos = playerCameraObj.transform.position;
 			if (Physics.Raycast(_ray, out _hit, Mathf.Infinity))
 			{
 				btmPushed.Play();
-				@object = _hit.transform;
+				heldObject = _hit.transform;
 				// Offset stores the negated ray origin minus camera position, so -ray.origin -
 				// offSet gives the grab position back each frame while dragging.
 				offSet = - _ray.origin - oldPos;
-				scaleTemp = @object.localScale;
+				scaleTemp = heldObject.localScale;
 			}
 		}
 		
 		if (Input.touchCount > 0)
 			{
 				oldPos = playerCameraObj.transform.position;
-				if (!@object)
+				if (!heldObject)
 					{
 						if (Physics.Raycast(_ray, out _hit, Mathf.Infinity))
 							{
 								btmPushed.Play();
 								print(_hit.transform);
-								@object = _hit.transform;
+								heldObject = _hit.transform;
 								
 								offSet = - _ray.origin - oldPos;
-								scaleTemp = @object.localScale;
+								scaleTemp = heldObject.localScale;
 							}
-						print(@object);
+						print(heldObject);
 					}
 				// With two fingers on the drag zone, lifting either finger drops the hold so the
 				// next touch starts a fresh pick.
-				if (Input.touchCount > 1 && @object && (@object.gameObject == dragZone))
+				if (Input.touchCount > 1 && heldObject && (heldObject.gameObject == dragZone))
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(1).phase == TouchPhase.Ended)
 					{
-						@object = null;
+						heldObject = null;
 					}
 				}
 			}
-		if (@object)
+		if (heldObject)
 		{
 			// Held buttons are shown pressed by scaling from the saved scale by scaleSize; the
 			// drag zone is left unscaled. The original scale is put back on release.
-			if (@object.gameObject !=  dragZone)
+			if (heldObject.gameObject !=  dragZone)
 			{
-					Vector3 _localScale = @object.localScale;
+					Vector3 _localScale = heldObject.localScale;
 					_localScale.x = scaleTemp.x*scaleSize.x;
-					@object.localScale = _localScale;
+					heldObject.localScale = _localScale;
 					
-					Vector3 _localScaleY = @object.localScale;
+					Vector3 _localScaleY = heldObject.localScale;
 					_localScaleY.y = scaleTemp.y*scaleSize.y;
-					@object.localScale = _localScaleY;	
+					heldObject.localScale = _localScaleY;	
 				
 			}
 			// Held-repeat controls act every frame below; only other buttons fire once, on touch
 			// end or mouse release.
-			if (Input.touchCount <= 1 && (@object.gameObject != zoomIn) && (@object.gameObject != zoomOut) && (@object.gameObject != dragZone) && (@object.gameObject != rotLeft) && (@object.gameObject != rotRight) && (@object.gameObject != arrowRight) && (@object.gameObject != arrowLeft))
+			if (Input.touchCount <= 1 && (heldObject.gameObject != zoomIn) && (heldObject.gameObject != zoomOut) && (heldObject.gameObject != dragZone) && (heldObject.gameObject != rotLeft) && (heldObject.gameObject != rotRight) && (heldObject.gameObject != arrowRight) && (heldObject.gameObject != arrowLeft))
 				{
 					if (Input.touchCount > 0)
 					{
 						if (Input.GetTouch(0).phase ==  TouchPhase.Ended)
 						{
-							btmAction(@object);
+							btmAction(heldObject);
 						}
 					}else if (Input.GetMouseButtonUp(0))
 					{
-						btmAction(@object);
+						btmAction(heldObject);
 					}
 				}
 		}
@@ -317,11 +317,11 @@ public class ShopMenu1 : MonoBehaviour
 				playerCameraObj.transform.position = new Vector3(0,0,0);
 				(supermanCloth.GetComponent(typeof(SuperManCloth)) as SuperManCloth).reset();
 			}	
-			if (@object != null)
+			if (heldObject != null)
 			{
-				@object.localScale = scaleTemp;	
+				heldObject.localScale = scaleTemp;	
 			}
-			@object = null;
+			heldObject = null;
 			pushCheck = false;
 			zoomNow = false;
 			moved = false;
@@ -331,9 +331,9 @@ public class ShopMenu1 : MonoBehaviour
 			rotOffset = playerObj.transform.localEulerAngles;
 		}
 		
-		if (@object)
+		if (heldObject)
 		{
-			var _clickObj = @object.gameObject;
+			var _clickObj = heldObject.gameObject;
 			if (_clickObj ==  dragZone)
 			{
 				// Both fingers landing together record the start spread; the hold is dropped here,
@@ -344,7 +344,7 @@ public class ShopMenu1 : MonoBehaviour
 					touch1 = Input.GetTouch(0).position;
 					touch2 = Input.GetTouch(1).position;
 					zoomNow = false;
-					@object = null;
+					heldObject = null;
 					rotOffset = playerObj.transform.localEulerAngles;
 				}
 				
@@ -490,9 +490,9 @@ public class ShopMenu1 : MonoBehaviour
 			}
 		}
 		
-		if ((@object != null))
+		if ((heldObject != null))
 		{
-			if ((@object.gameObject == dragZone))
+			if ((heldObject.gameObject == dragZone))
 			{
 				if (!pushCheck)
 				{
@@ -514,8 +514,8 @@ public class ShopMenu1 : MonoBehaviour
 	
 	public virtual void  btmActionNoUp (Transform _object){
 		var _ray = cameraObj.ScreenPointToRay(Input.mousePosition);
-		// Acts on the held @object field, not the _object argument.
-		var _clickObj = @object.gameObject;
+		// Acts on the heldObject field, not the _object argument.
+		var _clickObj = heldObject.gameObject;
 				if (_clickObj  ==  zoomIn)
 				{
 					if (!(playerCameraObj.transform.localScale.x <= scaleRange.x))
@@ -556,7 +556,7 @@ public class ShopMenu1 : MonoBehaviour
 					touch1 = Input.GetTouch(0).position;
 					touch2 = Input.GetTouch(1).position;
 					zoomNow = false;
-					@object = null;
+					heldObject = null;
 					rotOffset = playerObj.transform.localEulerAngles;
 				}
 				
@@ -647,7 +647,7 @@ public class ShopMenu1 : MonoBehaviour
 		var _ray = cameraObj.ScreenPointToRay(Input.mousePosition);
 		// Uses the held field, as btmActionNoUp does; both are read before touchCheck clears it on
 		// release.
-		var _clickObj = @object.gameObject;
+		var _clickObj = heldObject.gameObject;
 				if (_clickObj  ==  yes)
 				{
 					Application.Quit();

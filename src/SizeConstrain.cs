@@ -3,7 +3,6 @@ using System;
 public class SizeConstrain : UnityEngine.MonoBehaviour
 {
     public UnityEngine.GameObject taget;
-    public SizeConstrain() {}
     public virtual void Start()
     {
     }

@@ -58,7 +58,7 @@ public class TouchControl : MonoBehaviour
     public GameObject scoreScriptObj;
     public GameObject scoreExit;
     private Vector3 offSet;
-    private Transform held;
+    private Transform heldObject;
     private bool moved;
     private float moveDefSpeed;
     public Vector2 scaleSize;
@@ -80,10 +80,6 @@ public class TouchControl : MonoBehaviour
     private GameObject sceneStateObj;
     public bool AutoPause;
     public GameObject tutorialOk;
-
-    public TouchControl()
-    {
-    }
 
     public virtual void Awake()
     {
@@ -260,28 +256,28 @@ public class TouchControl : MonoBehaviour
         // A mouse press is only taken when there is no touch, so a touch device that also reports
         // mouse events does not pick the same object twice. A new object is only picked while none
         // is held.
-        if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && !this.held && Physics.Raycast(ray, out hit, Mathf.Infinity))
+        if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && !this.heldObject && Physics.Raycast(ray, out hit, Mathf.Infinity))
         {
-            this.held = hit.transform;
+            this.heldObject = hit.transform;
             // Hits on the player are dropped at once, so only UI objects can be grabbed.
-            if (this.held.tag != this.player.tag)
+            if (this.heldObject.tag != this.player.tag)
             {
                 // The offset from the ray to the object keeps the handle from jumping under the
                 // finger while it is dragged.
-                this.offSet = this.held.position - ray.origin;
+                this.offSet = this.heldObject.position - ray.origin;
                 // The resting scale is stored so the pressed-look enlargement can be undone when
                 // the press ends.
-                this.scaleTemp = this.held.localScale;
+                this.scaleTemp = this.heldObject.localScale;
                 // The click sound also plays for any hit while the dead, pause or warning menu is
                 // open, not only for the listed buttons.
-                if ((this.held.gameObject == this.tutorialOk) || (this.held.gameObject == this.onlineSaveBtm) || (this.held.gameObject == this.worldRankWinExit) || (this.held.gameObject == this.worldRankBtm) || (this.held.gameObject == this.pause) || (this.held.gameObject == this.scoreExit) || (this.held.gameObject == this.unlockStageWinExit) || this.deadMenu.active || this.pauseMenu.active || this.warningWin.active)
+                if ((this.heldObject.gameObject == this.tutorialOk) || (this.heldObject.gameObject == this.onlineSaveBtm) || (this.heldObject.gameObject == this.worldRankWinExit) || (this.heldObject.gameObject == this.worldRankBtm) || (this.heldObject.gameObject == this.pause) || (this.heldObject.gameObject == this.scoreExit) || (this.heldObject.gameObject == this.unlockStageWinExit) || this.deadMenu.active || this.pauseMenu.active || this.warningWin.active)
                 {
                     this.btmPushed.Play();
                 }
 
                 for (i = 0; i < this.unlockCharWinExit.Length; i++)
                 {
-                    if (this.held.gameObject == this.unlockCharWinExit[i])
+                    if (this.heldObject.gameObject == this.unlockCharWinExit[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -289,7 +285,7 @@ public class TouchControl : MonoBehaviour
 
                 for (i = 0; i < this.worldRankWinBtm.Length; i++)
                 {
-                    if (this.held.gameObject == this.worldRankWinBtm[i])
+                    if (this.heldObject.gameObject == this.worldRankWinBtm[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -297,27 +293,27 @@ public class TouchControl : MonoBehaviour
             }
             else
             {
-                this.held = null;
+                this.heldObject = null;
             }
         }
 
         // Touch input repeats the mouse selection above. It runs every frame while a finger is
         // down and nothing is held, not only at the moment the touch begins.
-        if ((Input.touchCount > 0) && !this.held && Physics.Raycast(ray, out hit, Mathf.Infinity))
+        if ((Input.touchCount > 0) && !this.heldObject && Physics.Raycast(ray, out hit, Mathf.Infinity))
         {
-            this.held = hit.transform;
-            if (this.held.tag != this.player.tag)
+            this.heldObject = hit.transform;
+            if (this.heldObject.tag != this.player.tag)
             {
-                this.offSet = this.held.position - ray.origin;
-                this.scaleTemp = this.held.localScale;
-                if ((this.held.gameObject == this.tutorialOk) || (this.held.gameObject == this.onlineSaveBtm) || (this.held.gameObject == this.worldRankWinExit) || (this.held.gameObject == this.worldRankBtm) || (this.held.gameObject == this.pause) || (this.held.gameObject == this.scoreExit) || (this.held.gameObject == this.unlockStageWinExit) || this.deadMenu.active || this.pauseMenu.active || this.warningWin.active)
+                this.offSet = this.heldObject.position - ray.origin;
+                this.scaleTemp = this.heldObject.localScale;
+                if ((this.heldObject.gameObject == this.tutorialOk) || (this.heldObject.gameObject == this.onlineSaveBtm) || (this.heldObject.gameObject == this.worldRankWinExit) || (this.heldObject.gameObject == this.worldRankBtm) || (this.heldObject.gameObject == this.pause) || (this.heldObject.gameObject == this.scoreExit) || (this.heldObject.gameObject == this.unlockStageWinExit) || this.deadMenu.active || this.pauseMenu.active || this.warningWin.active)
                 {
                     this.btmPushed.Play();
                 }
 
                 for (i = 0; i < this.unlockCharWinExit.Length; i++)
                 {
-                    if (this.held.gameObject == this.unlockCharWinExit[i])
+                    if (this.heldObject.gameObject == this.unlockCharWinExit[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -325,7 +321,7 @@ public class TouchControl : MonoBehaviour
 
                 for (i = 0; i < this.worldRankWinBtm.Length; i++)
                 {
-                    if (this.held.gameObject == this.worldRankWinBtm[i])
+                    if (this.heldObject.gameObject == this.worldRankWinBtm[i])
                     {
                         this.btmPushed.Play();
                     }
@@ -333,13 +329,13 @@ public class TouchControl : MonoBehaviour
             }
             else
             {
-                this.held = null;
+                this.heldObject = null;
             }
         }
 
-        if (this.held != null)
+        if (this.heldObject != null)
         {
-            if (((this.held.gameObject == this.musicBar) || (this.held.gameObject == this.soundBar) || (this.held.gameObject == this.senBar)) || (this.held.gameObject == this.touchScreen))
+            if (((this.heldObject.gameObject == this.musicBar) || (this.heldObject.gameObject == this.soundBar) || (this.heldObject.gameObject == this.senBar)) || (this.heldObject.gameObject == this.touchScreen))
             {
                 // The x of the first press is kept, so later frames can tell a drag from a tap.
                 if (!this.pushCheck)
@@ -357,17 +353,17 @@ public class TouchControl : MonoBehaviour
             }
         }
 
-        if (this.held)
+        if (this.heldObject)
         {
-            Vector3 pressedScale = this.held.localScale;
+            Vector3 pressedScale = this.heldObject.localScale;
             // The held object is scaled every frame from the stored scale, not from its current
             // one, so the enlargement does not keep growing.
             pressedScale.x = this.scaleTemp.x * this.scaleSize.x;
             pressedScale.y = this.scaleTemp.y * this.scaleSize.y;
-            this.held.localScale = pressedScale;
+            this.heldObject.localScale = pressedScale;
             // Buttons fire only on release, while sliders and the touch area act every frame they
             // are held.
-            if ((this.held.gameObject != this.musicBar) && (this.held.gameObject != this.soundBar) && (this.held.gameObject != this.senBar) && (this.held.gameObject != this.touchScreen))
+            if ((this.heldObject.gameObject != this.musicBar) && (this.heldObject.gameObject != this.soundBar) && (this.heldObject.gameObject != this.senBar) && (this.heldObject.gameObject != this.touchScreen))
             {
                 if (Input.touchCount > 0)
                 {
@@ -408,16 +404,16 @@ public class TouchControl : MonoBehaviour
             // turned back into a value. A tap on the touch area leaves it where it is.
             if (!this.moved && this.pushCheck)
             {
-                if (this.held != null && this.held.gameObject != this.touchScreen)
+                if (this.heldObject != null && this.heldObject.gameObject != this.touchScreen)
                 {
-                    Vector3 objectPos = this.held.localPosition;
+                    Vector3 objectPos = this.heldObject.localPosition;
                     objectPos.x = this.barMoveRange.x;
-                    this.held.localPosition = objectPos;
+                    this.heldObject.localPosition = objectPos;
                 }
 
-                if (this.held)
+                if (this.heldObject)
                 {
-                    GameObject objectGo = this.held.gameObject;
+                    GameObject objectGo = this.heldObject.gameObject;
                     if (objectGo == this.musicBar)
                     {
                         Vector3 barPos = this.musicBar.transform.localPosition;
@@ -459,10 +455,10 @@ public class TouchControl : MonoBehaviour
 
             // Press state is cleared after every release so the next press starts fresh.
             this.pushCheck = false;
-            if (this.held != null)
+            if (this.heldObject != null)
             {
-                this.held.localScale = this.scaleTemp;
-                this.held = null;
+                this.heldObject.localScale = this.scaleTemp;
+                this.heldObject = null;
             }
 
             this.moved = false;
@@ -476,7 +472,7 @@ public class TouchControl : MonoBehaviour
     public virtual void btmActionNoUp()
     {
         Ray ray = this.cameraObj.ScreenPointToRay(Input.mousePosition);
-        GameObject objectGo = this.held.gameObject;
+        GameObject objectGo = this.heldObject.gameObject;
         if (objectGo == this.touchScreen)
         {
             // The touch area only smashes platforms when head and body costume type 5 are both
@@ -489,7 +485,7 @@ public class TouchControl : MonoBehaviour
         else if (objectGo == this.musicBar)
         {
             // Only x and z follow the pointer, so the handle stays on the track's height.
-            this.held.position = new Vector3(ray.origin.x + this.offSet.x, this.held.position.y, ray.origin.z + this.offSet.z);
+            this.heldObject.position = new Vector3(ray.origin.x + this.offSet.x, this.heldObject.position.y, ray.origin.z + this.offSet.z);
             Vector3 barPos = this.musicBar.transform.localPosition;
             barPos.x = Mathf.Clamp(this.musicBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
             this.musicBar.transform.localPosition = barPos;
@@ -501,7 +497,7 @@ public class TouchControl : MonoBehaviour
         }
         else if (objectGo == this.soundBar)
         {
-            this.held.position = new Vector3(ray.origin.x + this.offSet.x, this.held.position.y, ray.origin.z + this.offSet.z);
+            this.heldObject.position = new Vector3(ray.origin.x + this.offSet.x, this.heldObject.position.y, ray.origin.z + this.offSet.z);
             Vector3 barPos = this.soundBar.transform.localPosition;
             barPos.x = Mathf.Clamp(this.soundBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
             this.soundBar.transform.localPosition = barPos;
@@ -513,7 +509,7 @@ public class TouchControl : MonoBehaviour
         }
         else if (objectGo == this.senBar)
         {
-            this.held.position = new Vector3(ray.origin.x + this.offSet.x, this.held.position.y, ray.origin.z + this.offSet.z);
+            this.heldObject.position = new Vector3(ray.origin.x + this.offSet.x, this.heldObject.position.y, ray.origin.z + this.offSet.z);
             Vector3 barPos = this.senBar.transform.localPosition;
             barPos.x = Mathf.Clamp(this.senBar.transform.localPosition.x, this.barMoveRange.x, this.barMoveRange.y);
             this.senBar.transform.localPosition = barPos;
@@ -555,7 +551,7 @@ public class TouchControl : MonoBehaviour
     public virtual void btmAction()
     {
         Ray ray = this.cameraObj.ScreenPointToRay(Input.mousePosition);
-        GameObject objectGo = this.held.gameObject;
+        GameObject objectGo = this.heldObject.gameObject;
         int i;
         if (objectGo == this.touchScreen)
         {
@@ -710,7 +706,7 @@ public class TouchControl : MonoBehaviour
                 // closes the window at the same position.
                 for (i = 0; i < this.unlockCharWinExit.Length; i++)
                 {
-                    if (this.held.gameObject == this.unlockCharWinExit[i])
+                    if (this.heldObject.gameObject == this.unlockCharWinExit[i])
                     {
                         this.unlockCharWin[i].active = false;
                     }
@@ -718,8 +714,8 @@ public class TouchControl : MonoBehaviour
             }
         }
 
-        this.held.localScale = this.scaleTemp;
-        this.held = null;
+        this.heldObject.localScale = this.scaleTemp;
+        this.heldObject = null;
     }
 
     /// <summary>

@@ -81,7 +81,7 @@ public class clothWindow : MonoBehaviour{
 	
 	private Vector3 offSet;
 	private Vector3 csOffSet;	
-	private Transform @object;
+	private Transform heldObject;
 	
 	private int headCostumeNum;	
 	private int bodyCostumeNum;	
@@ -233,24 +233,24 @@ public class clothWindow : MonoBehaviour{
 		
 		
 		if(Input.GetMouseButtonDown(0)){
-			if(Input.touchCount == 0) if(!@object){
+			if(Input.touchCount == 0) if(!heldObject){
 				oldPos = playerCameraObj.transform.position;
 				csOldPos = costumeHeadG.transform.position;
 				if(Physics.Raycast (ray, out hit, Mathf.Infinity)) {
 					
-					@object = hit.transform;						
+					heldObject = hit.transform;						
 					offSet = -ray.origin - oldPos;
 						
 					csStartPos = ray.origin;
 					csOffSet = csOldPos - ray.origin;
 					
-					scaleTemp = @object.localScale;
+					scaleTemp = heldObject.localScale;
 					
-					if(@object.tag == costumeHeadBaseObj.tag){
-						headNum = ((ClothControl)@object.gameObject.GetComponent(typeof(ClothControl))).costumeHeadNum;
+					if(heldObject.tag == costumeHeadBaseObj.tag){
+						headNum = ((ClothControl)heldObject.gameObject.GetComponent(typeof(ClothControl))).costumeHeadNum;
 						if(costumeBuyCheck(headNum, 0)) btmPushed.Play();						
-					}else if(@object.tag == costumeBodyBaseObj.tag){
-						bodyNum = ((ClothControl)@object.gameObject.GetComponent(typeof(ClothControl))).costumeBodyNum;
+					}else if(heldObject.tag == costumeBodyBaseObj.tag){
+						bodyNum = ((ClothControl)heldObject.gameObject.GetComponent(typeof(ClothControl))).costumeBodyNum;
 						if(costumeBuyCheck(bodyNum, 1)) btmPushed.Play();
 					}else btmPushed.Play();
 				}
@@ -261,99 +261,99 @@ public class clothWindow : MonoBehaviour{
 			oldPos = playerCameraObj.transform.position;
 			csOldPos = costumeHeadG.transform.position;
 			//類比touch邏輯跟onMouseDown相同
-			if(!@object) 
+			if(!heldObject) 
 			if(Physics.Raycast (ray, out hit, Mathf.Infinity)) {					
-				@object = hit.transform;						
+				heldObject = hit.transform;						
 				offSet = -ray.origin - oldPos;
 					
 				csStartPos = ray.origin;
 				csOffSet = csOldPos - ray.origin;
 				
-				scaleTemp = @object.localScale;
+				scaleTemp = heldObject.localScale;
 				
-				if(@object.tag == costumeHeadBaseObj.tag){
-					headNum = ((ClothControl)@object.gameObject.GetComponent(typeof(ClothControl))).costumeHeadNum;
+				if(heldObject.tag == costumeHeadBaseObj.tag){
+					headNum = ((ClothControl)heldObject.gameObject.GetComponent(typeof(ClothControl))).costumeHeadNum;
 					if(costumeBuyCheck(headNum, 0)) btmPushed.Play();						
-				}else if(@object.tag == costumeBodyBaseObj.tag){
-					bodyNum = ((ClothControl)@object.gameObject.GetComponent(typeof(ClothControl))).costumeBodyNum;
+				}else if(heldObject.tag == costumeBodyBaseObj.tag){
+					bodyNum = ((ClothControl)heldObject.gameObject.GetComponent(typeof(ClothControl))).costumeBodyNum;
 					if(costumeBuyCheck(bodyNum, 1)) btmPushed.Play();
 				}else btmPushed.Play();
 			}
 			//解決下個手指碰到其他物件出發放大縮小事件
 			if(Input.touchCount > 1)
-			if(@object && @object.gameObject == dragZone)
-			if(Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(1).phase == TouchPhase.Ended) @object = null;
+			if(heldObject && heldObject.gameObject == dragZone)
+			if(Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(1).phase == TouchPhase.Ended) heldObject = null;
 		}
 		
 		//合併之前版本的滑動邏輯，解決在移動場景後
 		//如果有觸發其他按鈕時可能會發生的放大縮小失效		
-		if(@object){
-			if(@object.gameObject != dragZone)
-			if(@object.tag == costumeHeadBaseObj.tag){
-				headNum = ((ClothControl)@object.gameObject.GetComponent(typeof(ClothControl))).costumeHeadNum;
+		if(heldObject){
+			if(heldObject.gameObject != dragZone)
+			if(heldObject.tag == costumeHeadBaseObj.tag){
+				headNum = ((ClothControl)heldObject.gameObject.GetComponent(typeof(ClothControl))).costumeHeadNum;
 				if(costumeBuyCheck(headNum, 0)){								
-					Vector3 t_scale = @object.localScale;
+					Vector3 t_scale = heldObject.localScale;
 					t_scale.x = scaleTemp.x * scaleSize.x;
 					t_scale.y = scaleTemp.y * scaleSize.y;
-					@object.localScale = t_scale;
+					heldObject.localScale = t_scale;
 					if (!moved && pushCheck) pushWork = true;
 					else pushWork = false;
 				}
-			}else if(@object.tag == costumeBodyBaseObj.tag){
-				bodyNum = ((ClothControl)@object.gameObject.GetComponent(typeof(ClothControl))).costumeBodyNum;
+			}else if(heldObject.tag == costumeBodyBaseObj.tag){
+				bodyNum = ((ClothControl)heldObject.gameObject.GetComponent(typeof(ClothControl))).costumeBodyNum;
 				if(costumeBuyCheck(bodyNum, 1)){
-					Vector3 t_scale = @object.localScale;
+					Vector3 t_scale = heldObject.localScale;
 					t_scale.x = scaleTemp.x * scaleSize.x;
 					t_scale.y = scaleTemp.y * scaleSize.y;
-					@object.localScale = t_scale;
+					heldObject.localScale = t_scale;
 					if (!moved && pushCheck) pushWork = true;
 					else pushWork = false;
 				}
 			}else{
-				Vector3 t_scale = @object.localScale;
+				Vector3 t_scale = heldObject.localScale;
 				t_scale.x = scaleTemp.x * scaleSize.x;
 				t_scale.y = scaleTemp.y * scaleSize.y;
-				@object.localScale = t_scale;
+				heldObject.localScale = t_scale;
 				pushWork = true;
 			}
 			
 			if(pushWork)
 			if(Input.touchCount <= 1)
 			if(
-				@object.gameObject != zoomIn && 
-				@object.gameObject != zoomOut && 
-				@object.gameObject != dragZone && 
-				@object.gameObject != rotLeft && 
-				@object.gameObject != rotRight && 
-				@object.gameObject != arrowRight && 
-				@object.gameObject != arrowLeft
+				heldObject.gameObject != zoomIn && 
+				heldObject.gameObject != zoomOut && 
+				heldObject.gameObject != dragZone && 
+				heldObject.gameObject != rotLeft && 
+				heldObject.gameObject != rotRight && 
+				heldObject.gameObject != arrowRight && 
+				heldObject.gameObject != arrowLeft
 			)
 			if(Input.touchCount > 0){
-				if(Input.GetTouch(0).phase == TouchPhase.Ended) btmAction(@object);
-			}else if(Input.GetMouseButtonUp(0)) btmAction(@object);
+				if(Input.GetTouch(0).phase == TouchPhase.Ended) btmAction(heldObject);
+			}else if(Input.GetMouseButtonUp(0)) btmAction(heldObject);
 			
 		}
 		
 		//偵測手指離開 
 		//如果有滑動過把距離紀錄
 		if(Input.GetMouseButtonUp(0)){
-			if(@object != null){
-				if(@object.gameObject == dragZone && !moved && pushCheck){
+			if(heldObject != null){
+				if(heldObject.gameObject == dragZone && !moved && pushCheck){
 					playerCameraObj.transform.localScale = new Vector3(1,1,1);
 					playerObj.transform.localEulerAngles = new Vector3(0,0,0);
 					playerCameraObj.transform.position = new Vector3(0,0,0);
 					((SuperManCloth)supermanCloth.GetComponent(typeof(SuperManCloth))).reset();
 				}
-				@object.localScale = scaleTemp;
+				heldObject.localScale = scaleTemp;
 				
-				if(@object.tag == costumeHeadBaseObj.tag || @object.tag == costumeBodyBaseObj.tag){
+				if(heldObject.tag == costumeHeadBaseObj.tag || heldObject.tag == costumeBodyBaseObj.tag){
 					if(Mathf.Abs(ray.origin.x - csStartPos.x) >= 0.1f){
 						if(ray.origin.x - csStartPos.x >= 0) movePos = moveUnit * Mathf.CeilToInt(costumeHeadG.transform.position.x/moveUnit);
 						else movePos = moveUnit * Mathf.FloorToInt(costumeHeadG.transform.position.x/moveUnit);
 					}else movePos = moveUnit * Mathf.Round(costumeHeadG.transform.position.x/moveUnit);
 				}
 			}
-			@object = null;						
+			heldObject = null;						
 			
 			pushCheck = false;
 			zoomNow = false;
@@ -367,8 +367,8 @@ public class clothWindow : MonoBehaviour{
 		
 		//依手指游標習途中進行行為
 
-		if(@object){
-			if(@object.tag == costumeHeadBaseObj.tag || @object.tag == costumeBodyBaseObj.tag){
+		if(heldObject){
+			if(heldObject.tag == costumeHeadBaseObj.tag || heldObject.tag == costumeBodyBaseObj.tag){
 				if(!headTutG.active && !bodyTutG.active){
 					Vector3 t_pos = costumeHeadG.transform.position;
 					t_pos.x = ray.origin.x + csOffSet.x;
@@ -378,7 +378,7 @@ public class clothWindow : MonoBehaviour{
 					costumeBodyG.transform.position = t_bodyPos;
 				}
 			}else{//人物縮放旋轉平移
-				var obj = @object.gameObject;
+				var obj = heldObject.gameObject;
 				if(obj == dragZone){	
 					
 					if(Input.touchCount == 2)
@@ -388,7 +388,7 @@ public class clothWindow : MonoBehaviour{
 						touch2 = Input.GetTouch(1).position;
 						zoomNow = false;
 						
-						@object = null;
+						heldObject = null;
 						rotOffset = playerObj.transform.localEulerAngles;
 					}
 					
@@ -448,9 +448,9 @@ public class clothWindow : MonoBehaviour{
 		}
 		
 		//確定按下去以後，在設置一個偵測，超過一定距離才當做移動
-		if(@object != null){
+		if(heldObject != null){
 			
-			if(@object.gameObject == dragZone || @object.tag == costumeHeadBaseObj.tag || @object.tag == costumeBodyBaseObj.tag)
+			if(heldObject.gameObject == dragZone || heldObject.tag == costumeHeadBaseObj.tag || heldObject.tag == costumeBodyBaseObj.tag)
 			{
 				if(!pushCheck)
 				{
@@ -475,7 +475,7 @@ public class clothWindow : MonoBehaviour{
 	public virtual void btmActionNoUp(Transform _object){
 		
 		Ray ray = cameraObj.ScreenPointToRay (Input.mousePosition);
-		var obj = @object.gameObject;
+		var obj = heldObject.gameObject;
 		
 		if(obj == zoomIn){//zoomIn
 			if(playerCameraObj.transform.localScale.x > scaleRange.x){
@@ -513,7 +513,7 @@ public class clothWindow : MonoBehaviour{
 	public virtual void btmAction(Transform _object){
 		
 		Ray ray = cameraObj.ScreenPointToRay (Input.mousePosition);
-		var obj = @object.gameObject;
+		var obj = heldObject.gameObject;
 		
 		if(obj == payFailExit){
 			payFailWin.active = false;
@@ -538,7 +538,7 @@ public class clothWindow : MonoBehaviour{
 		
 		}else if(obj != MaskL && obj != MaskR){
 			
-			if(@object.tag == costumeHeadBaseObj.tag) {
+			if(heldObject.tag == costumeHeadBaseObj.tag) {
 				clickCosutume(0);
 				if(showTutorial) if(!dragTutG.active){
 					headTutG.active = false;
@@ -557,7 +557,7 @@ public class clothWindow : MonoBehaviour{
 	public virtual void clickCosutume(int _type){
 		
 		if(_type == 0) {
-			headNum = ((ClothControl)@object.gameObject.GetComponent(typeof(ClothControl))).costumeHeadNum;
+			headNum = ((ClothControl)heldObject.gameObject.GetComponent(typeof(ClothControl))).costumeHeadNum;
 			if(headCostumeNum != headNum){
 				oldHeadCostumeNum = headCostumeNum;
 				headCostumeNum = headNum;
@@ -569,7 +569,7 @@ public class clothWindow : MonoBehaviour{
 		}
 		
 		if(_type == 1) {
-			bodyNum = ((ClothControl)@object.gameObject.GetComponent(typeof(ClothControl))).costumeBodyNum;
+			bodyNum = ((ClothControl)heldObject.gameObject.GetComponent(typeof(ClothControl))).costumeBodyNum;
 			if(bodyCostumeNum != bodyNum){
 				oldBodyCostumeNum = bodyCostumeNum;
 				bodyCostumeNum = bodyNum;

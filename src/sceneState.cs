@@ -8,11 +8,8 @@ using UnityEngine;
 [Serializable]
 public class sceneState : MonoBehaviour
 {
-    /// <summary>
-    /// Holds the previous scene, read through getPrevScene.
-    /// </summary>
     [NonSerialized]
-    public static int h;
+    public static int prevScene;
 
     [NonSerialized]
     public static int charSelect;
@@ -98,12 +95,12 @@ public class sceneState : MonoBehaviour
 
     public virtual void setPrevScene(int num)
     {
-        h = num;
+        prevScene = num;
     }
 
     public virtual int getPrevScene()
     {
-        return h;
+        return prevScene;
     }
 
     public virtual void deleteObj()

@@ -213,7 +213,7 @@ public class CharacterWindowTests
 		Play.Run("tap character", "wait 2");
 		Assert.Equal(2f, Host.Find("characterG").transform.position.x, 2);
 		Assert.Equal("Character 3", Label("nameLabel"));
-		sceneState.h = 2;
+		sceneState.prevScene = 2;
 		Play.Run("tap exit", "wait 1");
 		Assert.StartsWith("level 2", Engine.log.Last(l => l.StartsWith("level ")));
 	}

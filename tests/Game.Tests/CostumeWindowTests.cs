@@ -187,7 +187,7 @@ public class CostumeWindowTests : System.IDisposable
 		Assert.True(Active("warningWin"));
 		Play.Run("tap no");
 		Assert.False(Active("warningWin"));
-		sceneState.h = 2; // as TouchControl.Start sets it in a run
+		sceneState.prevScene = 2; // as TouchControl.Start sets it in a run
 		Play.Run("tap exit");
 		Assert.True(Play.Printed("level 2 loaded"));
 	}

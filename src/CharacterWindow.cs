@@ -974,7 +974,7 @@ public class CharacterWindow : MonoBehaviour
 
     public void fbRequsetCallback( FBResult request)//callback of the facebook request
     {
-        SimpleJSON.JObject jsonData = SimpleJSON.JSON.Parse(request.Text); //seperate the string to array
+        SimpleJSON.JSONNode jsonData = SimpleJSON.JSON.Parse(request.Text); //seperate the string to array
         int countRq = jsonData["to"].Count;
 
         if (jsonData["error"] != null)

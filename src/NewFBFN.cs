@@ -99,7 +99,7 @@ public class NewFBFN : MonoBehaviour
 	{
 		// Keys are checked in the order error, id, cancelled. A response with none of them prints
 		// nothing.
-		JObject parsedresponse = JSON.Parse(response.Text);
+		JSONNode parsedresponse = JSON.Parse(response.Text);
 		if (parsedresponse["error"] != null) {
 			AndroidMes.print("Can not connect to network");
 		} else if (parsedresponse["id"] != null) {
@@ -133,7 +133,7 @@ public class NewFBFN : MonoBehaviour
 
 	public static void fbRequsetCallback (FBResult request)
 	{
-		JObject parsedresponse = JSON.Parse(request.Text);
+		JSONNode parsedresponse = JSON.Parse(request.Text);
 		// The count is read before the error check. A zero count falls through to the cancelled
 		// message.
 		requestedCount = parsedresponse["to"].Count;

@@ -1,4 +1,4 @@
-// Stands in for SimpleJSON (the variant whose JSON.Parse returns JObject). A plain stand-in built on
+// Stands in for SimpleJSON (JSON.Parse returning a JSONNode). A plain stand-in built on
 // System.Text.Json, not SimpleJSON's code: only what the game reads (string indexer, Count).
 using System.Text.Json.Nodes;
 
@@ -7,30 +7,30 @@ namespace SimpleJSON
 	public static class JSON
 	{
 		// null for empty text or the JSON literal null; malformed text throws System.Text.Json.JsonException.
-		public static JObject Parse(string text)
+		public static JSONNode Parse(string text)
 		{
 			if (string.IsNullOrWhiteSpace(text))
 				return null;
-			return JObject.Wrap(JsonNode.Parse(text));
+			return JSONNode.Wrap(JsonNode.Parse(text));
 		}
 	}
 
-	public class JObject
+	public class JSONNode
 	{
 		private readonly JsonNode node;
 
-		private JObject(JsonNode node)
+		private JSONNode(JsonNode node)
 		{
 			this.node = node;
 		}
 
-		internal static JObject Wrap(JsonNode node)
+		internal static JSONNode Wrap(JsonNode node)
 		{
-			return node == null ? null : new JObject(node);
+			return node == null ? null : new JSONNode(node);
 		}
 
 		// The member's value; null when the key is absent, its value is null, or this is not an object.
-		public JObject this[string key]
+		public JSONNode this[string key]
 		{
 			get
 			{
